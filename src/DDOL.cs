@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DDOL : MonoBehaviour
+{
+
+
+	void Awake()
+	{
+		DontDestroyOnLoad(this );
+	}
+}

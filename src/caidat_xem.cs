@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class caidat_xem : MonoBehaviour
+{
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+using Photon;
+public class change_view : Photon.MonoBehaviour
+{
+    public void doi_mine()
+    {
+        
+        if (photonView.ownerId != PhotonNetwork.player.ID)
+        {
+            
+            photonView.RequestOwnership();
+        }
+
+    }
+
+
+}

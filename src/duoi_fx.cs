@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class duoi_fx : MonoBehaviour
+{
+    public Sprite duoi_an;
+    public Sprite duoi_hien;
+   private Image m_Image;
+
+    void Start()
+    {
+        m_Image = GetComponent<Image>();
+    }
+
+    public void off()
+    {
+        m_Image.sprite = duoi_hien;
+       
+    }
+
+    public void on()
+    {
+        m_Image.sprite = duoi_an;
+       
+    }
+}

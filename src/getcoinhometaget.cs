@@ -1,0 +1,17 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class getcoinhometaget : MonoBehaviour {
+	public int a_coins;
+	// Use this for initialization
+	void Start () {
+		
+	}
+	// Update is called once per frame
+	void Update () {
+		
+	}
+	public void getcoins(int a){
+		a_coins += a;
+	}
+}

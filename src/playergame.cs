@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using DG.Tweening;
+using Photon;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class playergame : Photon.MonoBehaviour
+{
+    GameObject mg;
+    public ingame ingames;
+    GameObject mf;
+    public caidatbai cai_dat;
+    //=============
+    public int who_danh;
+    public List<int> baihh = new List<int>();
+    public string list_danh = string.Empty;
+    void Start()
+    {
+       mg = GameObject.Find("Workingame");
+       ingames = mg.GetComponent<ingame>();
+       mf = GameObject.Find("Caidatbai");
+       cai_dat = mf.GetComponent<caidatbai>();
+    }
+    // Update is called once per frame
+    void Update()
+    {
+        select();
+    }
+
+    void select()
+    {
+        if (Input.GetMouseButtonDown(0))
+        {
+            RaycastHit hit;
+            Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+            if (Physics.Raycast(ray, out hit, Mathf.Infinity))
+            {
+                if (hit.collider)
+                {
+                   
+
+                    GameObject ii;
+                    ii = GameObject.Find(hit.collider.gameObject.transform.name + "(Clone)");
+                    if (ii)
+                    {
+                        ii.SendMessageUpwards("playselect", SendMessageOptions.DontRequireReceiver);
+                    }
+                    
+                        
+
+                }
+            }
+        }
+    }
+    void tk_danh() 
+    {
+        GameObject[] sp;
+        sp = GameObject.FindGameObjectsWithTag("Finish");
+        foreach (GameObject sp_single in sp)
+        {
+            animotorcrip b = sp_single.GetComponent("animotorcrip") as animotorcrip;
+            if (b != null)
+            {
+                b.finish_s();
+            }
+        }
+    }
+    public void danh()
+    {
+        if (ingames.g1) { who_danh = 1; };
+        if (ingames.g2) { who_danh = 2; };
+        if (ingames.g3) { who_danh = 3; };
+        if (ingames.g4) { who_danh = 4; };
+        tk_danh();
+        bool ok = false;
+        dinhgiatri_tienlen aa = new dinhgiatri_tienlen();
+        aa.giatri_tl();
+        baihh.Clear();
+        
+        GameObject[] sp;
+        sp = GameObject.FindGameObjectsWithTag("Player");
+        foreach (GameObject sp_single in sp)
+        {
+            animotorcrip b = sp_single.GetComponent("animotorcrip") as animotorcrip;
+            if (b != null&&b.sl == 1)
+            {
+                baihh.Add(b.giatri);
+                list_danh = list_danh + ',' + b.giatri.ToString();
+                ok = true;
+            }
+        }
+        
+        if (ok)
+        {
+            
+            
+            baihh.Sort();
+            sapbaitienlen();
+            
+            cai_dat.sapxep();
+        }
+       
+        
+        
+    }
+    void sapbaitienlen() 
+    {
+        
+        int s = 0;
+        float xx = 0;
+        if (baihh.Count > 0)
+        {
+            s = baihh.Count / 2;
+            xx = -s * 0.285f;
+        }
+        if (baihh.Count == 0)
+        {
+            xx = 0;
+        }
+        Vector3 vt = new Vector3(xx, 1f, 0.28f);
+        for (int i = 0; i < baihh.Count; i++)
+        {
+            string tenp = string.Empty;
+            giatritoname aa = new giatritoname();
+            aa.toname(baihh[i],ref tenp);
+            GameObject obj = GameObject.Find(tenp);
+            if (obj)
+            {
+                obj.transform.DOLocalJump(vt, 0.7f, 1, 0.5f,false);
+                vt = new Vector3(vt.x+0.3f, 1f, 0.28f);
+                obj.tag = "Finish";
+            }
+            
+        }
+       
+        
+    }
+}
