@@ -130,7 +130,7 @@ namespace UnityEngine
 	/// <summary>A real HTTP request, sent to the web server's stand-in at GAME_WEB_URL; path and form fields stay.</summary>
 	public class WWW : CustomYieldInstruction, IDisposable
 	{
-		static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(20) };
+		static readonly HttpClient http = new HttpClient(new SocketsHttpHandler { PooledConnectionIdleTimeout = TimeSpan.FromSeconds(5) }) { Timeout = TimeSpan.FromSeconds(20) };
 		readonly Task<byte[]> task;
 		public string url { get; }
 		public WWW(string url) : this(url, null) { }

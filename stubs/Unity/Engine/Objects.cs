@@ -145,6 +145,7 @@ namespace UnityEngine
 				catch (Exception e) { Debug.LogException(e); done = true; return; }
 				if (!more) { stack.Pop(); continue; }
 				object cur = top.Current;
+				if (cur is CustomYieldInstruction y && !y.keepWaiting) continue;
 				if (cur is IEnumerator ie && !(cur is CustomYieldInstruction)) { stack.Push(ie); continue; }
 				waitFor = cur;
 				if (cur is WaitForSeconds w) resumeAt = Time.time + w.m_Seconds;
