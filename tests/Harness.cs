@@ -11,15 +11,19 @@ using Xunit;
 
 public abstract class GameTest : IDisposable
 {
-	public const string Web = "http://127.0.0.1:18080", Photon = "127.0.0.1:15055";
+	public static readonly string Web, Photon;
 	static readonly string Prefs = Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + Environment.ProcessId + ".txt");
 	static GameTest()
 	{
+		var free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		free.Start();
+		Web = "http://127.0.0.1:" + ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
+		free.Stop();
+		Photon = "127.0.0.1:" + PhotonRelay.Start("127.0.0.1", 0).Port;
 		Environment.SetEnvironmentVariable("GAME_WEB_URL", Web);
 		Environment.SetEnvironmentVariable("PHOTON_ADDRESS", Photon);
 		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Prefs);
 		WebServer.Start(Web);
-		PhotonRelay.Start("127.0.0.1", 15055);
 		Host.RegisterScenes();
 	}
 
