@@ -124,7 +124,7 @@ public class groupthumoi : MonoBehaviour
 
         // Only these two game types show a player limit, e.g. MaxPlayers 2 shows "Solo" and 4
         // shows "4". Other types show the time limit instead.
-        if(theloai == "tienlen" || theloai == "baicao")
+        if(theloai == "tienlen" || theloai == "cao")
         {
             if (MAxpla == 2)
             {
