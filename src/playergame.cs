@@ -8,7 +8,7 @@ using UnityEngine.SceneManagement;
 public class playergame : Photon.MonoBehaviour
 {
     GameObject mg;
-    public ingame ingames;
+    public ingame_tienlen ingames;
     GameObject mf;
     public caidatbai cai_dat;
     //=============
@@ -18,7 +18,7 @@ public class playergame : Photon.MonoBehaviour
     void Start()
     {
        mg = GameObject.Find("Workingame");
-       ingames = mg.GetComponent<ingame>();
+       ingames = mg.GetComponent<ingame_tienlen>();
        mf = GameObject.Find("Caidatbai");
        cai_dat = mf.GetComponent<caidatbai>();
     }
