@@ -17,7 +17,7 @@ namespace UnityEngine
 		public const float Step = 0.02f;
 		/// <summary>Frames keep pace with the wall clock (players that meet over the network).</summary>
 		public static bool RealTime;
-		/// <summary>Runs on the main thread at the start of each frame (the Photon stand-in handles its messages there).</summary>
+		/// <summary>Runs on the main thread each frame after Start and before Update (the Photon stand-in handles its messages there).</summary>
 		public static event Action BeforeFrame;
 		public static event Action OnReset;
 
@@ -61,10 +61,10 @@ namespace UnityEngine
 			Input.mouseDown = Input.pendingClick != null;
 			if (Input.pendingClick != null) Input.mousePosition = Input.pendingClick.Value;
 			Input.pendingClick = null;
-			BeforeFrame?.Invoke();
 			var live = Behaviours();
 			foreach (var mb in live)
 				if (mb.m_Awoken && !mb.m_Started && Alive(mb)) { mb.m_Started = true; Call(mb, "Start"); }
+			BeforeFrame?.Invoke();
 			foreach (var rb in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.m_Components).OfType<Rigidbody>().ToList())
 				rb.Integrate(Time.deltaTime);
 			foreach (var mb in live)
