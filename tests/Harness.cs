@@ -12,6 +12,7 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
 	public static readonly string Web, Photon;
+	static PhotonRelay relay;
 	static readonly string Prefs = Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + Environment.ProcessId + ".txt");
 	static GameTest()
 	{
@@ -19,7 +20,8 @@ public abstract class GameTest : IDisposable
 		free.Start();
 		Web = "http://127.0.0.1:" + ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
 		free.Stop();
-		Photon = "127.0.0.1:" + PhotonRelay.Start("127.0.0.1", 0).Port;
+		relay = PhotonRelay.Start("127.0.0.1", 0);
+		Photon = "127.0.0.1:" + relay.Port;
 		Environment.SetEnvironmentVariable("GAME_WEB_URL", Web);
 		Environment.SetEnvironmentVariable("PHOTON_ADDRESS", Photon);
 		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Prefs);
@@ -34,6 +36,8 @@ public abstract class GameTest : IDisposable
 		Engine.Reset();
 		Engine.RealTime = false;
 		WebServer.Reset();
+		relay.Stop();
+		relay = PhotonRelay.Start("127.0.0.1", int.Parse(Photon.Split(':')[1]));
 		File.Delete(Prefs);
 		UnityEngine.Debug.Errors.Clear();
 	}

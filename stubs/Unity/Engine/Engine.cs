@@ -17,7 +17,7 @@ namespace UnityEngine
 		public const float Step = 0.02f;
 		/// <summary>Frames keep pace with the wall clock (players that meet over the network).</summary>
 		public static bool RealTime;
-		/// <summary>Runs on the main thread each frame after Start and before Update (the Photon stand-in handles its messages there).</summary>
+		/// <summary>Runs on the main thread each frame between the Start calls and Update (the Photon stand-in handles its messages there).</summary>
 		public static event Action BeforeFrame;
 		public static event Action OnReset;
 
@@ -61,10 +61,10 @@ namespace UnityEngine
 			Input.mouseDown = Input.pendingClick != null;
 			if (Input.pendingClick != null) Input.mousePosition = Input.pendingClick.Value;
 			Input.pendingClick = null;
-			var live = Behaviours();
-			foreach (var mb in live)
-				if (mb.m_Awoken && !mb.m_Started && Alive(mb)) { mb.m_Started = true; Call(mb, "Start"); }
+			StartPass();
 			BeforeFrame?.Invoke();
+			StartPass();
+			var live = Behaviours();
 			foreach (var rb in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.m_Components).OfType<Rigidbody>().ToList())
 				rb.Integrate(Time.deltaTime);
 			foreach (var mb in live)
@@ -90,6 +90,12 @@ namespace UnityEngine
 			}
 			Input.mouseDown = false;
 			LoadPending();
+		}
+
+		static void StartPass()
+		{
+			foreach (var mb in Behaviours())
+				if (mb.m_Awoken && !mb.m_Started && Alive(mb)) { mb.m_Started = true; Call(mb, "Start"); }
 		}
 
 		public static void Run(float seconds) { for (float t = 0; t < seconds - 1e-4f; t += Step) Frame(); }
