@@ -289,20 +289,19 @@ namespace UnityEngine
 			foreach (var g in Engine.Descendants(this).ToList()) g.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
 		}
 
+		/// <summary>An active object by name, or by the end of its path ("Parent/Child"; "/Root/Child" from a root).</summary>
 		public static GameObject Find(string name)
 		{
-			if (name.Contains("/"))
+			string[] parts = name.TrimStart('/').Split('/');
+			foreach (var g in Engine.objects)
 			{
-				string[] parts = name.Trim('/').Split('/');
-				foreach (var root in Engine.objects.Where(g => g.m_Transform.m_Parent == null && g.name == parts[0] && g.activeInHierarchy))
-				{
-					Transform t = root.transform.Find(string.Join("/", parts.Skip(1)));
-					if (parts.Length == 1) return root;
-					if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-				}
-				return null;
+				if (!g.activeInHierarchy) continue;
+				Transform t = g.transform;
+				int i = parts.Length - 1;
+				while (i >= 0 && t != null && t.name == parts[i]) { t = t.m_Parent; i--; }
+				if (i < 0 && (t == null || !name.StartsWith("/"))) return g;
 			}
-			return Engine.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+			return null;
 		}
 		public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 		public static GameObject FindWithTag(string tag) => Engine.objects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
