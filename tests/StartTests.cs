@@ -58,7 +58,7 @@ public class StartTests : GameTest
 		WWW mail = new WWW("http://gameserver.example/sendmail.php", f);
 		Until(() => mail.isDone);
 		Login("An");
-		Assert.True(Until(() => Do("show").Contains("Menu/Thongtin/mail/somail (0.00, 0.00, 0.00) text=\"1\"")));
+		Assert.True(Until(() => Do("show").Contains("Menu/Thongtin/mail/somail (0.00, 0.00, 0.00) text=\"1\"") && Do("show").Contains("coins (0.00, 0.00, 0.00) text=")));
 		string s = Do("show");
 		Assert.Contains("Menu/Thongtin/ten (0.00, 0.00, 0.00) text=\"An\"", s);
 		Assert.Contains("Menu/Thongtin/coins (0.00, 0.00, 0.00) text=\"10000\"", s);
