@@ -11,20 +11,10 @@ using Xunit;
 
 public class CardTests : GameTest
 {
-	public CardTests()
-	{
-		bl_Login.dangnhap = true;
-		thongbao_static.khongdu_coins = false;
-	}
-
 	// This player logs in, makes a room of that type and bet from the menu and lands in its scene.
 	static void Room(string loai, string cuoc = "100")
 	{
-		Engine.RealTime = true;
-		Engine.LoadScene("Login");
-		Do("type ten 101");
-		Do("press dangnhap");
-		Assert.True(Until(() => PhotonNetwork.insideLobby, 20));
+		Login("101");
 		Do("press taomoi");
 		Wait(0.4f);
 		Do("press " + loai);

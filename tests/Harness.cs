@@ -40,6 +40,10 @@ public abstract class GameTest : IDisposable
 		relay = PhotonRelay.Start("127.0.0.1", int.Parse(Photon.Split(':')[1]));
 		File.Delete(Prefs);
 		UnityEngine.Debug.Errors.Clear();
+		bl_Login.dangnhap = true;
+		thongbao_static.khongdu_coins = false;
+		thongbao_static.duoi = false;
+		bl_LoadingEffect.Loading = false;
 	}
 
 	public virtual void Dispose()
@@ -50,6 +54,16 @@ public abstract class GameTest : IDisposable
 
 	/// <summary>A typed command of this player, as the example runs it.</summary>
 	protected static string Do(string command) => Host.Execute(command);
+
+	/// <summary>This player logs in by name and the menu opens, in the lobby.</summary>
+	protected static void Login(string name)
+	{
+		Engine.RealTime = true;
+		Engine.LoadScene("Login");
+		Do("type ten " + name);
+		Do("press dangnhap");
+		Assert.True(Until(() => Application.loadedLevelName == "menugame" && PhotonNetwork.insideLobby, 20));
+	}
 
 	/// <summary>Lets game time pass for this player.</summary>
 	protected static void Wait(float seconds) => Engine.Run(seconds);

@@ -10,18 +10,6 @@ public class StartTests : GameTest
 	public StartTests()
 	{
 		Engine.RealTime = true;
-		bl_Login.dangnhap = true;
-		thongbao_static.khongdu_coins = false;
-		thongbao_static.duoi = false;
-		bl_LoadingEffect.Loading = false;
-	}
-
-	static void Login(string name)
-	{
-		Engine.LoadScene("Login");
-		Do("type ten " + name);
-		Do("press dangnhap");
-		Assert.True(Until(() => Application.loadedLevelName == "menugame" && PhotonNetwork.insideLobby));
 	}
 
 	static void Create(string loai, string cuoc)

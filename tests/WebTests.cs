@@ -6,25 +6,10 @@ using Xunit;
 
 public class WebTests : GameTest
 {
-	public WebTests()
-	{
-		Engine.RealTime = true;
-		bl_Login.dangnhap = true;
-		bl_LoadingEffect.Loading = false;
-	}
-
 	public override void Dispose()
 	{
 		Environment.SetEnvironmentVariable("START_COINS", null);
 		base.Dispose();
-	}
-
-	static void Login(string name)
-	{
-		Engine.LoadScene("Login");
-		Do("type ten " + name);
-		Do("press dangnhap");
-		Assert.True(Until(() => Application.loadedLevelName == "menugame" && Do("show").Contains("coins (0.00, 0.00, 0.00) text=")));
 	}
 
 	static bool Shows(string text) => Until(() => Do("show").Contains(text));
