@@ -60,7 +60,7 @@ public static class Host
 				default: return "unknown command: " + w[0] + "\n";
 			}
 		}
-		catch (Exception e) when (e is NullReferenceException || e is FormatException || e is IndexOutOfRangeException)
+		catch (Exception)
 		{
 			return "cannot " + line + "\n";
 		}
