@@ -68,7 +68,8 @@ public static class Host
 
 	static GameObject Find(string name) => GameObject.Find(name) ?? throw new NullReferenceException();
 
-	/// <summary>The active objects (path, tag, position) with their texts, images, inputs and toggles.</summary>
+	/// <summary>The active objects (path, tag, position) with their texts, images (faded ones with their alpha), inputs,
+	/// toggles and the sounds playing.</summary>
 	public static string Show(GameObject under = null)
 	{
 		var sb = new StringBuilder();
@@ -80,21 +81,24 @@ public static class Host
 			foreach (var c in g.GetComponents<Component>())
 				switch (c)
 				{
-					case Text t when t.enabled && t.text != "": sb.Append(" text=\"" + t.text.Replace("\n", "\\n") + "\""); break;
+					case Text t when t.enabled && t.text != "": sb.Append(" text=\"" + t.text.Replace("\n", "\\n") + "\"" + Alpha(t.color)); break;
 					case TMPro.TextMeshPro t when t.enabled && t.text != "": sb.Append(" text=\"" + t.text.Replace("\n", "\\n") + "\""); break;
 					case Image i when i.enabled:
-						sb.Append(" image=" + (i.sprite != null ? i.sprite.name : "none"));
+						sb.Append(" image=" + (i.sprite != null ? i.sprite.name : "none") + Alpha(i.color));
 						if (i.fillAmount < 1f) sb.Append(" fill=" + i.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
 						break;
 					case InputField f: sb.Append(" input=\"" + f.text + "\""); break;
 					case Toggle tg: sb.Append(" toggle=" + (tg.isOn ? "on" : "off")); break;
 					case Button b when b.interactable: sb.Append(" button"); break;
+					case AudioSource a when a.isPlaying: sb.Append(" playing=" + a.clip.name); break;
 					case InRoomChat chat when chat.messages.Count > 0: sb.Append(" chat=\"" + string.Join(" | ", chat.messages) + "\""); break;
 				}
 			sb.Append('\n');
 		}
 		return sb.ToString();
 	}
+
+	static string Alpha(Color c) => c.a < 1f ? " alpha=" + c.a.ToString("0.00", CultureInfo.InvariantCulture) : "";
 
 	static string Path(GameObject g) => g.transform.parent == null ? g.name : Path(g.transform.parent.gameObject) + "/" + g.name;
 }

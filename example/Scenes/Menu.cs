@@ -27,7 +27,10 @@ public static class Menu
 	static void Lobby()
 	{
 		Transform m = Build.Obj("Menu", null, typeof(RectTransform)).transform;
-		Text thongbao = Build.Text("noidung", Build.Element("thongbao", Cat, m).transform);
+		GameObject tb = Build.Element("thongbao", Cat, m);
+		Text thongbao = Build.Text("noidung", tb.transform);
+		tb.AddComponent<dong_thongbao_cuoc>().dong = tb;
+		Build.Button("dong", tb.transform, tb.GetComponent<dong_thongbao_cuoc>(), "dong_cuoc");
 		Build.Obj("Thongbao", m, typeof(thongbao_static)).GetComponent<thongbao_static>().thongbao = thongbao;
 		Loading(m);
 		var lobby = Build.Obj("Lobby", m, typeof(LobbyNetwork), typeof(MainCanvasManager)).GetComponent<LobbyNetwork>();
@@ -41,6 +44,11 @@ public static class Menu
 		sc.localimage = Build.Image("avata", sc.transform, sc.avtas);
 		sc.mail = Build.Obj("mail", sc.transform);
 		sc.somail = Build.Text("somail", sc.mail.transform);
+		var tt = Build.Obj("thangthua", sc.transform, typeof(showthangthua)).GetComponent<showthangthua>();
+		tt.thang = Build.Text("thang", tt.transform, "Thắng");
+		tt.thua = Build.Text("thua", tt.transform, "Thua");
+		tt.thang.color = tt.thua.color = new Color(1f, 1f, 1f, 0f);
+		Build.Button("xem", tt.transform, tt, "show");
 
 		var tp = Build.Obj("Phong", m, typeof(tao_phong)).GetComponent<tao_phong>();
 		Transform list = (tp.list = Build.Obj("danhsach", tp.transform)).transform;
@@ -55,8 +63,22 @@ public static class Menu
 		Build.Button("tao", tao, lobby, "OnClickCreateRoom");
 		Build.Button("huy", tao, tp, "antaophong");
 
-		Screens(m, thongbao);
-		News(m);
+		// The menu's list (dieukhienpanel_morong) opens the news board or the coin screens' buttons; the help text.
+		var mr = Build.Obj("Morong", m, typeof(dieukhienpanel_morong)).GetComponent<dieukhienpanel_morong>();
+		mr.list_morong = Build.Obj("ds", mr.transform);
+		Build.Button("tintuc", mr.list_morong.transform, mr, "hienchitiet_all");
+		Build.Button("muacoins", mr.list_morong.transform, mr, "show_mua");
+		mr.mua_coins = Build.Obj("muacoins", mr.transform);
+		Build.Button("trolai", mr.mua_coins.transform, mr, "hile_mua");
+		Screens(m, mr.mua_coins.transform, thongbao);
+		mr.chi_tiet = News(m, mr);
+		mr.mua_coins.SetActive(false);
+		mr.chi_tiet.SetActive(false);
+		var hd = Build.Obj("Huongdan", m, typeof(huong_dan_crip)).GetComponent<huong_dan_crip>();
+		Build.Button("mo", hd.transform, hd, "show_text");
+		hd.huongdan_text = Build.Text("noidung", hd.transform, "Tạo mới: chọn loại phòng và mức cược rồi bấm Tạo").gameObject;
+		Build.Button("dong", hd.huongdan_text.transform, hd, "hie_text");
+		hd.huongdan_text.SetActive(false);
 		var nhac = Build.Obj("Nhac", m, typeof(AudioSource), typeof(music_s)).GetComponent<music_s>();
 		Build.Button("tatmo", nhac.transform, nhac, "tat_mo_nhac");
 		var nen = Build.Obj("Nhacnen", m, typeof(AudioSource), typeof(nhac_nen)).GetComponent<nhac_nen>();
@@ -90,9 +112,9 @@ public static class Menu
 	}
 
 	// The coin screens, each a panel opened from the menu: top up (napcoins_s), rewards (doithuong_c), history.
-	static void Screens(Transform m, Text thongbao)
+	static void Screens(Transform m, Transform nut, Text thongbao)
 	{
-		var nap = Panel<napcoins_s>("Napcoins", m);
+		var nap = Panel<napcoins_s>("Napcoins", m, nut);
 		Transform t = nap.transform;
 		nap.pin = Build.Input("pin", t);
 		nap.seri = Build.Input("seri", t);
@@ -110,7 +132,7 @@ public static class Menu
 		nap.xac_nhan = Build.Text("xacnhan", doi.transform);
 		Build.Button("dongydoi", doi.transform, nap, "dongydoi");
 
-		var dt = Panel<doithuong_c>("Doithuong", m);
+		var dt = Panel<doithuong_c>("Doithuong", m, nut);
 		t = dt.transform;
 		dt.coins_main = Build.Text("coins", t);
 		dt.viettel_cheat = Build.Image("chon_viettel", t);
@@ -126,24 +148,25 @@ public static class Menu
 		Build.Button("dong", dt.errott.transform, dt, "taterro");
 		Build.Button("trove", t, dt, "trove");
 
-		var ls = Panel<lichsuthanhtoan>("Lichsu", m);
+		var ls = Panel<lichsuthanhtoan>("Lichsu", m, nut);
 		ls.lichsu_txt = Build.Text("noidung", ls.transform);
 		Build.Button("xem", ls.transform, ls, "lichsu_click");
 		Build.Button("trove", ls.transform, ls, "trove");
 	}
 
-	// A closed panel with the menu's button that opens it and its own close button.
-	static T Panel<T>(string name, Transform m) where T : Component
+	// A closed panel with the menu's button that opens it (under nut) and its own close button.
+	static T Panel<T>(string name, Transform m, Transform nut) where T : Component
 	{
 		GameObject p = Build.Obj(name, m, typeof(RectTransform), typeof(T));
 		p.SetActive(false);
-		Build.Button("mo" + name.ToLower(), m, p, "SetActive", "true");
+		Build.Button("mo" + name.ToLower(), nut, p, "SetActive", "true");
 		Build.Button("dong" + name.ToLower(), p.transform, p, "SetActive", "false");
 		return p.GetComponent<T>();
 	}
 
-	// The news board: posts (pooled entries tagged scbuton), writing a post, an author's details and a mail to them.
-	static void News(Transform m)
+	// The news board: posts (pooled entries tagged scbuton), writing a post, an author's details and a mail to them;
+	// its close button goes back to the menu's list.
+	static GameObject News(Transform m, dieukhienpanel_morong mr)
 	{
 		var d = Build.Obj("OjectDang_tin", m, typeof(RectTransform), typeof(dangtin_cirp)).GetComponent<dangtin_cirp>();
 		Transform t = d.transform;
@@ -169,8 +192,10 @@ public static class Menu
 		d.noidung_guoi = Build.Input("thu", d.guoi_lai.transform);
 		Build.Button("gui", d.guoi_lai.transform, d, "dangtin_guoi");
 		Build.Button("dong", d.guoi_lai.transform, d, "an_chitiet");
+		Build.Button("thoat", t, mr, "an_chitiet_all");
 		d.san_tin_dang.SetActive(false);
 		d.guoi_lai.SetActive(false);
+		return d.gameObject;
 	}
 
 	/// <summary>What every room scene holds for the start: the invitation list of online players (Listonline, its
