@@ -65,7 +65,18 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
+		[SerializeField] bool m_Enabled = true;
+		/// <summary>Disabling a renderer that was seen sends OnBecameInvisible to its object's scripts.</summary>
+		public bool enabled
+		{
+			get => m_Enabled;
+			set
+			{
+				if (m_Enabled && !value && gameObject.m_InScene && gameObject.activeInHierarchy)
+					gameObject.SendMessage("OnBecameInvisible", null, SendMessageOptions.DontRequireReceiver);
+				m_Enabled = value;
+			}
+		}
 		[SerializeField] Material[] m_Materials = new Material[0];
 		public Material[] materials { get => m_Materials.Select(m => m == null ? null : new Material(m)).ToArray(); set => m_Materials = value.ToArray(); }
 		public Material[] sharedMaterials { get => m_Materials; set => m_Materials = value; }

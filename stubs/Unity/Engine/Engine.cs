@@ -83,6 +83,8 @@ namespace UnityEngine
 			}
 			foreach (var mb in live)
 				if (mb.m_Started && Alive(mb)) Call(mb, "LateUpdate");
+			foreach (var mb in live)
+				if (mb.m_Started && Alive(mb) && mb.GetComponent<Camera>() is Camera cam && cam.enabled) Call(mb, "OnPreRender");
 			foreach (var d in destroyQueue.Where(d => d.at <= Time.time).ToList())
 			{
 				destroyQueue.Remove(d);

@@ -219,6 +219,8 @@ namespace UnityEngine
 			{
 				bool now = all[i].activeInHierarchy;
 				if (now == before[i]) continue;
+				if (!now && all[i].GetComponent<Renderer>() is Renderer r && r.enabled)
+					all[i].SendMessage("OnBecameInvisible", null, SendMessageOptions.DontRequireReceiver);
 				foreach (var mb in all[i].m_Components.OfType<MonoBehaviour>().ToList())
 				{
 					if (now) Engine.Activate(mb);

@@ -1,7 +1,7 @@
 // Stand-ins for the client packages the scripts use: DOTween (tweens that really move their target over engine
 // time, then call OnComplete), DoozyUI (UI elements shown and hidden by name and category), TextFx (animated text),
 // Facebook (a sign-in service: never logged in, answers with an error or cancelled), the 2DxFX sprite effects,
-// PUN's InRoomChat, CubeLerp and the Gamekit3D command types: state only.
+// PUN's InRoomChat, CubeLerp (state only), the Gamekit3D commands (a transformer runs over its duration).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -236,7 +236,7 @@ namespace Gamekit3D.GameCommands
 		public abstract void OnInteraction();
 	}
 
-	/// <summary>Sends its command to the receiver it names.</summary>
+	/// <summary>Sends its command type to its receiver (the object with the GameCommandReceiver).</summary>
 	public class SendGameCommand : MonoBehaviour
 	{
 		public GameCommandType interactionType;
@@ -244,11 +244,21 @@ namespace Gamekit3D.GameCommands
 		public void Send() { if (interactiveObject != null) interactiveObject.SendMessage("Receive", interactionType, SendMessageOptions.DontRequireReceiver); }
 	}
 
-	/// <summary>Moves its object along accelCurve when a command reaches it.</summary>
+	/// <summary>Moves its object along accelCurve when a command reaches it: PerformTransform from 0 to 1 over duration.</summary>
 	public abstract class SimpleTransformer : GameCommandHandler
 	{
 		public AnimationCurve accelCurve = AnimationCurve.Linear(0, 0, 1, 1);
+		public float duration = 1f;
 		public abstract void PerformTransform(float position);
-		public override void OnInteraction() => PerformTransform(1f);
+		public override void OnInteraction() => StartCoroutine(Run());
+		System.Collections.IEnumerator Run()
+		{
+			for (float t = 0; t < duration; t += Time.deltaTime)
+			{
+				PerformTransform(t / duration);
+				yield return null;
+			}
+			PerformTransform(1f);
+		}
 	}
 }
