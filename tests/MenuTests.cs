@@ -27,7 +27,7 @@ public class MenuTests : GameTest
 	public void APostAndAMailReachTheOtherPlayer()
 	{
 		var binh = StartPeer();
-		binh.Send("type ten Binh", "press dangnhap", "wait 3", "press tintuc", "wait 0.5", "press soantin", "type soan/noidung Toi choi",
+		binh.Send("type ten Binh", "press dangnhap", "wait 5", "press tintuc", "wait 0.5", "press soantin", "type soan/noidung Toi choi",
 			"press dang");
 		Assert.True(binh.Sees("tin(Clone)/noidung (0.00, 0.00, 0.00) text=\"Toi choi\""));
 		Login("An");
