@@ -278,6 +278,19 @@ public class ChessTests : GameTest
 	}
 
 	[Fact]
+	public void PressingDoiMakesThePresserTheSharedViewsOwner()
+	{
+		Enter("237");
+		Peer p = Join("238");
+		PhotonView view = GameObject.Find("goc_nhin").GetComponent<PhotonView>();
+		Assert.Equal(0, view.ownerId);
+		p.Send("press Canvas/doi");
+		Assert.True(Until(() => view.ownerId == 2, 10));
+		Do("press Canvas/doi");
+		Assert.Equal(1, view.ownerId);
+	}
+
+	[Fact]
 	public void TheMasterKicksTheOtherPlayerBackToTheMenuBeforeAGame()
 	{
 		Enter("225");

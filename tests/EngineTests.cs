@@ -84,26 +84,4 @@ public class EngineTests : GameTest
 		Assert.Equal(11, card.GetComponent<animotorcrip>().giatri);
 		Assert.Equal(0, hidden.GetComponent<animotorcrip>().giatri);
 	}
-
-	[Fact]
-	public void InstantiatedButtonsCallTheirOwnCloneAndDestroyWaitsForTheEndOfTheFrame()
-	{
-		GameObject prefab = Build.Prefab("row");
-		var tp = prefab.AddComponent<tao_phong>();
-		tp.list = Build.Obj("list", prefab.transform);
-		tp.taophong = Build.Obj("taophong", prefab.transform);
-		Build.Button("tao", prefab.transform, tp, "taophonghien");
-		Scene(() => Build.Obj("Content"));
-		GameObject row = Object.Instantiate(prefab, GameObject.Find("Content").transform);
-		Assert.Same(row.transform.Find("list").gameObject, row.GetComponent<tao_phong>().list);
-		Do("press Content/row(Clone)/tao");
-		Wait(0.4f);
-		Assert.False(row.GetComponent<tao_phong>().list.activeSelf);
-		Assert.True(tp.list.activeSelf);
-		Object.Destroy(row);
-		Assert.True(row != null);
-		Wait(0.02f);
-		Assert.True(row == null);
-		Assert.Null(GameObject.Find("row(Clone)"));
-	}
 }

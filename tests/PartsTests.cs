@@ -101,17 +101,6 @@ public class PartsTests : GameTest
 		Do("send Canvas/vi getcoins 25");
 		Assert.Equal(75, GameObject.Find("Canvas/vi").GetComponent<getcoinhometaget>().a_coins);
 
-		// In a room, change_view takes the scene's view over for this player.
-		Engine.RealTime = true;
-		PhotonNetwork.ConnectUsingSettings("1");
-		Assert.True(Until(() => PhotonNetwork.connected));
-		PhotonNetwork.CreateRoom("hieuung", new RoomOptions { MaxPlayers = 2 }, null);
-		Assert.True(Until(() => PhotonNetwork.room != null));
-		PhotonView view = GameObject.Find("xem").GetComponent<PhotonView>();
-		Assert.Equal(0, view.ownerId);
-		Do("press Canvas/doi");
-		Assert.Equal(PhotonNetwork.player.ID, view.ownerId);
-
 		Engine.LoadScene("gamekit");
 		Assert.NotNull(GameObject.Find("nhac"));
 		Assert.Null(GameObject.Find("Canvas"));

@@ -145,6 +145,11 @@ public static class Cotuong
 		lb.contentPanel = Build.Obj("ds", lb.transform, typeof(RectTransform)).transform;
 		lb.buttonObjectPool = pool;
 		Build.Button("xem", lb.transform, lb, "click_ketban");
+
+		// The view a player takes over with `doi` (change_view).
+		GameObject gn = Build.Obj("goc_nhin");
+		View(gn, 15, null);
+		Build.Button("doi", cv, gn.AddComponent<change_view>(), "doi_mine");
 	}
 
 	static string UpTen(int i)

@@ -87,8 +87,5 @@ public static class Parts
 		Build.Obj("quat", null, typeof(rotian));
 		Build.Obj("nhac", null, typeof(DDOL));
 		Build.Text("vi", cv, "Coins").gameObject.AddComponent<getcoinhometaget>();
-		var xem = Build.Obj("xem", null, typeof(PhotonView), typeof(change_view)).GetComponent<change_view>();
-		xem.GetComponent<PhotonView>().viewID = 21;
-		Build.Button("doi", cv, xem, "doi_mine");
 	}
 }

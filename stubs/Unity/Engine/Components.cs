@@ -143,6 +143,7 @@ namespace UnityEngine
 	{
 		static readonly HttpClient http = new HttpClient(new SocketsHttpHandler { PooledConnectionIdleTimeout = TimeSpan.FromSeconds(5) }) { Timeout = TimeSpan.FromSeconds(20) };
 		readonly Task<byte[]> task;
+		readonly int frame = Time.frameCount;
 		public string url { get; }
 		public WWW(string url) : this(url, null) { }
 		public WWW(string url, WWWForm form)
@@ -163,7 +164,8 @@ namespace UnityEngine
 			var u = new Uri(url);
 			return baseUrl + u.PathAndQuery;
 		}
-		public override bool keepWaiting => !task.IsCompleted;
+		/// <summary>As in Unity, a request never finishes in the frame it was made.</summary>
+		public override bool keepWaiting => !task.IsCompleted || Time.frameCount == frame;
 		public bool isDone => task.IsCompleted;
 		public string error => task.IsFaulted ? task.Exception.InnerException.Message : task.IsCompleted ? null : null;
 		public byte[] bytes => task.IsCompletedSuccessfully ? task.Result : new byte[0];
