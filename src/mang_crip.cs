@@ -60,6 +60,14 @@ public class mang_crip : Photon.MonoBehaviour
 		GameObject quan = choinhankac != string.Empty ? GameObject.Find(choinhankac) : null;
 		if (g.tag == "select" && quan != null)
 		{
+			// A move that leaves the mover's own king attacked (kings facing each other too) is refused.
+			xet_tro_lai = true;
+			bool an_toan = thu(o(quan.transform.position.x), o(quan.transform.position.y), o(g.transform.position.x), o(g.transform.position.y), quan.tag == "Player");
+			xet_tro_lai = false;
+			if (!an_toan)
+			{
+				return;
+			}
 			int up = -1;
 			if (quan.GetComponent<detroy_up>())
 			{

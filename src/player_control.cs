@@ -313,7 +313,9 @@ public class player_control : Photon.MonoBehaviour {
 	}
 	[PunRPC]
 	void hoa_rpc(){
-		hoa.SetActive (true);	
+		if (ingame.master || ingame.nguoi_2) {
+			hoa.SetActive (true);
+		}
 	}
 	[PunRPC]
 	void hoa_dong_rpc(){

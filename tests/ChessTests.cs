@@ -134,7 +134,7 @@ public class ChessTests : GameTest
 	}
 
 	[Fact]
-	public void AMoveOntoTheKingsLineOrAwayFromBetweenTheKingsShowsCheck()
+	public void AMoveOntoTheKingsLineShowsCheckAndAMoveLeavingTheOwnKingAttackedIsRefused()
 	{
 		Enter("203");
 		Board("vua_do,4,0:vua_den,3,9:xe_1,0,5:");
@@ -145,9 +145,24 @@ public class ChessTests : GameTest
 		Assert.Equal("vua_do,4,0:vua_den,3,9:xe_1,3,5:", mc.chuoi);
 		Wait(2.4f);
 		Assert.False(Check());
-		Board("vua_do,4,0:vua_den,4,9:xe_1,4,5:");
-		Move(4, 5, 0, 5);
-		Assert.True(Check());
+
+		// Clicked by red: opening the file between the kings, then leaving a check unanswered, are refused;
+		// blocking the check is played.
+		foreach (string di in new[] { "vua_do,4,0:vua_den,4,9:xe_1,4,5:|4 5|0 5", "vua_do,4,0:vua_den,3,9:xe_den_1,4,8:xe_1,0,5:|0 5|0 6" })
+		{
+			string chuoi = di.Split('|')[0];
+			Board(chuoi);
+			mc.luoc_di = mc.co_do = true;
+			Do("click " + di.Split('|')[1]);
+			Wait(0.1f);
+			Do("click " + di.Split('|')[2]);
+			Wait(0.1f);
+			Assert.True(mc.luoc_di);
+			Assert.Equal(chuoi, mc.chuoi);
+			Assert.NotNull(GameObject.Find("xe_1(Clone)"));
+		}
+		Red(0, 5, 4, 5);
+		Assert.Equal("vua_do,4,0:vua_den,3,9:xe_den_1,4,8:xe_1,4,5:", mc.chuoi);
 	}
 
 	[Fact]
@@ -252,11 +267,12 @@ public class ChessTests : GameTest
 	}
 
 	[Fact]
-	public void ADrawOfferIsRefusedThenAcceptedAndPostedForBoth()
+	public void ADrawOfferIsRefusedThenAcceptedAndPostedForBothAndNeverShownToASpectator()
 	{
 		Enter("223");
 		Peer p = Join("224");
 		Ready(p);
+		Peer s = Join("236");
 		Red(0, 3, 0, 4);
 		Black(p, 0, 6, 0, 5);
 		Red(8, 3, 8, 4);
@@ -272,6 +288,8 @@ public class ChessTests : GameTest
 		Red(6, 3, 6, 4);
 		Do("press Canvas/nut/cau_hoa");
 		Assert.True(p.Sees("Canvas/hoa/dongy"));
+		Assert.True(s.Sees("Canvas/roiphong"));
+		Assert.DoesNotContain("Canvas/hoa/", s.Output);
 		p.Send("press Canvas/hoa/dongy");
 		Assert.True(Until(() => GameObject.Find("Canvas/hoa_text") != null, 5));
 		Assert.True(Until(() => W.tt_hoa.GetComponent<Text>().text.EndsWith("Hòa: 1"), 10));
