@@ -288,7 +288,6 @@ public class maingamecao : Photon.MonoBehaviour
 
     public void kiemdauban()
     {
-        List_name_va_la.Clear();
         string ta = string.Empty;
         for (int i = 0; i < cai_dat.list_sauchia.Count; i++)
         {
@@ -493,6 +492,7 @@ public class maingamecao : Photon.MonoBehaviour
     [PunRPC]
     void sangsangtrue(bool ss)
     {
+        List_name_va_la.Clear();
         ingames.item_ss.Clear();
         ingames.vitriss();
         songuoiss = ingames.so_g;

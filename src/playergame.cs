@@ -15,6 +15,7 @@ public class playergame : Photon.MonoBehaviour
     public int who_danh;
     public List<int> baihh = new List<int>();
     public string list_danh = string.Empty;
+    public List<int> baitruoc = new List<int>();   // the play on the table, the one to beat
     void Start()
     {
        mg = GameObject.Find("Workingame");
@@ -77,6 +78,7 @@ public class playergame : Photon.MonoBehaviour
         dinhgiatri_tienlen aa = new dinhgiatri_tienlen();
         aa.giatri_tl();
         baihh.Clear();
+        list_danh = string.Empty;
         
         GameObject[] sp;
         sp = GameObject.FindGameObjectsWithTag("Player");
@@ -90,19 +92,47 @@ public class playergame : Photon.MonoBehaviour
                 ok = true;
             }
         }
-        
+        kimetrabaitienlen kt = new kimetrabaitienlen();
+        int giatri = 0;
+        string tenkt = string.Empty;
+        ok = ok && kt.kiemtradanhs(baihh, ref giatri, ref tenkt);
+        if (ok && baitruoc.Count > 0)
+        {
+            kt.kiemtraan(baitruoc, baihh, ref ok);
+        }
         if (ok)
         {
             
             
             baihh.Sort();
+            baitruoc = new List<int>(baihh);
             sapbaitienlen();
             
             cai_dat.sapxep();
+            photonView.RPC("danh_rpc", PhotonTargets.Others, who_danh, list_danh);
         }
        
         
         
+    }
+    // Another player's play: its cards face up on this table, and the play to beat.
+    [PunRPC]
+    void danh_rpc(int who, string bai)
+    {
+        who_danh = who;
+        list_danh = bai;
+        baihh.Clear();
+        foreach (string v in bai.Split(','))
+        {
+            if (v != string.Empty)
+            {
+                baihh.Add(int.Parse(v));
+                Instantiate(cai_dat.la[int.Parse(v) - 1]);
+            }
+        }
+        baihh.Sort();
+        baitruoc = new List<int>(baihh);
+        sapbaitienlen();
     }
     void sapbaitienlen() 
     {

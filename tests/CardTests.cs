@@ -165,32 +165,45 @@ public class CardTests : GameTest
 		Assert.Equal(h3.OrderBy(n => n), Peek(p3).OrderBy(n => n));
 	}
 
+	// A click on a card of this player's hand: it rises, or falls back.
+	static void Click(string card)
+	{
+		Do(System.FormattableString.Invariant($"click {GameObject.Find(card).transform.position.x} 0.1"));
+		Wait(0.3f);
+	}
+
 	[Fact]
-	public void TienLenLiftsClickedCardsAndPlaysThemToTheTable()
+	public void TienLenPlaysAValidSelectionThatBeatsTheTableOnEveryPlayersTable()
 	{
 		Room("tienlen");
-		Join("102");
+		Peer p = Join("102");
 		var mg = GameObject.Find("maingame").GetComponent<maingame>();
-		Assert.True(Until(() => mg.name_vasobai1 != "", 50));
+		Assert.True(Until(() => mg.name_vasobai1 != "" && mg.name_vasobai2 != "", 50));
 		List<string> hand = Cards(Do("show"));
-		GameObject low = GameObject.Find(hand[0]), third = GameObject.Find(hand[2]);
-		foreach (string x in new[] { "-1.4", "-0.9", "-0.9" })
-		{
-			Do("click " + x + " 0.1");
-			Wait(0.3f);
-		}
-		Assert.Equal(0.25f, low.transform.position.y, 2);
-		Assert.Equal(0f, third.transform.position.y, 2);
-		Do("click -0.9 0.1");
-		Wait(0.3f);
+		int lowest = mg.name_vasobai2.Split(';')[1].Split(',').Skip(1).Select(int.Parse).Min();
+		Assert.True(lowest + 1 < GameObject.Find(hand[11]).GetComponent<animotorcrip>().giatri);
+
+		// Two cards of different ranks are no play: they stay in the hand, raised.
+		Click(hand[0]);
+		Click(hand[12]);
 		Do("press danh");
-		Wait(1.2f);
-		Assert.Equal(new[] { "Finish", "Finish" }, new[] { low.tag, third.tag });
-		Assert.True(Vector3.Distance(new Vector3(-0.285f, 1f, 0.28f), low.transform.position) < 0.001f);
-		Assert.True(Vector3.Distance(new Vector3(0.015f, 1f, 0.28f), third.transform.position) < 0.001f);
-		List<string> rest = Cards(Do("show")).Where(n => GameObject.Find(n).tag == "Player").ToList();
-		Assert.Equal(hand.Except(new[] { low.name, third.name }), rest);
-		Assert.Equal(-5 * 0.233f, GameObject.Find(rest[0]).transform.position.x, 3);
+		Wait(1f);
+		Assert.Equal(new[] { "Player", "Player" }, new[] { GameObject.Find(hand[0]).tag, GameObject.Find(hand[12]).tag });
+		Assert.Equal(0.25f, GameObject.Find(hand[12]).transform.position.y, 2);
+		Click(hand[0]);
+		Click(hand[12]);
+
+		// A single reaches both tables; the other's lowest card does not beat it and stays in that hand, a higher one does.
+		Click(hand[11]);
+		Do("press danh");
+		Assert.True(p.Sees(hand[11] + " [Finish] (0.00, 1.00, 0.28)"));
+		p.Send("click -1.4 0.1", "wait 0.3", "press danh", "wait 1");
+		Assert.True(p.Sees(Bai.la[lowest].name + "(Clone) [Player] (-1.40, 0.25, 0.00)"));
+		Assert.Null(GameObject.Find(Bai.la[lowest].name + "(Clone)"));
+		Wait(1f);
+		Click(hand[12]);
+		Do("press danh");
+		Assert.True(p.Sees(hand[12] + " [Finish] (0.00, 1.00, 0.28)"));
 	}
 
 	[Fact]

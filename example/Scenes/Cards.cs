@@ -29,6 +29,7 @@ public static class Cards
 		var ik = Build.Obj("insankhack", null, typeof(insankhack)).GetComponent<insankhack>();
 		var pg = Build.Obj("playergame", null, typeof(playergame)).GetComponent<playergame>();
 		View(mg, 42, false);
+		View(pg, 43, false);
 		Build.Set(c, "ingames", w);
 		Build.Set(c, "maingames", mg);
 		Build.Set(c, "insankhacks", ik);
