@@ -100,8 +100,8 @@ GameObject f=Instantiate(acct,new Vector3(d,c,-0.03f),q);
 
 	private void chieu_fx2(int t){
 
-		int dong=(int)transform.position.x;
-		int cot=(int)transform.position.y;
+		int dong=Mathf.RoundToInt(transform.position.x);
+		int cot=Mathf.RoundToInt(transform.position.y);
 		// Check is reported only while this piece's own cell still holds its side value.
 		int v=mang_crip.bb[cot,dong];
 		if(IsHomeSide){

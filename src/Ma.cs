@@ -155,8 +155,8 @@ public class ma : MonoBehaviour
     /// </summary>
     void chieu_fx2(int t)
     {
-        int dong_x1 = (int)transform.position.x;
-        int cot_y1 = (int)transform.position.y;
+        int dong_x1 = Mathf.RoundToInt(transform.position.x);
+        int cot_y1 = Mathf.RoundToInt(transform.position.y);
 
         // bb is indexed [row, column], that is [y, x].
         int d = mang_crip.bb[cot_y1, dong_x1];

@@ -142,14 +142,14 @@ public class RookController : Photon.MonoBehaviour
         }
     }
     /// <summary>
-    /// Reads the rook's own square from its truncated position. It signals check only while that
+    /// Reads the rook's own square from its rounded position. It signals check only while that
     /// square still holds this rook's code, so a rook cleared from bb by bo_vt_hientai gives no
     /// check.
     /// </summary>
     void chieu_fx2(int t)
     {
-        int a_1x = (int)transform.position.x;
-        int b_2x = (int)transform.position.y;
+        int a_1x = Mathf.RoundToInt(transform.position.x);
+        int b_2x = Mathf.RoundToInt(transform.position.y);
         int b1 = mang_crip.bb[b_2x, a_1x];
         if (IsWhiteSide)
         {

@@ -706,6 +706,7 @@ public class WorkerInGame : Photon.MonoBehaviour
 			WWW www = new WWW("http://game-server.example/getinfo4.php", mForm);
 			yield return www;
 			string result = www.text;
+			if (result.Split(',').Length < 6) yield break;
 
 
 			tenphai.SetText(result.Split(',')[0]);
@@ -849,6 +850,7 @@ public class WorkerInGame : Photon.MonoBehaviour
 			WWW www = new WWW("http://game-server.example/getinfo4.php", mForm);
 			yield return www;
 			string result = www.text;
+			if (result.Split(',').Length < 6) yield break;
 
 
 			tentrai.SetText(result.Split(',')[0]);

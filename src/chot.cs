@@ -133,13 +133,13 @@ public class chot : MonoBehaviour
         }
     }
     /// <summary>
-    /// Reads its own square with truncation. If the transform is off the whole grid, it can miss
-    /// its own code.
+    /// Reads its own square from its rounded position, so a transform a hair off the whole grid
+    /// still finds its own code.
     /// </summary>
     void chieu_fx2(int t)
     {
-        int dong = (int)transform.position.x;
-        int cot = (int)transform.position.y;
+        int dong = Mathf.RoundToInt(transform.position.x);
+        int cot = Mathf.RoundToInt(transform.position.y);
         int tinh = mang_crip.bb[cot, dong];
 
         if (ben_do)

@@ -53,7 +53,8 @@ public class click_light_3d : MonoBehaviour
 
             Material[] mats = dvde.GetComponent<Renderer>().materials;
 
-            // A new Material is created on every call.
+            // A new Material is created on every call; the one it replaces is destroyed.
+            Destroy(mats[1]);
             mats[1] = new Material(select);
             dvde.GetComponent<Renderer>().materials = mats;
         }
@@ -67,6 +68,7 @@ public class click_light_3d : MonoBehaviour
             Material[] mats = dvde.GetComponent<Renderer>().materials;
 
             // Clearing slot 1 removes the overlay but keeps the array length.
+            Destroy(mats[1]);
             mats[1] = null;
             dvde.GetComponent<Renderer>().materials = mats;
         }
@@ -79,6 +81,7 @@ public class click_light_3d : MonoBehaviour
         {
             Material[] mats = dvde.GetComponent<Renderer>().materials;
 
+            Destroy(mats[1]);
             mats[1] = new Material(lua);
             dvde.GetComponent<Renderer>().materials = mats;
         }
@@ -89,6 +92,7 @@ public class click_light_3d : MonoBehaviour
         {
             Material[] mats = dvde.GetComponent<Renderer>().materials;
 
+            Destroy(mats[1]);
             mats[1] = null;
             dvde.GetComponent<Renderer>().materials = mats;
         }

@@ -57,12 +57,14 @@ public class getlistaddbanbe : Photon.MonoBehaviour
 
     public void closelistonline()
     {
+        uiElement_online.OnOutAnimationsFinish.RemoveListener(close);
         uiElement_online.OnOutAnimationsFinish.AddListener(close);
         
     }
 
     public void closebanbe()
     {
+        uiElement_banbe.OnOutAnimationsFinish.RemoveListener(close);
         uiElement_banbe.OnOutAnimationsFinish.AddListener(close);
 
     }
@@ -99,6 +101,7 @@ public class getlistaddbanbe : Photon.MonoBehaviour
 
     private void AddButtons()
     {
+        StopAllCoroutines();
         id_tang = 0;
         List_id = new List<string>();
 
@@ -125,17 +128,20 @@ public class getlistaddbanbe : Photon.MonoBehaviour
 
         string result = www.text;
 
-        string fullthongtin = result.Split(","[0])[0];
+        if (result.Split(","[0]).Length > 5)
+        {
+            string fullthongtin = result.Split(","[0])[0];
 
-        GameObject newButton = buttonObjectPool.GetObject();
-        newButton.transform.SetParent(contentPanel, false);
+            GameObject newButton = buttonObjectPool.GetObject();
+            newButton.transform.SetParent(contentPanel, false);
 
 
-        buttonbanbe Button = newButton.GetComponent<buttonbanbe>();
+            buttonbanbe Button = newButton.GetComponent<buttonbanbe>();
 
-        Button.text_thongtin(fullthongtin);
-        Button.text_id(result.Split(","[0])[5]);
-        Button.text_fullname(result.Split(","[0])[0]);
+            Button.text_thongtin(fullthongtin);
+            Button.text_id(result.Split(","[0])[5]);
+            Button.text_fullname(result.Split(","[0])[0]);
+        }
 
 
         id_tang = id_tang + 1;

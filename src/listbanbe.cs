@@ -49,7 +49,7 @@ public class listbanbe : Photon.MonoBehaviour
     void AddButtons()
     {
        
-   
+        StopAllCoroutines();
         id_tang = 0;
         List_id = new List<string>();
 
@@ -75,16 +75,18 @@ public class listbanbe : Photon.MonoBehaviour
         yield return www;
         string result = www.text;
         // The reply is split on commas: 0 is the name, 1 the coins, 2 to 4 the wins, losses and
-        // draws, 5 the id. A reply with fewer than six fields throws here, and the rest of the
-        // chain stops.
-        string fullthongtin = result.Split(',')[0] + "\n" + "Thắng:" + result.Split(',')[2] + "Thua:" + result.Split(',')[3] + "Hòa:" + result.Split(',')[4] + "\n" +
-            "Coins:" + result.Split(',')[1];
-        GameObject newButton = buttonObjectPool.GetObject();
-        newButton.transform.SetParent(contentPanel);
-        buttonbanbe Button = newButton.GetComponent<buttonbanbe>();
-        Button.text_thongtin( fullthongtin);
-        Button.text_id(result.Split(',')[5]);
-        Button.text_fullname(result.Split(',')[0]);
+        // draws, 5 the id. A reply with fewer than six fields adds no button, and the chain goes on.
+        if (result.Split(',').Length > 5)
+        {
+            string fullthongtin = result.Split(',')[0] + "\n" + "Thắng:" + result.Split(',')[2] + "Thua:" + result.Split(',')[3] + "Hòa:" + result.Split(',')[4] + "\n" +
+                "Coins:" + result.Split(',')[1];
+            GameObject newButton = buttonObjectPool.GetObject();
+            newButton.transform.SetParent(contentPanel);
+            buttonbanbe Button = newButton.GetComponent<buttonbanbe>();
+            Button.text_thongtin( fullthongtin);
+            Button.text_id(result.Split(',')[5]);
+            Button.text_fullname(result.Split(',')[0]);
+        }
         id_tang = id_tang + 1;
         if (id_tang < List_id.Count)
         {

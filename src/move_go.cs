@@ -152,5 +152,7 @@ private void move_send(){
    if(!main_cf.xet_tro_lai){
        go_v();
    }
+   move_v();
+   move_send();
   }
 }

@@ -127,8 +127,8 @@ void chieu_fx(int t ){
 /// code and the target is the enemy general.
 /// </summary>
 void chieu_fx2(int t ){
-    int px = (int)transform.position.x;
-        int py = (int)transform.position.y;
+    int px = Mathf.RoundToInt(transform.position.x);
+        int py = Mathf.RoundToInt(transform.position.y);
         int piece = mang_crip.bb[py, px];
     if(ben_do){
         if ((piece == 1) && t == 4)

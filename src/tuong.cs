@@ -140,8 +140,8 @@ public class tuong : MonoBehaviour {
     /// </summary>
     void chieu_fx2(int t)
     {
-        int dong = (int)transform.position.x;
-        int cot = (int)transform.position.y;
+        int dong = Mathf.RoundToInt(transform.position.x);
+        int cot = Mathf.RoundToInt(transform.position.y);
         int gt = mang_crip.bb[cot, dong];
 
         if (ben_do)

@@ -139,8 +139,8 @@ public _2dxFX_Lightning light_all;        public _2dxFX_Jelly jelly;public bool 
     /// </summary>
     void chieu_fx2(int t)
     {
-        int dong = (int)transform.position.x;
-        int cot = (int)transform.position.y;
+        int dong = Mathf.RoundToInt(transform.position.x);
+        int cot = Mathf.RoundToInt(transform.position.y);
         int tinh = mang_crip.bb[cot, dong];
 
         if (ben_do)
