@@ -71,6 +71,7 @@ public class ingame : Photon.MonoBehaviour {
 	public void Awake(){
 		if (PhotonNetwork.connected == false) {
 			SceneManager.LoadScene ("menugame");
+			enabled = false;
 			return;
 		}
 
@@ -582,6 +583,12 @@ public class ingame : Photon.MonoBehaviour {
 			yield return www;
 
 			string result = www.text;
+			// An unanswered or short reply is asked again, so the coins check still runs.
+			if (result.Split (',').Length < 6) {
+				yield return new WaitForSeconds (1f);
+				StartCoroutine (getcoins_ten_local (usename));
+				yield break;
+			}
 			nameloc.text = result.Split (',') [0];
 			coinslocal.text = result.Split (',') [1];
 			coinslocal_int = int.Parse (result.Split (',') [1]);
@@ -621,6 +628,7 @@ public class ingame : Photon.MonoBehaviour {
 			yield return www;
 
 			string result = www.text;
+			if (result.Split (',').Length < 6) yield break;
 			nav1.text = result.Split (',') [0];
 			coins1.text = result.Split (',') [1];
 			thang1.text = "Thắng:" + result.Split (',') [2];
@@ -640,7 +648,7 @@ public class ingame : Photon.MonoBehaviour {
 			image2.sprite = Sprite.Create(result.Texture, new Rect(0, 0, 128, 128), new Vector2());
 		}else{
 			//không lấy dược avata
-			image2.sprite=avtas1;
+			image2.sprite=avtas2;
 		}
 	}
 	IEnumerator getcoins_avata2(string usename){
@@ -650,6 +658,7 @@ public class ingame : Photon.MonoBehaviour {
 			WWW www = new WWW ("http://gameserver.example/getinfo4.php", mForm);
 			yield return www;
 			string result = www.text;
+			if (result.Split (',').Length < 6) yield break;
 			nav2.text = result.Split (',') [0];
 			coins2.text = result.Split (',') [1];
 			thang2.text = "Thắng:" + result.Split (',') [2];
@@ -670,7 +679,7 @@ public class ingame : Photon.MonoBehaviour {
 			image3.sprite = Sprite.Create(result.Texture, new Rect(0, 0, 128, 128), new Vector2());
 		}else{
 			//không lấy dược avata
-			image3.sprite=avtas1;
+			image3.sprite=avtas3;
 		}
 	}
 	IEnumerator getcoins_avata3(string usename){
@@ -680,6 +689,7 @@ public class ingame : Photon.MonoBehaviour {
 			WWW www = new WWW ("http://gameserver.example/getinfo4.php", mForm);
 			yield return www;
 			string result = www.text;
+			if (result.Split (',').Length < 6) yield break;
 			nav3.text = result.Split (',') [0];
 			coins3.text = result.Split (',') [1];
 			thang3.text = "Thắng:" + result.Split (',') [2];

@@ -76,6 +76,7 @@ public class ingame_tienlen : Photon.MonoBehaviour
 	public void Awake(){
 		if (!PhotonNetwork.connected) {
 			SceneManager.LoadScene ("Login");
+			enabled = false;
 			return;
 		}
 
@@ -895,6 +896,12 @@ public class ingame_tienlen : Photon.MonoBehaviour
 			WWW www = new WWW ("http://tienlen-server.example/getinfo4.php", mForm);
 			yield return www;
 			string result = www.text;
+			// An unanswered or short reply is asked again, so the coins check still runs.
+			if (result.Split (',').Length < 6) {
+				yield return new WaitForSeconds (1f);
+				StartCoroutine (getcoins_ten_local (usename));
+				yield break;
+			}
 			nameloc.text = result.Split (',') [0];
 			coinslocal.text = result.Split (',') [1];
 			coinslocal_int = int.Parse (result.Split (',') [1]);
@@ -933,6 +940,7 @@ public class ingame_tienlen : Photon.MonoBehaviour
 			WWW www = new WWW ("http://tienlen-server.example/getinfo4.php", mForm);
 			yield return www;
 			string result = www.text;
+			if (result.Split (',').Length < 6) yield break;
 			nav1.text = result.Split (',') [0];
 			coins1.text = result.Split (',') [1];
 			thang1.text = "Thắng:" + result.Split (',') [2];
@@ -951,7 +959,7 @@ public class ingame_tienlen : Photon.MonoBehaviour
 		{
 			image2.sprite = Sprite.Create (result.Texture, new Rect(0f, 0f, 128f, 128f), new Vector2());
 		} else {
-			image2.sprite = avtas1;
+			image2.sprite = avtas2;
 		}
 	}
 	IEnumerator getcoins_avata2(string usename)
@@ -963,6 +971,7 @@ public class ingame_tienlen : Photon.MonoBehaviour
 			WWW www = new WWW ("http://tienlen-server.example/getinfo4.php", mForm);
 			yield return www;
 			string result = www.text;
+			if (result.Split (',').Length < 6) yield break;
 			nav2.text = result.Split (',') [0];
 			coins2.text = result.Split (',') [1];
 			thang2.text = "Thắng:" + result.Split (',') [2];
@@ -981,7 +990,7 @@ public class ingame_tienlen : Photon.MonoBehaviour
 		{
 			image3.sprite = Sprite.Create (result.Texture, new Rect(0f, 0f, 128f, 128f), new Vector2());
 		} else {
-			image3.sprite = avtas1;
+			image3.sprite = avtas3;
 		}
 	}
 	IEnumerator getcoins_avata3(string usename)
@@ -993,6 +1002,7 @@ public class ingame_tienlen : Photon.MonoBehaviour
 			WWW www = new WWW ("http://tienlen-server.example/getinfo4.php", mForm);
 			yield return www;
 			string result = www.text;
+			if (result.Split (',').Length < 6) yield break;
 			nav3.text = result.Split (',') [0];
 			coins3.text = result.Split (',') [1];
 			thang3.text = "Thắng:" + result.Split (',') [2];

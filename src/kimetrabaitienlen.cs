@@ -273,7 +273,8 @@ public class kimetrabaitienlen : MonoBehaviour
 				int v2=s4[1];
 				int v3=s4[2];
 				
-				if (v2-v1==1&& v3-v2==1)
+				// Twos read as 2, below every other rank, and never stand in a run of pairs.
+				if (v1!=2 && v2-v1==1&& v3-v2==1)
 				{
 					block1=true;
 				}
@@ -364,7 +365,7 @@ public class kimetrabaitienlen : MonoBehaviour
 				print (v3);
 				print (v4);
 				
-				if (v2-v1==1&& v3-v2==1 && v4-v3==1)
+				if (v1!=2 && v2-v1==1&& v3-v2==1 && v4-v3==1)
 				{
 					print ("dddddddd");
 					block1=true;

@@ -62,10 +62,10 @@ public class maingamecao : Photon.MonoBehaviour
 
     private float wait = 20;
     private bool lightt = true;
-    private bool mobaiwait = true;
+    private int mobaiwait = 0;
     private bool clockwaitsangsang = true;
     private Dictionary<string, int> List_name_va_la = new Dictionary<string, int>();
-    private bool wait_addnamesola = true;
+    private int wait_addnamesola = 0;
 
     private bool moall_f;
     private bool nguoi_con_1;
@@ -226,19 +226,19 @@ public class maingamecao : Photon.MonoBehaviour
 	[PunRPC]
 	void moibairpc(string tentim,int la)
 	{
-		mobaiwait = true;
+		mobaiwait++;
 		StartCoroutine(Ex_mobai(tentim, la));
 	}
 	IEnumerator Ex_mobai(string tentim,int la)
 	{
-		yield return new WaitUntil (() => mobaiwait == true);
+		yield return new WaitUntil (() => mobaiwait > 0);
 		GameObject pp = GameObject.Find (tentim);
 		if (pp) 
 		{			
 			GameObject go = Instantiate(cai_dat.la[la], pp.transform.position, Quaternion.Euler(0, 0, 0)) as GameObject;
 			Destroy (pp);
 		}
-		mobaiwait = false;
+		mobaiwait--;
 	}
   
 
@@ -314,15 +314,15 @@ public class maingamecao : Photon.MonoBehaviour
 	[PunRPC]
 	void kiemtrabai(int vt,string ten,string bai)//kiểm tra bài để show tên ra
 	{
-		wait_addnamesola = true;
+		wait_addnamesola++;
 		StartCoroutine (addnamesola (vt, ten,bai));
 	}
 	IEnumerator addnamesola(int vt,string ten,string bai)
 	{
-		yield return new WaitUntil (() => wait_addnamesola == true);
+		yield return new WaitUntil (() => wait_addnamesola > 0);
 		string ta = ten + ";" + bai;
 		List_name_va_la.Add (ta, vt);
-		wait_addnamesola = false;
+		wait_addnamesola--;
 	}
 
 
@@ -855,7 +855,7 @@ public class maingamecao : Photon.MonoBehaviour
             source.clip = thuabai;
             source.PlayOneShot(thuabai);
         }
-        if (dk == diemss)
+        if (dk == 0)
         {
             text_local.GetComponent<Text>().text = "0";
         }
@@ -971,7 +971,8 @@ public class maingamecao : Photon.MonoBehaviour
 
             for (int i = 0; i < name_sangsang.Count; i++)
             {
-                StartCoroutine(postthangthua(name_sangsang[i], diemdu.ToString(), "thang"));
+                // The first player also takes what the even split leaves over.
+                StartCoroutine(postthangthua(name_sangsang[i], (i == 0 ? diemdu + diemthoat % songuoiss : diemdu).ToString(), "thang"));
             }
         }
         StartCoroutine(capnhatdiem_thoat());

@@ -86,6 +86,8 @@ public class CardTests : GameTest
 		Assert.Equal("3doithong10", Play(1, 2, 5, 6, 9, 10));
 		Assert.Equal("", Play(1, 2, 5, 6, 13, 14));
 		Assert.Equal("4doithong14", Play(1, 2, 5, 6, 9, 10, 13, 14));
+		Assert.Equal("", Play(49, 50, 1, 2, 5, 6));
+		Assert.Equal("", Play(49, 50, 1, 2, 5, 6, 9, 10));
 		Assert.True(Beats(new[] { 5 }, new[] { 6 }));
 		Assert.False(Beats(new[] { 6 }, new[] { 5 }));
 		Assert.True(Beats(new[] { 9, 12 }, new[] { 13, 14 }));
@@ -233,6 +235,30 @@ public class CardTests : GameTest
 	public void BaiCaoSendsAPlayerWithTooFewCoinsBackToTheMenu()
 	{
 		Room("cao", "5000");
+		Assert.True(Until(() => Text("Menu/thongbao/noidung") == "Bạn không đủ coins", 10));
+		Assert.Null(PhotonNetwork.room);
+	}
+
+	[Fact]
+	public void BaiCaoAsksForTheCoinsAgainWhenTheWebServerDidNotAnswerAsTheRoomOpened()
+	{
+		Login("101");
+		Do("press taomoi");
+		Wait(0.4f);
+		Do("press cao");
+		Do("press cuoc5000");
+		// Nothing answers the room's first requests.
+		System.Environment.SetEnvironmentVariable("GAME_WEB_URL", "http://127.0.0.1:1");
+		try
+		{
+			Do("press tao");
+			Assert.True(Until(() => Application.loadedLevelName == "cao", 20));
+			Wait(0.5f);
+		}
+		finally
+		{
+			System.Environment.SetEnvironmentVariable("GAME_WEB_URL", Web);
+		}
 		Assert.True(Until(() => Text("Menu/thongbao/noidung") == "Bạn không đủ coins", 10));
 		Assert.Null(PhotonNetwork.room);
 	}

@@ -103,7 +103,7 @@ public static class Cards
 		Build.Set(w, "chat_textlocal", Build.Obj("chat_textlocal", s[0]));
 		Build.Set(w, "black_sreen", Hidden(Build.Image("black_sreen", s[0]).gameObject));
 		Build.Set(w, "avtas", Build.Sprite("avata"));
-		Build.Set(w, "avtas1", Build.Sprite("avata"));
+		for (int i = 1; i <= 3; i++) Build.Set(w, "avtas" + i, Build.Sprite("avata"));
 		for (int i = 1; i <= 3; i++)
 		{
 			s[i] = Build.Obj("avata" + i, s[0], typeof(RectTransform)).transform;
