@@ -155,6 +155,10 @@ public class doithuong_c : MonoBehaviour
 		StartCoroutine (rut());
 		errott.SetActive (true);
 		string result = www.text;
+		if (result.Split (',').Length < 2) {
+			thongbaott.text = www.error ?? result;
+			yield break;
+		}
 		thongbaott.text = result.Split (','    ) [1];
 		coins_main.text = result.Split(',')[0];
 	}
@@ -165,6 +169,7 @@ public class doithuong_c : MonoBehaviour
 		WWW www = new WWW("http://gameserver.example/getinfo3.php", mForm);
 		yield return www;
 		string result = www.text;
+		if (result.Split(',').Length < 2) yield break;
 		coins_main.text = result.Split(',')[1];
 	}
 }

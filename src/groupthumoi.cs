@@ -94,6 +94,7 @@ public class groupthumoi : MonoBehaviour
         {
             Destroy(ppppp);
         }
+        RoomListingButtons.Clear();
 
     }
 

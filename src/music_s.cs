@@ -31,6 +31,12 @@ public class music_s : MonoBehaviour {
 
 		//download
 		string[] mSplit = result.Split(',');
+		// Offline: Update starts it again a little later.
+		if (mSplit.Length < 2) {
+			yield return new WaitForSeconds (5f);
+			v = true;
+			yield break;
+		}
 		int so_nhac = System.Int32.Parse (mSplit [1]);
 		int clip = Random.Range (0, so_nhac);
 		WWW www1 = new WWW ("http://gameserver.example/" + clip + ".ogg");

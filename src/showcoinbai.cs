@@ -60,6 +60,7 @@ public class showcoinbai : MonoBehaviour
         WWW www = new WWW("http://game-server.example/getinfo6.php", mForm);
         yield return www;
         string result = www.text;
+        if (result.Split(',').Length < 5) yield break;
         showcoins_v.text = result.Split(',')[1];
         if (fb_crip.bool_login)
         {
@@ -74,7 +75,8 @@ public class showcoinbai : MonoBehaviour
         mForm.AddField("idname", fb_crip.id_namelogin);
         WWW www = new WWW("http://game-server.example/getmailchuadoc6.php", mForm);
         yield return www;
-        if (int.Parse(www.text) > 0)
+        int somailchuadoc;
+        if (int.TryParse(www.text, out somailchuadoc) && somailchuadoc > 0)
         {
             mail.SetActive(true);
             somail.text = www.text;
