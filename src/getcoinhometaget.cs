@@ -11,7 +11,7 @@ public class getcoinhometaget : MonoBehaviour {
 	void Update () {
 		
 	}
-	public void getcoins(int a){
-		a_coins += a;
+	public void getcoins(int coins){
+		a_coins += coins;
 	}
 }

@@ -6,24 +6,24 @@ public class rotaioncode : MonoBehaviour
 {
     public RectTransform rectTransform;
     private Vector3 rotationEuler;
-    private int a;
+    private int huong;
     public float tocdo = 20f;
     // Start is called before the first frame update
     void Start()
     {
         rectTransform = GetComponent<RectTransform>();
-        a = UnityEngine.Random.Range(0, 2);
+        huong = UnityEngine.Random.Range(0, 2);
     }
     // Update is called once per frame
     void Update()
     {
-        if (a == 0)
+        if (huong == 0)
         {
             rotationEuler += Vector3.forward * tocdo * Time.deltaTime;
             rectTransform.rotation = Quaternion.Euler(rotationEuler);
         }
 
-        if (a == 1) 
+        if (huong == 1) 
         {
             rotationEuler += -Vector3.forward * tocdo * Time.deltaTime;
             rectTransform.rotation = Quaternion.Euler(rotationEuler);
