@@ -19,7 +19,7 @@ public class BoardPiece : MonoBehaviour {
 	private int vt_trai;
 	private string pieceName;
 	private mang_crip main_cf;
-	private GameObject mg;//để get main_manager
+	private GameObject main_obj;//để get main_manager
 	public int[,] Highlights=new int[10,9];
 	public List<string> list_cang=new List<string>();
 	public _2dxFX_Jelly jelly;
@@ -27,8 +27,8 @@ public class BoardPiece : MonoBehaviour {
 	public bool IsHomeSide=true;
 	
 	void Start () {
-		mg=GameObject.Find("Main_maneger");
-		main_cf=mg.GetComponent<mang_crip>();
+		main_obj=GameObject.Find("Main_maneger");
+		main_cf=main_obj.GetComponent<mang_crip>();
 		pieceName=transform.name;
 
 		// Cached column and row. xet_select_ht reads these, so get_vt_hientai must refresh them

@@ -21,7 +21,7 @@ public class KingController : MonoBehaviour
     public GameObject select;
     public GameObject acct;
     public bool IsWhiteSide = true;
-    GameObject mg;
+    GameObject main_obj;
     public bool Is3D;
     public _2dxFX_Jelly jelly;
     // Start is called before the first frame update
@@ -29,8 +29,8 @@ public class KingController : MonoBehaviour
     {
         // A GameObject named "Main_maneger" with a mang_crip component must exist when this runs,
         // or the next line throws.
-        mg = GameObject.Find("Main_maneger");
-        main_cf = mg.GetComponent<mang_crip>();
+        main_obj = GameObject.Find("Main_maneger");
+        main_cf = main_obj.GetComponent<mang_crip>();
         a = transform.name;
         dong_x = (int)transform.position.x;
         GridY = (int)transform.position.y;

@@ -27,7 +27,7 @@ public class ma : MonoBehaviour
 
     string a;
     mang_crip main_cf;
-	GameObject mg;
+	GameObject main_obj;
 
     public _2dxFX_Lightning light_all;
     public _2dxFX_Jelly jelly;
@@ -36,8 +36,8 @@ public class ma : MonoBehaviour
 
     void Start()
     {
-		   mg = GameObject.Find ("Main_maneger");
-		   main_cf = mg.GetComponent<mang_crip> ();
+		   main_obj = GameObject.Find ("Main_maneger");
+		   main_cf = main_obj.GetComponent<mang_crip> ();
 
         // Stores the object name at start; it is not refreshed if the object is renamed later.
         a = transform.name;

@@ -18,7 +18,7 @@ public class RookController : Photon.MonoBehaviour
     public GameObject select;
     public GameObject acct;
 
-    GameObject mg;
+    GameObject main_obj;
     public _2dxFX_Lightning light_all;
     public _2dxFX_Jelly jelly;
     public bool Is3D;
@@ -34,8 +34,8 @@ public class RookController : Photon.MonoBehaviour
     public int[,] HighlightGrid = new int[10, 9];
     void Start()
     {
-        mg = GameObject.Find("Main_maneger");
-        main_cf = mg.GetComponent<mang_crip>();
+        main_obj = GameObject.Find("Main_maneger");
+        main_cf = main_obj.GetComponent<mang_crip>();
         dong_x = (int)transform.position.x;
         GridY = (int)transform.position.y;
     }

@@ -23,7 +23,7 @@ public class WorkerInGame : Photon.MonoBehaviour
 	public bool master;
 	public bool nguoi_2;
 	public mang_crip main_cf;
-	private GameObject mg;
+	private GameObject main_obj;
 	public TextFxUGUI coins;
 	public TextFxUGUI coins2;
 	public GameObject tt_hoa;
@@ -52,7 +52,7 @@ public class WorkerInGame : Photon.MonoBehaviour
 
 	public Image trai_i,phai_i;
 	public player_control playcs;
-	private GameObject mgs;
+	private GameObject canvas_obj;
 	public Sprite avta,avta2;
 	private int IDS;
 	public GameObject black_sreen;
@@ -90,11 +90,11 @@ public class WorkerInGame : Photon.MonoBehaviour
 			return;
 
 		}
-		mg = GameObject.Find("Main_maneger");
-		main_cf = mg.GetComponent<mang_crip>();
+		main_obj = GameObject.Find("Main_maneger");
+		main_cf = main_obj.GetComponent<mang_crip>();
 
-		mgs = GameObject.Find("Canvas");
-		playcs = mgs.GetComponent<player_control>();
+		canvas_obj = GameObject.Find("Canvas");
+		playcs = canvas_obj.GetComponent<player_control>();
 
 		aa = "false";
 		aa = PlayerPrefs.GetString ("3d");

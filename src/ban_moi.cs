@@ -7,7 +7,7 @@ public class ban_moi : Photon.MonoBehaviour
 {
 
     public GameObject[] con_co,con_co_3d;
-    GameObject mg;
+    GameObject main_obj;
     public WorkerInGame ingame;
 
     void Start()

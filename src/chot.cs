@@ -9,7 +9,7 @@ using UnityEngine;
 public class chot : MonoBehaviour
 {
     public int dong_x; public int cot_y; public GameObject select; public GameObject acct; int vt_tren = 0; int vt_duoi = 0; int vt_phai = 0; int vt_trai = 0; 
-    mang_crip main_cf; GameObject mg; public _2dxFX_Lightning light_all; public _2dxFX_Jelly jelly; public bool d3 = false; public bool ben_do = true;
+    mang_crip main_cf; GameObject main_obj; public _2dxFX_Lightning light_all; public _2dxFX_Jelly jelly; public bool d3 = false; public bool ben_do = true;
 
     /// <summary>
     /// Mode-3 scratch grid, laid out the same way as in xi_up.
@@ -21,8 +21,8 @@ public class chot : MonoBehaviour
     /// </summary>
     void Start()
     {
-        mg = GameObject.Find("Main_maneger");
-        main_cf = mg.GetComponent<mang_crip>();
+        main_obj = GameObject.Find("Main_maneger");
+        main_cf = main_obj.GetComponent<mang_crip>();
         dong_x = (int)transform.position.x;
         cot_y = (int)transform.position.y;
 

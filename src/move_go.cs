@@ -12,7 +12,7 @@ public class move_go : MonoBehaviour
     float go_cot;
     float go_dong;
     public mang_crip main_cf;
-    GameObject mg;
+    GameObject main_obj;
     //move hq
     float cot_move;
     float dong_move;
@@ -21,16 +21,16 @@ public class move_go : MonoBehaviour
     float cot_send;
     float dong_send;
     bool ansend;
-   GameObject mgs;
+   GameObject scripts_obj;
     public WorkerInGame ingame;
    public Rigidbody rb;
     // Start is called before the first frame update
     void Start()
     {
-         mg = GameObject.Find("Main_maneger");
-     main_cf= mg.GetComponent<mang_crip>();
-      mgs = GameObject.Find("Scripts");
-        ingame = mgs.GetComponent<WorkerInGame>();
+         main_obj = GameObject.Find("Main_maneger");
+     main_cf= main_obj.GetComponent<mang_crip>();
+      scripts_obj = GameObject.Find("Scripts");
+        ingame = scripts_obj.GetComponent<WorkerInGame>();
       
      rb= GetComponent<Rigidbody>();
         // Picks one of four edges at random; go_cot and go_dong are set here but only read by this

@@ -11,22 +11,22 @@ public class move_go_3d : MonoBehaviour
    bool go;
    
     public mang_crip main_cf;
-    GameObject mg;
+    GameObject main_obj;
           //move hq
    
     float cot_send;
     float dong_send;
     bool ansend;
-   GameObject mgs;
+   GameObject scripts_obj;
     public WorkerInGame ingame;
      public Rigidbody rb;
     // Start is called before the first frame update
     void Start()
     {
-         mg = GameObject.Find("Main_maneger");
-     main_cf= mg.GetComponent<mang_crip>();
-      mgs = GameObject.Find("Scripts");
-        ingame = mgs.GetComponent<WorkerInGame>();
+         main_obj = GameObject.Find("Main_maneger");
+     main_cf= main_obj.GetComponent<mang_crip>();
+      scripts_obj = GameObject.Find("Scripts");
+        ingame = scripts_obj.GetComponent<WorkerInGame>();
         
      rb= GetComponent<Rigidbody>();
     }

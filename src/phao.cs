@@ -23,7 +23,7 @@ public class phao : MonoBehaviour
     int vt_phai;
     int vt_trai;
     mang_crip main_cf;
-    GameObject mg;
+    GameObject main_obj;
     string a;
     public _2dxFX_Lightning light_all;
     public _2dxFX_Jelly jelly;
@@ -31,8 +31,8 @@ public class phao : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-       mg = GameObject.Find("Main_maneger");
-     main_cf= mg.GetComponent<mang_crip>();
+       main_obj = GameObject.Find("Main_maneger");
+     main_cf= main_obj.GetComponent<mang_crip>();
      a =  transform.name;
        // Truncates the position; later updates round it instead, so the start position must lie on
        // whole numbers.

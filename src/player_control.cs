@@ -12,8 +12,8 @@ public class player_control : Photon.MonoBehaviour {
 	public GameObject san_sang_local;
 	public GameObject san_sang_nguoi2;
 	public mang_crip main_cf;
-	GameObject mg;
-	GameObject mgs;
+	GameObject main_obj;
+	GameObject scripts_obj;
 	public WorkerInGame ingame;
 
 	public ban_moi ban_moi_v;
@@ -75,15 +75,15 @@ public class player_control : Photon.MonoBehaviour {
 		cuoc_duoi_50.SetActive (false);
 		k_ag = true;
 		da_san_sang = false;
-		mg = GameObject.Find ("Main_maneger");
-		main_cf = mg.GetComponent<mang_crip> ();
-		mgs = GameObject.Find ("Scripts");
-		ingame = mgs.GetComponent<WorkerInGame> ();
+		main_obj = GameObject.Find ("Main_maneger");
+		main_cf = main_obj.GetComponent<mang_crip> ();
+		scripts_obj = GameObject.Find ("Scripts");
+		ingame = scripts_obj.GetComponent<WorkerInGame> ();
 		if (!coup) {
-			ban_moi_v = mg.GetComponent<ban_moi> ();
+			ban_moi_v = main_obj.GetComponent<ban_moi> ();
 		} 
 		else {
-			this.ban_moi_up = mg.GetComponent<ban_moi_up> ();
+			this.ban_moi_up = main_obj.GetComponent<ban_moi_up> ();
 		}
 		a_swich = 1;
 		string cuoc_but = PhotonNetwork.room.customProperties ["muccuoc"].ToString ();

@@ -25,7 +25,7 @@ public class tuong : MonoBehaviour {
     public bool ben_do = true;
 
     mang_crip main_cf;
-    GameObject mg;
+    GameObject main_obj;
 
     /// <summary>
     /// Scratch board with the same [row, column] layout, filled only in mode 3. A non-zero cell is
@@ -47,9 +47,9 @@ public class tuong : MonoBehaviour {
     // Use this for initialization
     void Start () {
 
-        mg = GameObject.Find("Main_maneger");
+        main_obj = GameObject.Find("Main_maneger");
 
-        main_cf = mg.GetComponent<mang_crip>();
+        main_cf = main_obj.GetComponent<mang_crip>();
 
         a = transform.name;
 

@@ -14,15 +14,15 @@ public class xi_up : MonoBehaviour
      /// Scratch grid with the same 10 by 9 shape as the board. It is filled only in mode 3 and
      /// wiped again once it has been turned into list_cang.
      /// </summary>
-     mang_crip main_cf;   GameObject mg;        public int[,] phu = new int[10 ,9];    public List<string> list_cang = new List<string>();            
+     mang_crip main_cf;   GameObject main_obj;        public int[,] phu = new int[10 ,9];    public List<string> list_cang = new List<string>();            
 public _2dxFX_Lightning light_all;        public _2dxFX_Jelly jelly;public bool d3 = false;        public bool ben_do = true;
 
     void Start()
     {
-        // The scene needs an object named "Main_maneger" carrying mang_crip; otherwise mg is null
+        // The scene needs an object named "Main_maneger" carrying mang_crip; otherwise main_obj is null
         // and the next line throws.
-        mg = GameObject.Find("Main_maneger");
-        main_cf = mg.GetComponent<mang_crip>();
+        main_obj = GameObject.Find("Main_maneger");
+        main_cf = main_obj.GetComponent<mang_crip>();
         a = transform.name;
         // The cast truncates, so a piece standing slightly below a whole coordinate gets the
         // square below it. get_vt_hientai rounds instead.

@@ -7,14 +7,14 @@ using UnityEngine;
 /// </summary>
 public class xoay_nguoi2 : MonoBehaviour
 {
-    GameObject mg;
+    GameObject scripts_obj;
     public WorkerInGame ingame;
     
     void Start()
     {
         // Needs an object named "Scripts" with WorkerInGame on it.
-        mg = GameObject.Find("Scripts");
-        this.ingame = mg.GetComponent<WorkerInGame>();
+        scripts_obj = GameObject.Find("Scripts");
+        this.ingame = scripts_obj.GetComponent<WorkerInGame>();
         if (!this.ingame.master)
         {
             transform.eulerAngles = new Vector3(0, 0, (180));
