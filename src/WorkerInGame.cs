@@ -57,7 +57,7 @@ public class WorkerInGame : Photon.MonoBehaviour
 	private int IDS;
 	public GameObject black_sreen;
 	public bool co3d;
-	private string aa;
+	private string luu_3d;
 	public Transform drlight;
 
 	public GameObject banco_3d;
@@ -96,15 +96,15 @@ public class WorkerInGame : Photon.MonoBehaviour
 		canvas_obj = GameObject.Find("Canvas");
 		playcs = canvas_obj.GetComponent<player_control>();
 
-		aa = "false";
-		aa = PlayerPrefs.GetString ("3d");
+		luu_3d = "false";
+		luu_3d = PlayerPrefs.GetString ("3d");
 
-		if (aa == "true") 
+		if (luu_3d == "true") 
 		{
 			co3d = true;
 		}
 
-		if (aa == "false") {
+		if (luu_3d == "false") {
 			co3d = false;
 		}
 
@@ -636,16 +636,16 @@ public class WorkerInGame : Photon.MonoBehaviour
 
 	public void kach_trong()
 	{
-		int aa = 0;
+		int id_doi_thu = 0;
 		foreach (PhotonPlayer mPl in PhotonNetwork.otherPlayers) {
 
 
-			aa = mPl.ID;
+			id_doi_thu = mPl.ID;
 
 
 		}	
 
-		if (aa == 0) {
+		if (id_doi_thu == 0) {
 
 
 			avata_nguoi2.SetActive (false);

@@ -20,7 +20,7 @@ public class player_control : Photon.MonoBehaviour {
 	public ban_moi_up ban_moi_up;
 	public bool coup;
 	public bool da_san_sang;
-	int a_swich;
+	int trangthai_tuychinh;
 	public Text muc_cuoc;
 	public Text cuoc_main;
 	public int so_cuoc;
@@ -49,16 +49,16 @@ public class player_control : Photon.MonoBehaviour {
 	public Text thongbao;
 	public bool co3d;
 	public string ten_loai;
-	string aa;
+	string luu_3d;
 	public Text loai3d_2d;
 	AudioSource source { get { return GetComponent<AudioSource>(); } }
 	void Start () {
-		aa = "false";
-		aa = PlayerPrefs.GetString (ten_loai);
-		if (aa == "true") {
+		luu_3d = "false";
+		luu_3d = PlayerPrefs.GetString (ten_loai);
+		if (luu_3d == "true") {
 			co3d = true;
 		}
-		if (aa == "false") {
+		if (luu_3d == "false") {
 			co3d = false;
 		}
 		if (co3d) {
@@ -85,7 +85,7 @@ public class player_control : Photon.MonoBehaviour {
 		else {
 			this.ban_moi_up = main_obj.GetComponent<ban_moi_up> ();
 		}
-		a_swich = 1;
+		trangthai_tuychinh = 1;
 		string cuoc_but = PhotonNetwork.room.customProperties ["muccuoc"].ToString ();
 		cuoc_main.text = cuoc_but;
 		so_cuoc = int.Parse (cuoc_but);
@@ -151,7 +151,7 @@ public class player_control : Photon.MonoBehaviour {
 				StartCoroutine (post (ingame.ten_local, ingame.ten_doi_thu, "thua", so_cuoc));
 				StartCoroutine (delay_hieuungthangthua ());
 			
-				if (a_swich == 0) {
+				if (trangthai_tuychinh == 0) {
 					seting_on_off ();
 				}
 
@@ -169,7 +169,7 @@ public class player_control : Photon.MonoBehaviour {
 		photonView.RPC ("thang_rpc", PhotonTargets.Others, fb_crip.fb_login);
 	}
 	[PunRPC]
-	void thang_rpc(string aet){
+	void thang_rpc(string ten_thua){
 		if (ingame.master || ingame.nguoi_2) {
 			thang_fx.SetActive (true);
 			thang_fx.GetComponent<TextFx.TextFxUGUI> ().AnimationManager.PlayAnimation (0, close_thangfx);
@@ -177,7 +177,7 @@ public class player_control : Photon.MonoBehaviour {
 		}
 		if (!ingame.master && !ingame.nguoi_2) {
 			thua_fx.SetActive (true);
-			thua_fx.GetComponent<TextFx.TextFxUGUI> ().SetText (aet + " Thua");
+			thua_fx.GetComponent<TextFx.TextFxUGUI> ().SetText (ten_thua + " Thua");
 			thua_fx.GetComponent<TextFx.TextFxUGUI> ().AnimationManager.PlayAnimation (0, close_thua);
 		}
 		main_cf.luoc_di = false;
@@ -205,11 +205,10 @@ public class player_control : Photon.MonoBehaviour {
 			if (possition != 0) {
 				PhotonPlayer[] players;
 				players = PhotonNetwork.otherPlayers;
-				string past_name = players [0].ID.ToString();
-				int doi_so = int.Parse (past_name);
+				int doi_so = players [0].ID;
 				for (int i = 1; i < players.Length; i++) {
-					if (int.Parse(players [i].ID.ToString ()) < doi_so) {
-						doi_so = int.Parse(players [i].ID.ToString());
+					if (players [i].ID < doi_so) {
+						doi_so = players [i].ID;
 					}
 				}
 				foreach (var player in PhotonNetwork.otherPlayers) {
@@ -264,7 +263,7 @@ public class player_control : Photon.MonoBehaviour {
 	IEnumerator ban_moi(){
 		yield return new WaitForSeconds (2f);
 		main_cf.ban_moi ();
-		if (a_swich == 0) {
+		if (trangthai_tuychinh == 0) {
 			seting_on_off ();
 		}
 		main_cf.choinhankac = string.Empty;
@@ -287,7 +286,7 @@ public class player_control : Photon.MonoBehaviour {
 			if (main_cf.so_nuoc_di > 2) {			
 				photonView.RPC ("hoa_rpc", PhotonTargets.All);
 				hoa.SetActive (false);
-				if (a_swich == 0) {
+				if (trangthai_tuychinh == 0) {
 					seting_on_off ();
 				}
 				main_cf.so_nuoc_di = 0;
@@ -303,7 +302,7 @@ public class player_control : Photon.MonoBehaviour {
 		source.PlayOneShot(thang);
 	}
 	public void dong(){
-		if (a_swich == 0) {
+		if (trangthai_tuychinh == 0) {
 			seting_on_off ();
 		}
 	}
@@ -345,7 +344,7 @@ public class player_control : Photon.MonoBehaviour {
 	}
 	public void seting_on_off()
 	{
-		switch (a_swich)
+		switch (trangthai_tuychinh)
 		{
 		case 0:
 			hidetuychinh();
@@ -357,7 +356,7 @@ public class player_control : Photon.MonoBehaviour {
 					UIManager.ShowUiElement ("sansang", "cotuong");
 				}
 			}
-			a_swich = 1;
+			trangthai_tuychinh = 1;
 			break;
 		case 1:	
 			showtuychinh();
@@ -400,7 +399,7 @@ public class player_control : Photon.MonoBehaviour {
 			else {
 				ketban_f.on ();
 			}
-                a_swich = 0;
+                trangthai_tuychinh = 0;
 			break;
 		}
 	}
