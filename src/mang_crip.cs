@@ -240,14 +240,14 @@ public class mang_crip : Photon.MonoBehaviour
 
 	bool thu(int x1, int y1, int x2, int y2, bool do_)
 	{
-		int a = bb[y1, x1];
-		int b = bb[y2, x2];
+		int quan = bb[y1, x1];
+		int an = bb[y2, x2];
 		bb[y1, x1] = 0;
-		bb[y2, x2] = a;
+		bb[y2, x2] = quan;
 		dang_chieu = false;
 		quan_ben(!do_, 2);
-		bb[y1, x1] = a;
-		bb[y2, x2] = b;
+		bb[y1, x1] = quan;
+		bb[y2, x2] = an;
 		return !dang_chieu;
 	}
 
