@@ -73,15 +73,13 @@ public class BoardPiece : MonoBehaviour {
 			// Home side marks a capture only on values above 2, the other side only on 1 or 2. z
 			// -0.03 sits in front of move markers at z 0.
 			if(t>2){
-Quaternion q=Quaternion.identity;
-GameObject f=Instantiate(acct,new Vector3(d,c,-0.03f),q);
+Instantiate(acct,new Vector3(d,c,-0.03f),Quaternion.identity);
 
 			}
 			
 		} else{
 			if(t<=2){
-Quaternion q=Quaternion.identity;
-GameObject f=Instantiate(acct,new Vector3(d,c,-0.03f),q);
+Instantiate(acct,new Vector3(d,c,-0.03f),Quaternion.identity);
 
 			}
 		}
@@ -259,8 +257,7 @@ GameObject f=Instantiate(acct,new Vector3(d,c,-0.03f),q);
 		
 		if(m==0){
 			if(v==0){
-Quaternion tuu=Quaternion.identity;
-GameObject f=Instantiate(select,new Vector3(dog+1,co+1,0),tuu);
+Instantiate(select,new Vector3(dog+1,co+1,0),Quaternion.identity);
 			}if(v==3){
 				mang_gia_dinh_select(co+1,dog+1);
 			}
@@ -279,8 +276,7 @@ if(co+1<=cot_max_x && dog-1>=3){//tranh bi mat mang
 		if(m==0){
 			
 			if(v==0){
-Quaternion tuu=Quaternion.identity;
-GameObject f=Instantiate(select,new Vector3(dog-1,co+1,0),tuu);
+Instantiate(select,new Vector3(dog-1,co+1,0),Quaternion.identity);
 			}
 			if(v==3){
 				mang_gia_dinh_select(co+1,dog-1);
@@ -311,8 +307,7 @@ GameObject f=Instantiate(select,new Vector3(dog-1,co+1,0),tuu);
 
 		if(m==0){
 			if(v==0){
-Quaternion tuu=Quaternion.identity;
-GameObject f=Instantiate(select,new Vector3(dog+1,co-1,0),tuu);
+Instantiate(select,new Vector3(dog+1,co-1,0),Quaternion.identity);
 			}
 			if(v==3){
 				mang_gia_dinh_select(co-1,dog+1);
@@ -328,8 +323,7 @@ GameObject f=Instantiate(select,new Vector3(dog+1,co-1,0),tuu);
 
 		if(m==0){
 			if(v==0){
-Quaternion tuu=Quaternion.identity;
-GameObject f=Instantiate(select,new Vector3(dog-1,co-1,0),tuu);
+Instantiate(select,new Vector3(dog-1,co-1,0),Quaternion.identity);
 			}
 			if(v==3){
 				mang_gia_dinh_select(co-1,dog-1);

@@ -77,14 +77,14 @@ public class KingController : MonoBehaviour
         {
             if (t > 2)
             {
-                GameObject a1 = Instantiate(acct, new Vector3(d, c, -0.03f), Quaternion.identity);
+                Instantiate(acct, new Vector3(d, c, -0.03f), Quaternion.identity);
             }
         }
         else
         {
             if (t <= 2)
             {
-                GameObject a1 = Instantiate(acct, new Vector3(d, c, -0.03f), Quaternion.identity);
+                Instantiate(acct, new Vector3(d, c, -0.03f), Quaternion.identity);
             }
         }
 
@@ -238,7 +238,7 @@ public class KingController : MonoBehaviour
             int c = mang_crip.bb[a_1x + 1, b_2x];
             if (c == 0)
             {
-                if (v == 0) { GameObject c4 = Instantiate(select, new Vector3(b_2x, a_1x + 1, 0), Quaternion.identity); }
+                if (v == 0) { Instantiate(select, new Vector3(b_2x, a_1x + 1, 0), Quaternion.identity); }
                 if (v == 3)
                 {
 
@@ -270,7 +270,7 @@ public class KingController : MonoBehaviour
             int d = mang_crip.bb[a_1x, b_2x + 1];
             if (d == 0)
             {
-                if (v == 0) { GameObject c2 = Instantiate(select, new Vector3(b_2x + 1, a_1x, 0), Quaternion.identity); }
+                if (v == 0) { Instantiate(select, new Vector3(b_2x + 1, a_1x, 0), Quaternion.identity); }
                 if (v == 3)
                 {
 
@@ -297,7 +297,7 @@ public class KingController : MonoBehaviour
             int e = mang_crip.bb[a_1x, b_2x - 1];
             if (e == 0)
             {
-                if (v == 0) { GameObject c1 = Instantiate(select, new Vector3(b_2x - 1, a_1x, 0), Quaternion.identity); }
+                if (v == 0) { Instantiate(select, new Vector3(b_2x - 1, a_1x, 0), Quaternion.identity); }
                 if (v == 3)
                 {
 
@@ -337,7 +337,7 @@ public class KingController : MonoBehaviour
             int c = mang_crip.bb[a_1x - 1, b_2x];
             if (c == 0)
             {
-                if (v == 0) { GameObject c3 = Instantiate(select, new Vector3(b_2x, a_1x - 1, 0), Quaternion.identity); }
+                if (v == 0) { Instantiate(select, new Vector3(b_2x, a_1x - 1, 0), Quaternion.identity); }
                 if (v == 3)
                 {
 

@@ -125,14 +125,14 @@ public class ma : MonoBehaviour
             if (t > 2)
             {
                 // z of -0.03 places the marker slightly in front of the board plane.
-                GameObject g = Instantiate(acct, new Vector3(d, c, -0.03f), Quaternion.identity);
+                Instantiate(acct, new Vector3(d, c, -0.03f), Quaternion.identity);
             }
         }
         else
         {
             if (t <= 2)
             {
-                GameObject g = Instantiate(acct, new Vector3(d, c, -0.03f), Quaternion.identity);
+                Instantiate(acct, new Vector3(d, c, -0.03f), Quaternion.identity);
             }
         }
     }
@@ -362,7 +362,7 @@ public class ma : MonoBehaviour
                         if (v == 0)
                         {
                             // Marker position is (column, row), the reverse of the bb index order.
-                            GameObject g = Instantiate(select, new Vector3(dong1 + 1, cot1 + 2, 0), Quaternion.identity);
+                            Instantiate(select, new Vector3(dong1 + 1, cot1 + 2, 0), Quaternion.identity);
                         }
                         if (v == 3)
                         {
@@ -401,7 +401,7 @@ public class ma : MonoBehaviour
                     {
                         if (v == 0)
                         {
-                            GameObject g = Instantiate(select, new Vector3(dong1 - 1, cot1 + 2, 0), Quaternion.identity);
+                            Instantiate(select, new Vector3(dong1 - 1, cot1 + 2, 0), Quaternion.identity);
                         }
                         if (v == 3)
                         {
@@ -456,7 +456,7 @@ public class ma : MonoBehaviour
                     {
                         if (v == 0)
                         {
-                            GameObject g = Instantiate(select, new Vector3(dong1 + 1, cot1 - 2, 0), Quaternion.identity);
+                            Instantiate(select, new Vector3(dong1 + 1, cot1 - 2, 0), Quaternion.identity);
                         }
                         if (v == 3)
                         {
@@ -494,7 +494,7 @@ public class ma : MonoBehaviour
                     {
                         if (v == 0)
                         {
-                            GameObject g = Instantiate(select, new Vector3(dong1 - 1, cot1 - 2, 0), Quaternion.identity);
+                            Instantiate(select, new Vector3(dong1 - 1, cot1 - 2, 0), Quaternion.identity);
                         }
                         if (v == 3)
                         {
@@ -546,7 +546,7 @@ public class ma : MonoBehaviour
                     {
                         if (v == 0)
                         {
-                            GameObject g = Instantiate(select, new Vector3(dong1 + 2, cot1 + 1, 0), Quaternion.identity);
+                            Instantiate(select, new Vector3(dong1 + 2, cot1 + 1, 0), Quaternion.identity);
                         }
                         if (v == 3)
                         {
@@ -583,7 +583,7 @@ public class ma : MonoBehaviour
                     {
                         if (v == 0)
                         {
-                            GameObject g = Instantiate(select, new Vector3(dong1 + 2, cot1 - 1, 0), Quaternion.identity);
+                            Instantiate(select, new Vector3(dong1 + 2, cot1 - 1, 0), Quaternion.identity);
                         }
                         if (v == 3)
                         {
@@ -634,7 +634,7 @@ public class ma : MonoBehaviour
                     {
                         if (v == 0)
                         {
-                            GameObject g = Instantiate(select, new Vector3(dong1 - 2, cot1 + 1, 0), Quaternion.identity);
+                            Instantiate(select, new Vector3(dong1 - 2, cot1 + 1, 0), Quaternion.identity);
                         }
                         if (v == 3)
                         {
@@ -673,7 +673,7 @@ public class ma : MonoBehaviour
                     {
                         if (v == 0)
                         {
-                            GameObject g = Instantiate(select, new Vector3(dong1 - 2, cot1 - 1, 0), Quaternion.identity);
+                            Instantiate(select, new Vector3(dong1 - 2, cot1 - 1, 0), Quaternion.identity);
                         }
                         if (v == 3)
                         {

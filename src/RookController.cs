@@ -109,14 +109,14 @@ public class RookController : Photon.MonoBehaviour
         {
             if (t > 2)
             {
-                GameObject a1 = Instantiate(acct, new Vector3(d, c, -0.03f), Quaternion.identity);
+                Instantiate(acct, new Vector3(d, c, -0.03f), Quaternion.identity);
             }
         }
         else
         {
             if (t <= 2)
             {
-                GameObject a1 = Instantiate(acct, new Vector3(d, c, -0.03f), Quaternion.identity);
+                Instantiate(acct, new Vector3(d, c, -0.03f), Quaternion.identity);
             }
         }
 
@@ -372,7 +372,7 @@ public class RookController : Photon.MonoBehaviour
             while (dauve1 < vt_tren - 1)
             {
                 dauve1 += 1;
-                if (v == 0) { GameObject c4 = Instantiate(select, new Vector3(dong, dauve1, 0), Quaternion.identity); }
+                if (v == 0) { Instantiate(select, new Vector3(dong, dauve1, 0), Quaternion.identity); }
                 if(v==3)
                 {
                     mang_gia_dinh_select(dauve1, dong);
@@ -386,7 +386,7 @@ public class RookController : Photon.MonoBehaviour
             while (dauve2 < 9)
             {
                 dauve2 += 1;
-                if (v == 0) { GameObject c4 = Instantiate(select, new Vector3(dong, dauve2, 0), Quaternion.identity); }
+                if (v == 0) { Instantiate(select, new Vector3(dong, dauve2, 0), Quaternion.identity); }
                 if (v == 3)
                 {
                     mang_gia_dinh_select(dauve2, dong);
@@ -443,7 +443,7 @@ public class RookController : Photon.MonoBehaviour
             while (dauve > vt_duoi + 1)
             {
                 dauve -= 1;
-                if (v == 0) { GameObject c4 = Instantiate(select, new Vector3(dong, dauve, 0), Quaternion.identity); }
+                if (v == 0) { Instantiate(select, new Vector3(dong, dauve, 0), Quaternion.identity); }
                 if (v == 3)
                 {
                     mang_gia_dinh_select(dauve, dong);
@@ -456,7 +456,7 @@ public class RookController : Photon.MonoBehaviour
             while (dauve > 0)
             {
                 dauve -= 1;
-                if (v == 0) { GameObject c4 = Instantiate(select, new Vector3(dong, dauve, 0), Quaternion.identity); }
+                if (v == 0) { Instantiate(select, new Vector3(dong, dauve, 0), Quaternion.identity); }
                 if (v == 3)
                 {
                     mang_gia_dinh_select(dauve, dong);
@@ -515,7 +515,7 @@ public class RookController : Photon.MonoBehaviour
             while (dauve < vt_phai - 1)
             {
                 dauve += 1;
-                if (v == 0) { GameObject c4 = Instantiate(select, new Vector3(dauve, cot, 0), Quaternion.identity); }
+                if (v == 0) { Instantiate(select, new Vector3(dauve, cot, 0), Quaternion.identity); }
                 if (v == 3)
                 {
                     mang_gia_dinh_select(cot, dauve);
@@ -528,7 +528,7 @@ public class RookController : Photon.MonoBehaviour
             while (dauve < 8)
             {
                 dauve += 1;
-                if (v == 0) { GameObject c4 = Instantiate(select, new Vector3(dauve, cot, 0), Quaternion.identity); }
+                if (v == 0) { Instantiate(select, new Vector3(dauve, cot, 0), Quaternion.identity); }
                 if (v == 3)
                 {
                     mang_gia_dinh_select(cot, dauve);
@@ -584,7 +584,7 @@ public class RookController : Photon.MonoBehaviour
             while (dauve > vt_trai + 1)
             {
                 dauve -= 1;
-                if (v == 0) { GameObject c4 = Instantiate(select, new Vector3(dauve, cot, 0), Quaternion.identity); }
+                if (v == 0) { Instantiate(select, new Vector3(dauve, cot, 0), Quaternion.identity); }
                 if (v == 3)
                 {
                     mang_gia_dinh_select(cot, dauve);
@@ -597,7 +597,7 @@ public class RookController : Photon.MonoBehaviour
             while (dauve > 0)
             {
                 dauve -= 1;
-                if (v == 0) { GameObject c4 = Instantiate(select, new Vector3(dauve, cot, 0), Quaternion.identity); }
+                if (v == 0) { Instantiate(select, new Vector3(dauve, cot, 0), Quaternion.identity); }
                 if (v == 3)
                 {
                     mang_gia_dinh_select(cot, dauve);

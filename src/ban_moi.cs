@@ -31,13 +31,13 @@ public class ban_moi : Photon.MonoBehaviour
     }
     void caidat_moi(GameObject name,int dong ,int cot)
     {
-        GameObject a = Instantiate(name, new Vector3(dong, cot, 0), Quaternion.identity);
+        Instantiate(name, new Vector3(dong, cot, 0), Quaternion.identity);
 
 
     }
     void caidat_moi_3d(GameObject name, int dong, int cot)
     {
-        GameObject a = Instantiate(name, new Vector3(dong, cot, 0), Quaternion.identity);
+        Instantiate(name, new Vector3(dong, cot, 0), Quaternion.identity);
 
 
     }

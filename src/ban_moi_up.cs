@@ -24,7 +24,7 @@ public class ban_moi_up : Photon.MonoBehaviour
 	{
 		for (int i = 0; i < 32; i++)
 		{
-			GameObject a = Instantiate(ds[i], new Vector3(o_co[2 * i], o_co[2 * i + 1], 0), Quaternion.identity);
+			Instantiate(ds[i], new Vector3(o_co[2 * i], o_co[2 * i + 1], 0), Quaternion.identity);
 		}
 	}
 }

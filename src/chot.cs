@@ -101,14 +101,14 @@ public class chot : MonoBehaviour
         {
             if (t > 2)
             {
-                GameObject aq = Instantiate(acct, new Vector3(d, c, -0.03f), Quaternion.identity);
+                Instantiate(acct, new Vector3(d, c, -0.03f), Quaternion.identity);
             }
         }
         else
         {
             if (t <=2)
             {
-                GameObject aq = Instantiate(acct, new Vector3(d, c, -0.03f), Quaternion.identity);
+                Instantiate(acct, new Vector3(d, c, -0.03f), Quaternion.identity);
             }
 
         }
@@ -325,7 +325,7 @@ public class chot : MonoBehaviour
                 if (v == 0)
                 {
 
-                    GameObject a = Instantiate(select, new Vector3(ddong, (clatri + 1), 0), Quaternion.identity);
+                    Instantiate(select, new Vector3(ddong, (clatri + 1), 0), Quaternion.identity);
                 }
                 if (v == 3)
                 {
@@ -384,7 +384,7 @@ public class chot : MonoBehaviour
                 {
                     if (v == 0)
                     {
-                        GameObject a = Instantiate(select, new Vector3((ddong + 1), clatri, 0), Quaternion.identity);
+                        Instantiate(select, new Vector3((ddong + 1), clatri, 0), Quaternion.identity);
                     }
                     if (v == 3)
                     {
@@ -437,7 +437,7 @@ public class chot : MonoBehaviour
                 {
                     if (v == 0)
                     {
-                        GameObject a = Instantiate(select, new Vector3((ddong - 1), clatri, 0), Quaternion.identity);
+                        Instantiate(select, new Vector3((ddong - 1), clatri, 0), Quaternion.identity);
                     }
                     if (v == 3)
                     {
@@ -482,7 +482,7 @@ public class chot : MonoBehaviour
                 if (v == 0)
                 {
 
-                    GameObject a = Instantiate(select, new Vector3(ddong, (clatri - 1), 0), Quaternion.identity);
+                    Instantiate(select, new Vector3(ddong, (clatri - 1), 0), Quaternion.identity);
 
                 }
                 if (v == 3)

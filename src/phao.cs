@@ -102,12 +102,12 @@ public class phao : MonoBehaviour
       if(ben_do){
             if (t > 2)
             {
-                GameObject marker = Instantiate(acct, new Vector3(d, c, -0.03f), Quaternion.identity);
+                Instantiate(acct, new Vector3(d, c, -0.03f), Quaternion.identity);
             }
       } else {
         if (t <= 2)
             {
-                GameObject marker = Instantiate(acct, new Vector3(d, c, -0.03f), Quaternion.identity);
+                Instantiate(acct, new Vector3(d, c, -0.03f), Quaternion.identity);
             }
       }
     }
@@ -287,7 +287,7 @@ public void get_vt_hientai()
             {
                 phu7++;
                if(v == 0){
-                GameObject dot = Instantiate(select, new Vector3(dong, phu7, 0f), Quaternion.identity);
+                Instantiate(select, new Vector3(dong, phu7, 0f), Quaternion.identity);
                }
                if(v == 3){mang_gia_dinh_select(phu7,dong);}
             }
@@ -332,7 +332,7 @@ public void get_vt_hientai()
                 {
                     phu_cot++;
                     if(v == 0){
-                    GameObject dot = Instantiate(select, new Vector3(dong, phu_cot, 0f), Quaternion.identity);
+                    Instantiate(select, new Vector3(dong, phu_cot, 0f), Quaternion.identity);
                     }
                      if(v == 3){mang_gia_dinh_select(phu_cot,dong);}
                 }
@@ -368,7 +368,7 @@ public void get_vt_hientai()
             {
                 phu_cot2--;
                 if(v == 0){
-                GameObject dot = Instantiate(select, new Vector3(dong, phu_cot2, 0f), Quaternion.identity);
+                Instantiate(select, new Vector3(dong, phu_cot2, 0f), Quaternion.identity);
                 }
                  if(v == 3){mang_gia_dinh_select(phu_cot2,dong);}
             }
@@ -412,7 +412,7 @@ public void get_vt_hientai()
                 {
                     phu_cot2--;
                      if(v == 0){
-                    GameObject dot = Instantiate(select, new Vector3(dong, phu_cot2, 0f), Quaternion.identity);
+                    Instantiate(select, new Vector3(dong, phu_cot2, 0f), Quaternion.identity);
                      }
                       if(v == 3){mang_gia_dinh_select(phu_cot2,dong);}
                 }
@@ -447,7 +447,7 @@ public void get_vt_hientai()
             {
                 phu_dong++;
                 if(v == 0){
-                GameObject dot = Instantiate(select, new Vector3(phu_dong, cot, 0f), Quaternion.identity);
+                Instantiate(select, new Vector3(phu_dong, cot, 0f), Quaternion.identity);
                 }
                 if(v == 3){mang_gia_dinh_select(cot,phu_dong);}
                 
@@ -494,7 +494,7 @@ public void get_vt_hientai()
                 {
                     phu_dong++;
                      if(v == 0){
-                    GameObject dot = Instantiate(select, new Vector3(phu_dong, cot, 0f), Quaternion.identity);
+                    Instantiate(select, new Vector3(phu_dong, cot, 0f), Quaternion.identity);
                      }
                       if(v == 3){mang_gia_dinh_select(cot,phu_dong);}
                   
@@ -532,7 +532,7 @@ public void get_vt_hientai()
             {
                 phu_dong2--;
                  if(v == 0){
-                GameObject dot = Instantiate(select, new Vector3(phu_dong2, cot, 0f), Quaternion.identity);
+                Instantiate(select, new Vector3(phu_dong2, cot, 0f), Quaternion.identity);
                  }
                   if(v == 3){mang_gia_dinh_select(cot,phu_dong2);}
              
@@ -582,7 +582,7 @@ public void get_vt_hientai()
                 {
                     phu_dong2--;
                      if(v == 0){
-                    GameObject dot = Instantiate(select, new Vector3(phu_dong2, cot, 0f), Quaternion.identity);
+                    Instantiate(select, new Vector3(phu_dong2, cot, 0f), Quaternion.identity);
                      }
                       if(v == 3){mang_gia_dinh_select(cot,phu_dong2);}
                    

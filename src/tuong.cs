@@ -102,14 +102,14 @@ public class tuong : MonoBehaviour {
         {
             if(t>2)
             {
-                GameObject a = Instantiate(acct, new Vector3(d, c, -0.03f), Quaternion.identity) as GameObject;
+                Instantiate(acct, new Vector3(d, c, -0.03f), Quaternion.identity);
             }
         }
         else
         {
             if(t<=2)
             {
-                GameObject a = Instantiate(acct, new Vector3(d, c, -0.03f), Quaternion.identity) as GameObject;
+                Instantiate(acct, new Vector3(d, c, -0.03f), Quaternion.identity);
             }
         }
     }
@@ -350,7 +350,7 @@ public class tuong : MonoBehaviour {
                         {
                             // A select marker is created at z = 0, while capture markers sit at z
                             // = -0.03 so they draw in front.
-                            GameObject c = Instantiate(select, new Vector3(i + 2, s + 2, 0), Quaternion.identity) as GameObject;
+                            Instantiate(select, new Vector3(i + 2, s + 2, 0), Quaternion.identity);
 
                         }
                         if(v ==3)
@@ -409,7 +409,7 @@ public class tuong : MonoBehaviour {
                     {
                         if (v == 0)
                         {
-                            GameObject c = Instantiate(select, new Vector3(i - 2, s + 2, 0), Quaternion.identity) as GameObject;
+                            Instantiate(select, new Vector3(i - 2, s + 2, 0), Quaternion.identity);
                         }
 
                         if(v==3)
@@ -482,7 +482,7 @@ public class tuong : MonoBehaviour {
                     {
                         if (v == 0)
                         {
-                            GameObject c = Instantiate(select, new Vector3(i + 2, s - 2, 0), Quaternion.identity) as GameObject;
+                            Instantiate(select, new Vector3(i + 2, s - 2, 0), Quaternion.identity);
                         }
                         if(v==3)
                         {
@@ -534,7 +534,7 @@ public class tuong : MonoBehaviour {
                     {
                         if(v==0)
                         {
-                            GameObject c = Instantiate(select, new Vector3(i - 2, s - 2, 0), Quaternion.identity) as GameObject;
+                            Instantiate(select, new Vector3(i - 2, s - 2, 0), Quaternion.identity);
                         }
 
                         if(v==3)

@@ -102,14 +102,14 @@ public _2dxFX_Lightning light_all;        public _2dxFX_Jelly jelly;public bool 
             if (t > 2)
             {
                 // z = -0.03 puts the marker slightly in front of the board plane.
-                GameObject aq = Instantiate(acct, new Vector3(d, c, -0.03f), Quaternion.identity);
+                Instantiate(acct, new Vector3(d, c, -0.03f), Quaternion.identity);
             }
         }
         else
         {
             if (t <= 2)
             {
-                GameObject aq = Instantiate(acct, new Vector3(d, c, -0.03f), Quaternion.identity);
+                Instantiate(acct, new Vector3(d, c, -0.03f), Quaternion.identity);
             }
         }
     }
@@ -340,7 +340,7 @@ public _2dxFX_Lightning light_all;        public _2dxFX_Jelly jelly;public bool 
                 if (v == 0)
                 {
                     // The Vector3 takes (column, row) while bb takes [row, column].
-                    GameObject a = Instantiate(select, new Vector3((ddong + 1), (clatri + 1), 0), Quaternion.identity);
+                    Instantiate(select, new Vector3((ddong + 1), (clatri + 1), 0), Quaternion.identity);
                 }
                 if (v == 3)
                 {
@@ -379,7 +379,7 @@ public _2dxFX_Lightning light_all;        public _2dxFX_Jelly jelly;public bool 
                 if (v == 0)
                 {
 
-                    GameObject a = Instantiate(select, new Vector3((ddong - 1), (clatri + 1), 0), Quaternion.identity);
+                    Instantiate(select, new Vector3((ddong - 1), (clatri + 1), 0), Quaternion.identity);
 
                 }
                 if (v == 3)
@@ -426,7 +426,7 @@ public _2dxFX_Lightning light_all;        public _2dxFX_Jelly jelly;public bool 
             {
                 if (v == 0)
                 {
-                    GameObject a = Instantiate(select, new Vector3((ddong + 1), (clatri - 1), 0), Quaternion.identity);
+                    Instantiate(select, new Vector3((ddong + 1), (clatri - 1), 0), Quaternion.identity);
                 }
                 if (v == 3)
                 {
@@ -460,7 +460,7 @@ public _2dxFX_Lightning light_all;        public _2dxFX_Jelly jelly;public bool 
                 if (v == 0)
                 {
 
-                    GameObject a = Instantiate(select, new Vector3((ddong - 1), (clatri - 1), 0), Quaternion.identity);
+                    Instantiate(select, new Vector3((ddong - 1), (clatri - 1), 0), Quaternion.identity);
 
                 }
                 if (v == 3)
