@@ -101,15 +101,15 @@ Instantiate(acct,new Vector3(d,c,-0.03f),Quaternion.identity);
 		int dong=Mathf.RoundToInt(transform.position.x);
 		int cot=Mathf.RoundToInt(transform.position.y);
 		// Check is reported only while this piece's own cell still holds its side value.
-		int v=mang_crip.bb[cot,dong];
+		int gt=mang_crip.bb[cot,dong];
 		if(IsHomeSide){
 
-			if(v==1 && t==4){
+			if(gt==1 && t==4){
 				main_cf.chieu_no_ef();
 			}
 
 		} else{
-			if(v==3 && t==2){
+			if(gt==3 && t==2){
 				main_cf.chieu_no_ef();
 				}
 
@@ -242,8 +242,8 @@ Instantiate(acct,new Vector3(d,c,-0.03f),Quaternion.identity);
 	}
 
 	private void tren_x(int cot,int dong,int v){
-		int co=cot;
-		int dog=dong;
+		int cot1=cot;
+		int dong1=dong;
 		int cot_max_x;//xac dinh cu len xem den gioi han khi phan tu o
 		if(IsHomeSide){
 			cot_max_x=2;
@@ -251,40 +251,40 @@ Instantiate(acct,new Vector3(d,c,-0.03f),Quaternion.identity);
 			cot_max_x=9;
 		}
 		// Column limits 3 to 5 and the row cap keep the step inside the palace and the array.
-		if(co+1<=cot_max_x && dog+1<=5){//tranh bi mat mang
-		int m=mang_crip.bb[co+1,dog+1];
+		if(cot1+1<=cot_max_x && dong1+1<=5){//tranh bi mat mang
+		int kt=mang_crip.bb[cot1+1,dong1+1];
 		
 		
-		if(m==0){
+		if(kt==0){
 			if(v==0){
-Instantiate(select,new Vector3(dog+1,co+1,0),Quaternion.identity);
+Instantiate(select,new Vector3(dong1+1,cot1+1,0),Quaternion.identity);
 			}if(v==3){
-				mang_gia_dinh_select(co+1,dog+1);
+				mang_gia_dinh_select(cot1+1,dong1+1);
 			}
 
-		} else {	if( v==0){acct_i(m,dog+1,co+1);}
-			else if(v==1){chieu_fx(m);}
-			else if(v==2){chieu_fx2(m);}
-			else if(v==3){mang_gia_dinh_acct(m,co+1,dog+1);}
+		} else {	if( v==0){acct_i(kt,dong1+1,cot1+1);}
+			else if(v==1){chieu_fx(kt);}
+			else if(v==2){chieu_fx2(kt);}
+			else if(v==3){mang_gia_dinh_acct(kt,cot1+1,dong1+1);}
 		}
 		}
 
-if(co+1<=cot_max_x && dog-1>=3){//tranh bi mat mang
-		int m=mang_crip.bb[co+1,dog-1];
+if(cot1+1<=cot_max_x && dong1-1>=3){//tranh bi mat mang
+		int kt=mang_crip.bb[cot1+1,dong1-1];
 		
 		
-		if(m==0){
+		if(kt==0){
 			
 			if(v==0){
-Instantiate(select,new Vector3(dog-1,co+1,0),Quaternion.identity);
+Instantiate(select,new Vector3(dong1-1,cot1+1,0),Quaternion.identity);
 			}
 			if(v==3){
-				mang_gia_dinh_select(co+1,dog-1);
+				mang_gia_dinh_select(cot1+1,dong1-1);
 			}
-		} else {	if( v==0){acct_i(m,dog-1,co+1);}
-			else if(v==1){chieu_fx(m);}
-			else if(v==2){chieu_fx2(m);}
-			else if(v==3){mang_gia_dinh_acct(m,co+1,dog-1);}
+		} else {	if( v==0){acct_i(kt,dong1-1,cot1+1);}
+			else if(v==1){chieu_fx(kt);}
+			else if(v==2){chieu_fx2(kt);}
+			else if(v==3){mang_gia_dinh_acct(kt,cot1+1,dong1-1);}
 		}
 		}
 	}
@@ -293,8 +293,8 @@ Instantiate(select,new Vector3(dog-1,co+1,0),Quaternion.identity);
 
 
 	private void duoi_x(int cot, int dong,int v){
-		int co=cot;
-		int dog=dong;
+		int cot1=cot;
+		int dong1=dong;
 		int cot_min_x;
 		if(IsHomeSide){
 			cot_min_x=0;
@@ -302,37 +302,37 @@ Instantiate(select,new Vector3(dog-1,co+1,0),Quaternion.identity);
 			cot_min_x=7;
 		}
 		// Home rows start at 0, the other side's at 7.
-		if(co-1>=cot_min_x&& dog+1<=5){//tranh bi mat mang
-		int m=mang_crip.bb[co-1,dog+1];
+		if(cot1-1>=cot_min_x&& dong1+1<=5){//tranh bi mat mang
+		int kt=mang_crip.bb[cot1-1,dong1+1];
 
-		if(m==0){
+		if(kt==0){
 			if(v==0){
-Instantiate(select,new Vector3(dog+1,co-1,0),Quaternion.identity);
+Instantiate(select,new Vector3(dong1+1,cot1-1,0),Quaternion.identity);
 			}
 			if(v==3){
-				mang_gia_dinh_select(co-1,dog+1);
+				mang_gia_dinh_select(cot1-1,dong1+1);
 			}
-		} else {	if( v==0){acct_i(m,dog+1,co-1);}
-			else if(v==1){chieu_fx(m);}
-			else if(v==2){chieu_fx2(m);}
-			else if(v==3){mang_gia_dinh_acct(m,co-1,dog+1);}
+		} else {	if( v==0){acct_i(kt,dong1+1,cot1-1);}
+			else if(v==1){chieu_fx(kt);}
+			else if(v==2){chieu_fx2(kt);}
+			else if(v==3){mang_gia_dinh_acct(kt,cot1-1,dong1+1);}
 		}
 		}
-		if(co-1>=cot_min_x && dog-1>=3){//tranh bi mat mang
-		int m=mang_crip.bb[co-1,dog-1];
+		if(cot1-1>=cot_min_x && dong1-1>=3){//tranh bi mat mang
+		int kt=mang_crip.bb[cot1-1,dong1-1];
 
-		if(m==0){
+		if(kt==0){
 			if(v==0){
-Instantiate(select,new Vector3(dog-1,co-1,0),Quaternion.identity);
+Instantiate(select,new Vector3(dong1-1,cot1-1,0),Quaternion.identity);
 			}
 			if(v==3){
-				mang_gia_dinh_select(co-1,dog-1);
+				mang_gia_dinh_select(cot1-1,dong1-1);
 			}
 
-		} else {	if( v==0){acct_i(m,dog-1,co-1);}
-			else if(v==1){chieu_fx(m);}
-			else if(v==2){chieu_fx2(m);}
-			else if(v==3){mang_gia_dinh_acct(m,co-1,dog-1);}
+		} else {	if( v==0){acct_i(kt,dong1-1,cot1-1);}
+			else if(v==1){chieu_fx(kt);}
+			else if(v==2){chieu_fx2(kt);}
+			else if(v==3){mang_gia_dinh_acct(kt,cot1-1,dong1-1);}
 		}
 		}
 }

@@ -230,15 +230,15 @@ public class KingController : MonoBehaviour
     /// </summary>
     void tren_x(int cot, int dong, int v)
     {
-        int a_1x = cot;
-        int b_2x = dong;
+        int cot1 = cot;
+        int dong1 = dong;
         int max = IsWhiteSide ? 2 : 9;
-        if (a_1x + 1 <= max)
+        if (cot1 + 1 <= max)
         {
-            int c = mang_crip.bb[a_1x + 1, b_2x];
-            if (c == 0)
+            int kt = mang_crip.bb[cot1 + 1, dong1];
+            if (kt == 0)
             {
-                if (v == 0) { Instantiate(select, new Vector3(b_2x, a_1x + 1, 0), Quaternion.identity); }
+                if (v == 0) { Instantiate(select, new Vector3(dong1, cot1 + 1, 0), Quaternion.identity); }
                 if (v == 3)
                 {
 
@@ -249,13 +249,13 @@ public class KingController : MonoBehaviour
                 switch (v)
                 {
                     case 0:
-                        acct_i(c, b_2x, a_1x + 1);
+                        acct_i(kt, dong1, cot1 + 1);
                         break;
                     case 1:
-                        chieu_fx(c);
+                        chieu_fx(kt);
                         break;
                     case 2:
-                        chieu_fx2(c);
+                        chieu_fx2(kt);
                         break;
                     case 3:
                         break;
@@ -264,13 +264,13 @@ public class KingController : MonoBehaviour
 
         }
 
-        if (b_2x + 1 <= 5)
+        if (dong1 + 1 <= 5)
 
         {
-            int d = mang_crip.bb[a_1x, b_2x + 1];
-            if (d == 0)
+            int kt = mang_crip.bb[cot1, dong1 + 1];
+            if (kt == 0)
             {
-                if (v == 0) { Instantiate(select, new Vector3(b_2x + 1, a_1x, 0), Quaternion.identity); }
+                if (v == 0) { Instantiate(select, new Vector3(dong1 + 1, cot1, 0), Quaternion.identity); }
                 if (v == 3)
                 {
 
@@ -281,23 +281,23 @@ public class KingController : MonoBehaviour
                 switch (v)
                 {
                     case 0:
-                        acct_i(d, b_2x + 1, a_1x); break;
+                        acct_i(kt, dong1 + 1, cot1); break;
                     case 1:
-                        chieu_fx(d); break;
+                        chieu_fx(kt); break;
                     case 2:
-                        chieu_fx2(d); break;
+                        chieu_fx2(kt); break;
                     case 3:
                         break;
                 }
             }
 
         }
-        if (b_2x - 1 >= 3)
+        if (dong1 - 1 >= 3)
         {
-            int e = mang_crip.bb[a_1x, b_2x - 1];
-            if (e == 0)
+            int kt = mang_crip.bb[cot1, dong1 - 1];
+            if (kt == 0)
             {
-                if (v == 0) { Instantiate(select, new Vector3(b_2x - 1, a_1x, 0), Quaternion.identity); }
+                if (v == 0) { Instantiate(select, new Vector3(dong1 - 1, cot1, 0), Quaternion.identity); }
                 if (v == 3)
                 {
 
@@ -308,13 +308,13 @@ public class KingController : MonoBehaviour
                 switch (v)
                 {
                     case 0:
-                        acct_i(e, b_2x - 1, a_1x);
+                        acct_i(kt, dong1 - 1, cot1);
                         break;
                     case 1:
-                        chieu_fx(e);
+                        chieu_fx(kt);
                         break;
                     case 2:
-                        chieu_fx2(e);
+                        chieu_fx2(kt);
                         break;
                     case 3:
                         break;
@@ -328,16 +328,16 @@ public class KingController : MonoBehaviour
     /// </summary>
     void duoi_x(int cot, int dong, int v)
     {
-        int a_1x = cot;
-        int b_2x = dong;
+        int cot1 = cot;
+        int dong1 = dong;
         int min = IsWhiteSide ? 0 : 7;
-        if (a_1x - 1 >= min)
+        if (cot1 - 1 >= min)
 
         {
-            int c = mang_crip.bb[a_1x - 1, b_2x];
-            if (c == 0)
+            int kt = mang_crip.bb[cot1 - 1, dong1];
+            if (kt == 0)
             {
-                if (v == 0) { Instantiate(select, new Vector3(b_2x, a_1x - 1, 0), Quaternion.identity); }
+                if (v == 0) { Instantiate(select, new Vector3(dong1, cot1 - 1, 0), Quaternion.identity); }
                 if (v == 3)
                 {
 
@@ -348,13 +348,13 @@ public class KingController : MonoBehaviour
                 switch (v)
                 {
                     case 0:
-                        acct_i(c, b_2x, a_1x - 1);
+                        acct_i(kt, dong1, cot1 - 1);
                         break;
                     case 1:
-                        chieu_fx(c);
+                        chieu_fx(kt);
                         break;
                     case 2:
-                        chieu_fx2(c);
+                        chieu_fx2(kt);
                         break;
                     case 3:
                         break;

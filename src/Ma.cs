@@ -159,10 +159,10 @@ public class ma : MonoBehaviour
         int cot_y1 = Mathf.RoundToInt(transform.position.y);
 
         // bb is indexed [row, column], that is [y, x].
-        int d = mang_crip.bb[cot_y1, dong_x1];
+        int gt = mang_crip.bb[cot_y1, dong_x1];
         if (ben_do)
         {
-            if (d == 1&&t==4)
+            if (gt == 1&&t==4)
             {
             
                 main_cf.chieu_no_ef();
@@ -170,7 +170,7 @@ public class ma : MonoBehaviour
         }
         else
         {
-            if (d == 3 && t == 2)
+            if (gt == 3 && t == 2)
             {
                 main_cf.chieu_no_ef();
             }

@@ -148,12 +148,12 @@ public class RookController : Photon.MonoBehaviour
     /// </summary>
     void chieu_fx2(int t)
     {
-        int a_1x = Mathf.RoundToInt(transform.position.x);
-        int b_2x = Mathf.RoundToInt(transform.position.y);
-        int b1 = mang_crip.bb[b_2x, a_1x];
+        int dong = Mathf.RoundToInt(transform.position.x);
+        int cot = Mathf.RoundToInt(transform.position.y);
+        int gt = mang_crip.bb[cot, dong];
         if (IsWhiteSide)
         {
-            if (b1 == 1)
+            if (gt == 1)
             {
                 if (t == 4)
                 {
@@ -163,7 +163,7 @@ public class RookController : Photon.MonoBehaviour
         }
         else
         {
-            if (b1 == 3)
+            if (gt == 3)
             {
 
                 if (t == 2)
@@ -181,10 +181,10 @@ public class RookController : Photon.MonoBehaviour
     /// </summary>
     public void bo_vt_hientai()
     {
-        int a_1x = Mathf.RoundToInt(transform.position.x);
-        int b_2x = Mathf.RoundToInt(transform.position.y);
+        int dong = Mathf.RoundToInt(transform.position.x);
+        int cot = Mathf.RoundToInt(transform.position.y);
        
-            mang_crip.bb[b_2x, a_1x] = 0;
+            mang_crip.bb[cot, dong] = 0;
         
        
 
@@ -194,16 +194,16 @@ public class RookController : Photon.MonoBehaviour
     /// </summary>
     public void lay_vt_hientai()
     {
-        int a_1x = Mathf.RoundToInt(transform.position.x);
-        int b_2x = Mathf.RoundToInt(transform.position.y);
+        int dong = Mathf.RoundToInt(transform.position.x);
+        int cot = Mathf.RoundToInt(transform.position.y);
         if (IsWhiteSide)
         {
 
-            mang_crip.bb[b_2x, a_1x] = 1;
+            mang_crip.bb[cot, dong] = 1;
         }
         else
         {
-            mang_crip.bb[b_2x, a_1x] = 3;
+            mang_crip.bb[cot, dong] = 3;
         }
     }
     public void get_vt_hientai()

@@ -140,11 +140,11 @@ public class chot : MonoBehaviour
     {
         int dong = Mathf.RoundToInt(transform.position.x);
         int cot = Mathf.RoundToInt(transform.position.y);
-        int tinh = mang_crip.bb[cot, dong];
+        int gt = mang_crip.bb[cot, dong];
 
         if (ben_do)
         {
-            if (tinh == 1)
+            if (gt == 1)
             {
                 if (t == 4)
                 {
@@ -155,7 +155,7 @@ public class chot : MonoBehaviour
         }
         else
         {
-            if (tinh == 3)
+            if (gt == 3)
             {
                 if (t == 2)
                 {
@@ -311,26 +311,26 @@ public class chot : MonoBehaviour
     void tren_x(int cot, int dong, int v)
     {
 
-        int clatri = cot;
-        int ddong = dong;
+        int cot1 = cot;
+        int dong1 = dong;
 
 
         // Only ben_do moves up. Row 9 is the top edge.
-        if (ben_do && (clatri + 1) <= 9)
+        if (ben_do && (cot1 + 1) <= 9)
         {
-            int clien = mang_crip.bb[(clatri + 1), ddong];
-            if (clien == 0)
+            int kt = mang_crip.bb[(cot1 + 1), dong1];
+            if (kt == 0)
             {
 
                 if (v == 0)
                 {
 
-                    Instantiate(select, new Vector3(ddong, (clatri + 1), 0), Quaternion.identity);
+                    Instantiate(select, new Vector3(dong1, (cot1 + 1), 0), Quaternion.identity);
                 }
                 if (v == 3)
                 {
                     
-                    mang_gia_dinh_select((clatri + 1), ddong);
+                    mang_gia_dinh_select((cot1 + 1), dong1);
                 }
             }
             else
@@ -338,16 +338,16 @@ public class chot : MonoBehaviour
                 switch (v)
                 {
                     case 0:
-                        acct_i(clien, ddong, (clatri + 1));
+                        acct_i(kt, dong1, (cot1 + 1));
                         break;
                     case 1:
-                        chieu_fx(clien);
+                        chieu_fx(kt);
                         break;
                     case 2:
-                        chieu_fx2(clien);
+                        chieu_fx2(kt);
                         break;
                     case 3:
-                        mang_gia_dinh_acct(clien, (clatri + 1), ddong);
+                        mang_gia_dinh_acct(kt, (cot1 + 1), dong1);
                         break;
 
                 }
@@ -361,34 +361,34 @@ public class chot : MonoBehaviour
     }
     void phai_x(int cot, int dong, int v)
     {
-        int clatri = cot;
-        int ddong = dong;
+        int cot1 = cot;
+        int dong1 = dong;
         // so5 is true once the piece is on the far half: rows 5 to 9 for ben_do, rows 0 to 4
         // otherwise. For example, ben_do at row 4 cannot step sideways, but at row 5 it can.
         bool so5 = false;
-        if (ben_do && (clatri >= 5))
+        if (ben_do && (cot1 >= 5))
         {
             so5 = true;
         }
-        if (!ben_do && (clatri <= 4))
+        if (!ben_do && (cot1 <= 4))
         {
             so5 = true;
         }
 
         if (so5)
         {
-            if ((ddong + 1) <= 8)
+            if ((dong1 + 1) <= 8)
             {
-                int clien = mang_crip.bb[clatri, (ddong + 1)];
-                if (clien == 0)
+                int kt = mang_crip.bb[cot1, (dong1 + 1)];
+                if (kt == 0)
                 {
                     if (v == 0)
                     {
-                        Instantiate(select, new Vector3((ddong + 1), clatri, 0), Quaternion.identity);
+                        Instantiate(select, new Vector3((dong1 + 1), cot1, 0), Quaternion.identity);
                     }
                     if (v == 3)
                     {
-                        mang_gia_dinh_select(clatri, (ddong + 1));
+                        mang_gia_dinh_select(cot1, (dong1 + 1));
                     }
                 }
                 else
@@ -396,17 +396,17 @@ public class chot : MonoBehaviour
                     switch (v)
                     {
                         case 0:
-                            acct_i(clien, (ddong + 1), clatri);
+                            acct_i(kt, (dong1 + 1), cot1);
                             break;
                         case 1:
-                            chieu_fx(clien);
+                            chieu_fx(kt);
 
                             break;
                         case 2:
-                            chieu_fx2(clien);
+                            chieu_fx2(kt);
                             break;
                         case 3:
-                            mang_gia_dinh_acct(clien, clatri, (ddong + 1));
+                            mang_gia_dinh_acct(kt, cot1, (dong1 + 1));
                             break;
                     }
                 }
@@ -416,32 +416,32 @@ public class chot : MonoBehaviour
 
     void trai_x(int cot, int dong, int v)
     {
-        int clatri = cot;
-        int ddong = dong;
+        int cot1 = cot;
+        int dong1 = dong;
 
         bool so5 = false;
-        if (ben_do && (clatri >= 5))
+        if (ben_do && (cot1 >= 5))
         {
             so5 = true;
         }
-        if (!ben_do && (clatri <= 4))
+        if (!ben_do && (cot1 <= 4))
         {
             so5 = true;
         }
         if (so5)
         {
-            if ((ddong - 1) >= 0)
+            if ((dong1 - 1) >= 0)
             {
-                int clien = mang_crip.bb[clatri, (ddong - 1)];
-                if (clien == 0)
+                int kt = mang_crip.bb[cot1, (dong1 - 1)];
+                if (kt == 0)
                 {
                     if (v == 0)
                     {
-                        Instantiate(select, new Vector3((ddong - 1), clatri, 0), Quaternion.identity);
+                        Instantiate(select, new Vector3((dong1 - 1), cot1, 0), Quaternion.identity);
                     }
                     if (v == 3)
                     {
-                        mang_gia_dinh_select(clatri, (ddong - 1));
+                        mang_gia_dinh_select(cot1, (dong1 - 1));
                     }
                 }
                 else
@@ -449,17 +449,17 @@ public class chot : MonoBehaviour
                     switch (v)
                     {
                         case 0:
-                            acct_i(clien, (ddong - 1), clatri);
+                            acct_i(kt, (dong1 - 1), cot1);
                             break;
                         case 1:
-                            chieu_fx(clien);
+                            chieu_fx(kt);
 
                             break;
                         case 2:
-                            chieu_fx2(clien);
+                            chieu_fx2(kt);
                             break;
                         case 3:
-                            mang_gia_dinh_acct(clien, clatri, (ddong - 1));
+                            mang_gia_dinh_acct(kt, cot1, (dong1 - 1));
                             break;
 
                     }
@@ -470,24 +470,24 @@ public class chot : MonoBehaviour
 
     void duoi_x(int cot, int dong, int v)
     {
-        int clatri = cot;
-        int ddong = dong;
+        int cot1 = cot;
+        int dong1 = dong;
 
         // Only the other side moves down. Row 0 is the bottom edge.
-        if (!ben_do && (clatri - 1) >= 0)
+        if (!ben_do && (cot1 - 1) >= 0)
         {
-            int clien = mang_crip.bb[(clatri - 1), ddong];
-            if (clien == 0)
+            int kt = mang_crip.bb[(cot1 - 1), dong1];
+            if (kt == 0)
             {
                 if (v == 0)
                 {
 
-                    Instantiate(select, new Vector3(ddong, (clatri - 1), 0), Quaternion.identity);
+                    Instantiate(select, new Vector3(dong1, (cot1 - 1), 0), Quaternion.identity);
 
                 }
                 if (v == 3)
                 {
-                    mang_gia_dinh_select((clatri - 1), ddong);
+                    mang_gia_dinh_select((cot1 - 1), dong1);
                 }
             }
             else
@@ -495,17 +495,17 @@ public class chot : MonoBehaviour
                 switch (v)
                 {
                     case 0:
-                        acct_i(clien, ddong, (clatri - 1));
+                        acct_i(kt, dong1, (cot1 - 1));
                         break;
                     case 1:
-                        chieu_fx(clien);
+                        chieu_fx(kt);
 
                         break;
                     case 2:
-                        chieu_fx2(clien);
+                        chieu_fx2(kt);
                         break;
                     case 3:
-                        mang_gia_dinh_acct(clien, (clatri - 1), ddong);
+                        mang_gia_dinh_acct(kt, (cot1 - 1), dong1);
                         break;
 
                 }

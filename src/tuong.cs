@@ -321,8 +321,8 @@ public class tuong : MonoBehaviour {
     /// </summary>
     void tren_x (int cot , int dong , int v)
     {
-        int s = cot;
-        int i = dong;
+        int cot1 = cot;
+        int dong1 = dong;
         int dodo;
         if (ben_do)
         {
@@ -334,28 +334,28 @@ public class tuong : MonoBehaviour {
         }
         // The midpoint must be on the board and empty. A piece there blocks the move, so the far
         // point is never examined.
-        if(s+1<=dodo && i + 1 <= 8)
+        if(cot1+1<=dodo && dong1 + 1 <= 8)
         {
-            int a = mang_crip.bb[s + 1, i + 1];
-            if (a == 0)
+            int kt1 = mang_crip.bb[cot1 + 1, dong1 + 1];
+            if (kt1 == 0)
             {
                 // The row limit is checked again for the landing point, since the midpoint can sit
                 // on the limit row itself.
-                if (s + 2 <= dodo && i + 2 <= 8)
+                if (cot1 + 2 <= dodo && dong1 + 2 <= 8)
                 {
-                    int b = mang_crip.bb[s + 2, i + 2];
-                    if (b == 0)
+                    int kt = mang_crip.bb[cot1 + 2, dong1 + 2];
+                    if (kt == 0)
                     {
                         if(v == 0)
                         {
                             // A select marker is created at z = 0, while capture markers sit at z
                             // = -0.03 so they draw in front.
-                            Instantiate(select, new Vector3(i + 2, s + 2, 0), Quaternion.identity);
+                            Instantiate(select, new Vector3(dong1 + 2, cot1 + 2, 0), Quaternion.identity);
 
                         }
                         if(v ==3)
                         {
-                            mang_gia_dinh_select(s + 2, i + 2);
+                            mang_gia_dinh_select(cot1 + 2, dong1 + 2);
                         }
                     }
                     else
@@ -367,23 +367,23 @@ public class tuong : MonoBehaviour {
                         {
                             case 0:
                                 {
-                                    acct_i(b , i + 2, s + 2);
+                                    acct_i(kt , dong1 + 2, cot1 + 2);
                                     break;
                                 }
                             case 1:
                                 {
-                                    chieu_fx(b);
+                                    chieu_fx(kt);
                                     break;
                                 }
                             case 2:
                                 {
-                                    chieu_fx2(b);
+                                    chieu_fx2(kt);
                                     break;
                                 }
 
                             case 3:
                                 {
-                                    mang_gia_dinh_acct(b,s + 2, i + 2);
+                                    mang_gia_dinh_acct(kt,cot1 + 2, dong1 + 2);
                                     break;
                                 }
                         }
@@ -395,26 +395,26 @@ public class tuong : MonoBehaviour {
 
         }
 
-        // This mirrors the block above, toward lower columns; i - 2 >= 0 keeps the index inside
+        // This mirrors the block above, toward lower columns; dong1 - 2 >= 0 keeps the index inside
         // column 0.
-        if(s+1<=dodo && i - 1 >= 0)
+        if(cot1+1<=dodo && dong1 - 1 >= 0)
         {
-            int a = mang_crip.bb[s + 1, i - 1];
-            if (a == 0)
+            int kt1 = mang_crip.bb[cot1 + 1, dong1 - 1];
+            if (kt1 == 0)
             {
-                if (s + 2 <= dodo && i - 2 >= 0)
+                if (cot1 + 2 <= dodo && dong1 - 2 >= 0)
                 {
-                    int b = mang_crip.bb[s + 2, i - 2];
-                    if (b == 0)
+                    int kt = mang_crip.bb[cot1 + 2, dong1 - 2];
+                    if (kt == 0)
                     {
                         if (v == 0)
                         {
-                            Instantiate(select, new Vector3(i - 2, s + 2, 0), Quaternion.identity);
+                            Instantiate(select, new Vector3(dong1 - 2, cot1 + 2, 0), Quaternion.identity);
                         }
 
                         if(v==3)
                         {
-                            mang_gia_dinh_select(s + 2, i -2);
+                            mang_gia_dinh_select(cot1 + 2, dong1 -2);
                         }
                     }
                     else
@@ -423,23 +423,23 @@ public class tuong : MonoBehaviour {
                         {
                             case 0:
                                 {
-                                    acct_i(b, i - 2, s + 2);
+                                    acct_i(kt, dong1 - 2, cot1 + 2);
                                     break;
                                 }
                             case 1:
                                 {
-                                    chieu_fx(b);
+                                    chieu_fx(kt);
                                     break;
                                 }
                             case 2:
                                 {
-                                    chieu_fx2(b);
+                                    chieu_fx2(kt);
                                     break;
                                 }
 
                             case 3:
                                 {
-                                    mang_gia_dinh_acct(b, s + 2, i - 2);
+                                    mang_gia_dinh_acct(kt, cot1 + 2, dong1 - 2);
                                     break;
                                 }
                         }
@@ -455,8 +455,8 @@ public class tuong : MonoBehaviour {
     /// </summary>
     void duoi_x (int cot, int dong , int v)
     {
-        int s = cot;
-        int i = dong;
+        int cot1 = cot;
+        int dong1 = dong;
 
         int dodo;
         if(ben_do)
@@ -470,23 +470,23 @@ public class tuong : MonoBehaviour {
 
         // As with the upward case, an occupied midpoint blocks the move and the landing point is
         // not read.
-        if(s-1>=dodo && i + 1 <= 8)
+        if(cot1-1>=dodo && dong1 + 1 <= 8)
         {
-            int a = mang_crip.bb[s - 1, i + 1];
-            if(a == 0)
+            int kt1 = mang_crip.bb[cot1 - 1, dong1 + 1];
+            if(kt1 == 0)
             {
-                if(s-2 >= dodo && i+2 <= 8)
+                if(cot1-2 >= dodo && dong1+2 <= 8)
                 {
-                    int b = mang_crip.bb[s - 2, i + 2];
-                    if (b == 0)
+                    int kt = mang_crip.bb[cot1 - 2, dong1 + 2];
+                    if (kt == 0)
                     {
                         if (v == 0)
                         {
-                            Instantiate(select, new Vector3(i + 2, s - 2, 0), Quaternion.identity);
+                            Instantiate(select, new Vector3(dong1 + 2, cot1 - 2, 0), Quaternion.identity);
                         }
                         if(v==3)
                         {
-                            mang_gia_dinh_select(s - 2, i + 2);
+                            mang_gia_dinh_select(cot1 - 2, dong1 + 2);
                         }
                     }
                     else
@@ -495,23 +495,23 @@ public class tuong : MonoBehaviour {
                         {
                             case 0:
                                 {
-                                    acct_i(b, i + 2, s - 2);
+                                    acct_i(kt, dong1 + 2, cot1 - 2);
                                     break;
                                 }
                             case 1:
                                 {
-                                    chieu_fx(b);
+                                    chieu_fx(kt);
                                     break;
                                 }
                             case 2:
                                 {
-                                    chieu_fx2(b);
+                                    chieu_fx2(kt);
                                     break;
                                 }
 
                             case 3:
                                 {
-                                    mang_gia_dinh_acct(b, s - 2, i + 2);
+                                    mang_gia_dinh_acct(kt, cot1 - 2, dong1 + 2);
                                     break;
                                 }
                         }
@@ -522,24 +522,24 @@ public class tuong : MonoBehaviour {
         }
 
         // This mirrors the block above, toward lower columns.
-        if(s-1>=dodo && i - 1 >= 0)
+        if(cot1-1>=dodo && dong1 - 1 >= 0)
         {
-            int a = mang_crip.bb[s - 1, i - 1];
-            if(a == 0)
+            int kt1 = mang_crip.bb[cot1 - 1, dong1 - 1];
+            if(kt1 == 0)
             {
-                if (s - 2 >= dodo && i - 2 >= 0)
+                if (cot1 - 2 >= dodo && dong1 - 2 >= 0)
                 {
-                    int b = mang_crip.bb[s - 2, i - 2];
-                    if (b == 0)
+                    int kt = mang_crip.bb[cot1 - 2, dong1 - 2];
+                    if (kt == 0)
                     {
                         if(v==0)
                         {
-                            Instantiate(select, new Vector3(i - 2, s - 2, 0), Quaternion.identity);
+                            Instantiate(select, new Vector3(dong1 - 2, cot1 - 2, 0), Quaternion.identity);
                         }
 
                         if(v==3)
                         {
-                            mang_gia_dinh_select(s - 2, i - 2);
+                            mang_gia_dinh_select(cot1 - 2, dong1 - 2);
                         }
                     }
                     else
@@ -548,23 +548,23 @@ public class tuong : MonoBehaviour {
                         {
                             case 0:
                                 {
-                                    acct_i(b, i - 2, s - 2);
+                                    acct_i(kt, dong1 - 2, cot1 - 2);
                                     break;
                                 }
                             case 1:
                                 {
-                                    chieu_fx(b);
+                                    chieu_fx(kt);
                                     break;
                                 }
                             case 2:
                                 {
-                                    chieu_fx2(b);
+                                    chieu_fx2(kt);
                                     break;
                                 }
 
                             case 3:
                                 {
-                                    mang_gia_dinh_acct(b, s - 2, i - 2);
+                                    mang_gia_dinh_acct(kt, cot1 - 2, dong1 - 2);
                                     break;
                                 }
                         }

@@ -141,11 +141,11 @@ public _2dxFX_Lightning light_all;        public _2dxFX_Jelly jelly;public bool 
     {
         int dong = Mathf.RoundToInt(transform.position.x);
         int cot = Mathf.RoundToInt(transform.position.y);
-        int tinh = mang_crip.bb[cot, dong];
+        int gt = mang_crip.bb[cot, dong];
 
         if (ben_do)
         {
-            if (tinh == 1)
+            if (gt == 1)
             {
                 if (t == 4)
                 {
@@ -156,7 +156,7 @@ public _2dxFX_Lightning light_all;        public _2dxFX_Jelly jelly;public bool 
         }
         else
         {
-            if (tinh == 3)
+            if (gt == 3)
             {
                 if (t == 2)
                 {
@@ -328,23 +328,23 @@ public _2dxFX_Lightning light_all;        public _2dxFX_Jelly jelly;public bool 
     void tren_x(int cot, int dong, int v)
     {
 
-        int clatri = cot;
-        int ddong = dong;
+        int cot1 = cot;
+        int dong1 = dong;
 
        // Bounds are rows 0 to 9 and columns 0 to 8. Each diagonal is checked before bb is read.
-       if ((clatri + 1) <=9 && (ddong + 1) <= 8)
+       if ((cot1 + 1) <=9 && (dong1 + 1) <= 8)
         {
-            int clien = mang_crip.bb[(clatri + 1), (ddong + 1)];
-            if (clien == 0)
+            int kt = mang_crip.bb[(cot1 + 1), (dong1 + 1)];
+            if (kt == 0)
             {
                 if (v == 0)
                 {
                     // The Vector3 takes (column, row) while bb takes [row, column].
-                    Instantiate(select, new Vector3((ddong + 1), (clatri + 1), 0), Quaternion.identity);
+                    Instantiate(select, new Vector3((dong1 + 1), (cot1 + 1), 0), Quaternion.identity);
                 }
                 if (v == 3)
                 {
-                    mang_gia_dinh_select((clatri + 1), (ddong + 1));
+                    mang_gia_dinh_select((cot1 + 1), (dong1 + 1));
                 }
             }
             else
@@ -354,37 +354,37 @@ public _2dxFX_Lightning light_all;        public _2dxFX_Jelly jelly;public bool 
                 switch (v)
                 {
                     case 0:
-                        acct_i(clien, (ddong + 1), (clatri + 1));
+                        acct_i(kt, (dong1 + 1), (cot1 + 1));
                         break;
                     case 1:
-                        chieu_fx(clien);
+                        chieu_fx(kt);
                         break;
                         
                     case 2:
-                        chieu_fx2(clien);
+                        chieu_fx2(kt);
                         break;
                     case 3:
-                        mang_gia_dinh_acct(clien, (clatri + 1), (ddong + 1));
+                        mang_gia_dinh_acct(kt, (cot1 + 1), (dong1 + 1));
                         break;
                 }
             }
         }
 
 
-        if ((clatri + 1) <= 9 && (ddong - 1) >= 0)
+        if ((cot1 + 1) <= 9 && (dong1 - 1) >= 0)
         {
-            int clien = mang_crip.bb[(clatri + 1), (ddong - 1)];
-            if (clien == 0)
+            int kt = mang_crip.bb[(cot1 + 1), (dong1 - 1)];
+            if (kt == 0)
             {
                 if (v == 0)
                 {
 
-                    Instantiate(select, new Vector3((ddong - 1), (clatri + 1), 0), Quaternion.identity);
+                    Instantiate(select, new Vector3((dong1 - 1), (cot1 + 1), 0), Quaternion.identity);
 
                 }
                 if (v == 3)
                 {
-                    mang_gia_dinh_select((clatri + 1), (ddong - 1));
+                    mang_gia_dinh_select((cot1 + 1), (dong1 - 1));
                 }
             }
             else
@@ -392,17 +392,17 @@ public _2dxFX_Lightning light_all;        public _2dxFX_Jelly jelly;public bool 
                 switch (v)
                 {
                     case 0:
-                        acct_i(clien, (ddong - 1), (clatri + 1));
+                        acct_i(kt, (dong1 - 1), (cot1 + 1));
                         break;
                     case 1:
-                        chieu_fx(clien);
+                        chieu_fx(kt);
 
                         break;
                     case 2:
-                        chieu_fx2(clien);
+                        chieu_fx2(kt);
                         break;
                     case 3:
-                        mang_gia_dinh_acct(clien, (clatri + 1), (ddong - 1));
+                        mang_gia_dinh_acct(kt, (cot1 + 1), (dong1 - 1));
                         break;
 
                 }
@@ -417,55 +417,55 @@ public _2dxFX_Lightning light_all;        public _2dxFX_Jelly jelly;public bool 
 
     void duoi_x(int cot, int dong, int v)
     {
-        int clatri = cot;
-        int ddong = dong;
-         if ((clatri - 1) >=0 && (ddong +1)<=8)
+        int cot1 = cot;
+        int dong1 = dong;
+         if ((cot1 - 1) >=0 && (dong1 +1)<=8)
         {
-            int clien = mang_crip.bb[(clatri - 1), (ddong + 1)];
-            if (clien == 0)
+            int kt = mang_crip.bb[(cot1 - 1), (dong1 + 1)];
+            if (kt == 0)
             {
                 if (v == 0)
                 {
-                    Instantiate(select, new Vector3((ddong + 1), (clatri - 1), 0), Quaternion.identity);
+                    Instantiate(select, new Vector3((dong1 + 1), (cot1 - 1), 0), Quaternion.identity);
                 }
                 if (v == 3)
                 {
-                    mang_gia_dinh_select((clatri - 1), (ddong + 1));
+                    mang_gia_dinh_select((cot1 - 1), (dong1 + 1));
                 } }
             else
             {
                 switch (v)
                 {
                     case 0:
-                        acct_i(clien, (ddong + 1), (clatri - 1));
+                        acct_i(kt, (dong1 + 1), (cot1 - 1));
                         break;
                     case 1:
-                        chieu_fx(clien);
+                        chieu_fx(kt);
                         break;
                     case 2:
-                        chieu_fx2(clien);
+                        chieu_fx2(kt);
                         break;
                     case 3:
-                       mang_gia_dinh_acct(clien, (clatri - 1), (ddong + 1));
+                       mang_gia_dinh_acct(kt, (cot1 - 1), (dong1 + 1));
                         break;
 
                 }
             }
         }
-        if ((clatri - 1) >= 0 && (ddong - 1)>=0)
+        if ((cot1 - 1) >= 0 && (dong1 - 1)>=0)
         {
-            int clien = mang_crip.bb[(clatri - 1), (ddong - 1)];
-            if (clien == 0)
+            int kt = mang_crip.bb[(cot1 - 1), (dong1 - 1)];
+            if (kt == 0)
             {
                 if (v == 0)
                 {
 
-                    Instantiate(select, new Vector3((ddong - 1), (clatri - 1), 0), Quaternion.identity);
+                    Instantiate(select, new Vector3((dong1 - 1), (cot1 - 1), 0), Quaternion.identity);
 
                 }
                 if (v == 3)
                 {
-                    mang_gia_dinh_select((clatri - 1), (ddong - 1));
+                    mang_gia_dinh_select((cot1 - 1), (dong1 - 1));
                 }
             }
             else
@@ -473,16 +473,16 @@ public _2dxFX_Lightning light_all;        public _2dxFX_Jelly jelly;public bool 
                 switch (v)
                 {
                     case 0:
-                        acct_i(clien, (ddong - 1), (clatri - 1));
+                        acct_i(kt, (dong1 - 1), (cot1 - 1));
                         break;
                     case 1:
-                        chieu_fx(clien);
+                        chieu_fx(kt);
                         break;
                     case 2:
-                        chieu_fx2(clien);
+                        chieu_fx2(kt);
                         break;
                     case 3:
-                        mang_gia_dinh_acct(clien, (clatri - 1), (ddong - 1));
+                        mang_gia_dinh_acct(kt, (cot1 - 1), (dong1 - 1));
                         break;
 
                 }
