@@ -17,7 +17,7 @@ public class BoardPiece : MonoBehaviour {
 	private int vt_duoi;
 	private int vt_phai;
 	private int vt_trai;
-	private string pieceName;
+	private string ten_quan;
 	private mang_crip main_cf;
 	private GameObject main_obj;//để get main_manager
 	public int[,] Highlights=new int[10,9];
@@ -29,7 +29,7 @@ public class BoardPiece : MonoBehaviour {
 	void Start () {
 		main_obj=GameObject.Find("Main_maneger");
 		main_cf=main_obj.GetComponent<mang_crip>();
-		pieceName=transform.name;
+		ten_quan=transform.name;
 
 		// Cached column and row. xet_select_ht reads these, so get_vt_hientai must refresh them
 		// after a move.

@@ -13,7 +13,7 @@ public class KingController : MonoBehaviour
     int vt_duoi;
     int vt_phai;
     int vt_trai;
-    string a;
+    string ten_quan;
     mang_crip main_cf;
     public int dong_x;
     public int GridY;
@@ -31,7 +31,7 @@ public class KingController : MonoBehaviour
         // or the next line throws.
         main_obj = GameObject.Find("Main_maneger");
         main_cf = main_obj.GetComponent<mang_crip>();
-        a = transform.name;
+        ten_quan = transform.name;
         dong_x = (int)transform.position.x;
         GridY = (int)transform.position.y;
     }

@@ -25,7 +25,7 @@ public class ma : MonoBehaviour
     int vt_phai;
     int vt_trai;
 
-    string a;
+    string ten_quan;
     mang_crip main_cf;
 	GameObject main_obj;
 
@@ -40,7 +40,7 @@ public class ma : MonoBehaviour
 		   main_cf = main_obj.GetComponent<mang_crip> ();
 
         // Stores the object name at start; it is not refreshed if the object is renamed later.
-        a = transform.name;
+        ten_quan = transform.name;
 
         // The cast truncates toward zero, unlike the rounding used elsewhere, so the position must
         // already sit on whole board coordinates.

@@ -24,7 +24,7 @@ public class phao : MonoBehaviour
     int vt_trai;
     mang_crip main_cf;
     GameObject main_obj;
-    string a;
+    string ten_quan;
     public _2dxFX_Lightning light_all;
     public _2dxFX_Jelly jelly;
     public bool d3;
@@ -33,7 +33,7 @@ public class phao : MonoBehaviour
     {
        main_obj = GameObject.Find("Main_maneger");
      main_cf= main_obj.GetComponent<mang_crip>();
-     a =  transform.name;
+     ten_quan =  transform.name;
        // Truncates the position; later updates round it instead, so the start position must lie on
        // whole numbers.
        dong_x = (int)transform.position.x;
@@ -280,23 +280,23 @@ public void get_vt_hientai()
         }
           if (xet)
         {
-            int phu7 = cot;
-            int phu10 = vt_tren;
+            int phu_giua = cot;
+            int phu_sau = vt_tren;
             // Every empty cell between the cannon and the screen is a move.
-            while (phu7 < (vt_tren-1))
+            while (phu_giua < (vt_tren-1))
             {
-                phu7++;
+                phu_giua++;
                if(v == 0){
-                Instantiate(select, new Vector3(dong, phu7, 0f), Quaternion.identity);
+                Instantiate(select, new Vector3(dong, phu_giua, 0f), Quaternion.identity);
                }
-               if(v == 3){mang_gia_dinh_select(phu7,dong);}
+               if(v == 3){mang_gia_dinh_select(phu_giua,dong);}
             }
             int dem_acc2 = 0;
             // The first piece beyond the screen is the cannon's only target in this direction.
-            while (phu10 < 9)
+            while (phu_sau < 9)
             {
-                phu10++;
-                int lap = mang_crip.bb[phu10, dong];
+                phu_sau++;
+                int lap = mang_crip.bb[phu_sau, dong];
                 if (lap != 0)
                 {
                     dem_acc2++;
@@ -305,7 +305,7 @@ public void get_vt_hientai()
                         switch (v)
                         {
                             case 0:
-                                acct_i(lap, dong, phu10);
+                                acct_i(lap, dong, phu_sau);
                                 break;
                             case 1:
                                 chieu_fx(lap);
@@ -314,7 +314,7 @@ public void get_vt_hientai()
                                 chieu_fx2(lap);
                                 break;
                             case 3:
-                                mang_gia_dinh_acct(lap, phu10, dong);
+                                mang_gia_dinh_acct(lap, phu_sau, dong);
                                 break;
                         }
 
@@ -363,7 +363,7 @@ public void get_vt_hientai()
         {
             phu_cot2 = cot;
             
-            int phu3 = vt_duoi;
+            int phu_sau = vt_duoi;
             while (phu_cot2 > (vt_duoi+1))
             {
                 phu_cot2--;
@@ -373,10 +373,10 @@ public void get_vt_hientai()
                  if(v == 3){mang_gia_dinh_select(phu_cot2,dong);}
             }
              int dem_acc2 = 0;
-            while ((phu3 > 0) )
+            while ((phu_sau > 0) )
             {
-                phu3--;
-                int lap = mang_crip.bb[phu3, dong];
+                phu_sau--;
+                int lap = mang_crip.bb[phu_sau, dong];
                 if (lap != 0)
                 {
                     dem_acc2++;
@@ -385,7 +385,7 @@ public void get_vt_hientai()
                         switch (v)
                         {
                             case 0:
-                                acct_i(lap, dong, phu3);
+                                acct_i(lap, dong, phu_sau);
                                 break;
                             case 1:
                                 chieu_fx(lap);
@@ -394,7 +394,7 @@ public void get_vt_hientai()
                                 chieu_fx2(lap);
                                 break;
                             case 3:
-                                mang_gia_dinh_acct(lap, phu3, dong);
+                                mang_gia_dinh_acct(lap, phu_sau, dong);
                                 break;
                         }
 
@@ -442,7 +442,7 @@ public void get_vt_hientai()
         {
             phu_dong = dong;
            
-            int phu13 = vt_phai;
+            int phu_sau = vt_phai;
             while (phu_dong < (vt_phai-1))
             {
                 phu_dong++;
@@ -454,10 +454,10 @@ public void get_vt_hientai()
                
             }
              int dem_acc2 = 0;
-            while ((phu13 < 8) )
+            while ((phu_sau < 8) )
             {
-                phu13++;
-                int lap = mang_crip.bb[cot, phu13];
+                phu_sau++;
+                int lap = mang_crip.bb[cot, phu_sau];
                 if (lap != 0)
                 {
                     dem_acc2++;
@@ -466,7 +466,7 @@ public void get_vt_hientai()
                         switch (v)
                         {
                             case 0:
-                                acct_i(lap, phu13, cot);
+                                acct_i(lap, phu_sau, cot);
                                 break;
                             case 1:
                                 chieu_fx(lap);
@@ -475,7 +475,7 @@ public void get_vt_hientai()
                                 chieu_fx2(lap);
                                 break;
                             case 3:
-                                mang_gia_dinh_acct(lap, cot, phu13);
+                                mang_gia_dinh_acct(lap, cot, phu_sau);
                                 break;
                         }
 
@@ -527,7 +527,7 @@ public void get_vt_hientai()
         {
             phu_dong2 = dong;
             
-            int phu4 = vt_trai;
+            int phu_sau = vt_trai;
             while (phu_dong2 > (vt_trai+1))
             {
                 phu_dong2--;
@@ -540,10 +540,10 @@ public void get_vt_hientai()
 
             }
              int dem_acc2 = 0;
-            while ((phu4 > 0) )
+            while ((phu_sau > 0) )
             {
-                phu4--;
-                int lap = mang_crip.bb[cot, phu4];
+                phu_sau--;
+                int lap = mang_crip.bb[cot, phu_sau];
                 if (lap != 0)
                 {
                     dem_acc2++;
@@ -552,7 +552,7 @@ public void get_vt_hientai()
                         switch (v)
                         {
                             case 0:
-                                acct_i(lap, phu4, cot);
+                                acct_i(lap, phu_sau, cot);
                                 break;
                             case 1:
                                 chieu_fx(lap);
@@ -561,7 +561,7 @@ public void get_vt_hientai()
                                 chieu_fx2(lap);
                                 break;
                             case 3:
-                                mang_gia_dinh_acct(lap, cot, phu4);
+                                mang_gia_dinh_acct(lap, cot, phu_sau);
                                 break;
                         }
 

@@ -20,7 +20,7 @@ public class tuong : MonoBehaviour {
     int vt_phai;
     int vt_trai;
 
-    string a;
+    string ten_quan;
 
     public bool ben_do = true;
 
@@ -51,7 +51,7 @@ public class tuong : MonoBehaviour {
 
         main_cf = main_obj.GetComponent<mang_crip>();
 
-        a = transform.name;
+        ten_quan = transform.name;
 
         // tim dong co gia tri x
 

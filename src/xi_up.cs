@@ -9,7 +9,7 @@ using UnityEngine;
 /// </summary>
 public class xi_up : MonoBehaviour
 {
-    public int dong_x;     public int cot_y;    public  GameObject select;public  GameObject acct;        int vt_tren = 0;int vt_duoi = 0;int vt_phai = 0; int vt_trai = 0;   string a;
+    public int dong_x;     public int cot_y;    public  GameObject select;public  GameObject acct;        int vt_tren = 0;int vt_duoi = 0;int vt_phai = 0; int vt_trai = 0;   string ten_quan;
      /// <summary>
      /// Scratch grid with the same 10 by 9 shape as the board. It is filled only in mode 3 and
      /// wiped again once it has been turned into list_cang.
@@ -23,7 +23,7 @@ public _2dxFX_Lightning light_all;        public _2dxFX_Jelly jelly;public bool 
         // and the next line throws.
         main_obj = GameObject.Find("Main_maneger");
         main_cf = main_obj.GetComponent<mang_crip>();
-        a = transform.name;
+        ten_quan = transform.name;
         // The cast truncates, so a piece standing slightly below a whole coordinate gets the
         // square below it. get_vt_hientai rounds instead.
         dong_x =(int)transform.position.x;
