@@ -7,16 +7,16 @@ public class buttonbanbe : MonoBehaviour
 	public Text id;
 	public Text fullname;
 
-	public void text_thongtin(string a)
+	public void text_thongtin(string noidung)
 	{
-		thongtin.text = a;
+		thongtin.text = noidung;
 	}
-	public void text_id(string a)
+	public void text_id(string noidung)
 	{
-		id.text = a;
+		id.text = noidung;
 	}
-	public void text_fullname(string a)
+	public void text_fullname(string noidung)
 	{
-		fullname.text = a;
+		fullname.text = noidung;
 	}
 }

@@ -49,7 +49,7 @@ public class cai_dat_up_radom : Photon.MonoBehaviour
         int[] list_under = list_do.ToArray();
         if (list_under.Length <= 14)
         {
-            var y = MakeMeNumber(list_under); tem_do = y;
+            tem_do = MakeMeNumber(list_under);
         }
 
     }
@@ -60,7 +60,7 @@ public class cai_dat_up_radom : Photon.MonoBehaviour
         if (list_undor.Length <= 14)
 
         {
-            var y = MakeMeNumber(list_undor); tem_den = y;
+            tem_den = MakeMeNumber(list_undor);
         }
     }
 
@@ -68,14 +68,14 @@ public class cai_dat_up_radom : Photon.MonoBehaviour
 
     public void caidat_up_do(int dong, int cot,int tem_do_x)//up co do
     {
-        GameObject go = (GameObject)Instantiate(co_do[tem_do_x], new Vector3(dong, cot, 0), Quaternion.identity);
+        Instantiate(co_do[tem_do_x], new Vector3(dong, cot, 0), Quaternion.identity);
         list_do.Add(tem_do_x);
 
     }
 
     public void caidat_up_den(int dong, int cot, int tem_den_x)//up co den
     {
-        GameObject go = (GameObject)Instantiate(co_den[tem_den_x], new Vector3(dong, cot, 0), Quaternion.identity);
+        Instantiate(co_den[tem_den_x], new Vector3(dong, cot, 0), Quaternion.identity);
         list_den.Add(tem_den_x);
 
     }
@@ -83,14 +83,14 @@ public class cai_dat_up_radom : Photon.MonoBehaviour
 
     public void caidat_up_do_3d(int dong, int cot, int tem_do_x)//up co do
     {
-        GameObject go = (GameObject)Instantiate(co_do_3d[tem_do_x], new Vector3(dong, cot, 0), Quaternion.identity);
+        Instantiate(co_do_3d[tem_do_x], new Vector3(dong, cot, 0), Quaternion.identity);
         list_do.Add(tem_do_x);
 
     }
 
     public void caidat_up_den_3d(int dong, int cot, int tem_den_x)//up co den
     {
-        GameObject go = (GameObject)Instantiate(co_den_3d[tem_den_x], new Vector3(dong, cot, 0), Quaternion.identity);
+        Instantiate(co_den_3d[tem_den_x], new Vector3(dong, cot, 0), Quaternion.identity);
         list_den.Add(tem_den_x);
 
     }

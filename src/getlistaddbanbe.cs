@@ -136,11 +136,11 @@ public class getlistaddbanbe : Photon.MonoBehaviour
             newButton.transform.SetParent(contentPanel, false);
 
 
-            buttonbanbe Button = newButton.GetComponent<buttonbanbe>();
+            buttonbanbe nut = newButton.GetComponent<buttonbanbe>();
 
-            Button.text_thongtin(fullthongtin);
-            Button.text_id(result.Split(","[0])[5]);
-            Button.text_fullname(result.Split(","[0])[0]);
+            nut.text_thongtin(fullthongtin);
+            nut.text_id(result.Split(","[0])[5]);
+            nut.text_fullname(result.Split(","[0])[0]);
         }
 
 

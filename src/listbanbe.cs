@@ -82,10 +82,10 @@ public class listbanbe : Photon.MonoBehaviour
                 "Coins:" + result.Split(',')[1];
             GameObject newButton = buttonObjectPool.GetObject();
             newButton.transform.SetParent(contentPanel);
-            buttonbanbe Button = newButton.GetComponent<buttonbanbe>();
-            Button.text_thongtin( fullthongtin);
-            Button.text_id(result.Split(',')[5]);
-            Button.text_fullname(result.Split(',')[0]);
+            buttonbanbe nut = newButton.GetComponent<buttonbanbe>();
+            nut.text_thongtin( fullthongtin);
+            nut.text_id(result.Split(',')[5]);
+            nut.text_fullname(result.Split(',')[0]);
         }
         id_tang = id_tang + 1;
         if (id_tang < List_id.Count)
