@@ -62,7 +62,7 @@ public class mang_crip : Photon.MonoBehaviour
 		{
 			// A move that leaves the mover's own king attacked (kings facing each other too) is refused.
 			xet_tro_lai = true;
-			bool an_toan = thu(o(quan.transform.position.x), o(quan.transform.position.y), o(g.transform.position.x), o(g.transform.position.y), quan.tag == "Player");
+			bool an_toan = thu(lam_tron(quan.transform.position.x), lam_tron(quan.transform.position.y), lam_tron(g.transform.position.x), lam_tron(g.transform.position.y), quan.tag == "Player");
 			xet_tro_lai = false;
 			if (!an_toan)
 			{
@@ -77,8 +77,8 @@ public class mang_crip : Photon.MonoBehaviour
 			}
 			luoc_di = false;
 			xoa_select();
-			photonView.RPC("di_quan_rpc", PhotonTargets.All, o(quan.transform.position.x), o(quan.transform.position.y),
-				o(g.transform.position.x), o(g.transform.position.y), up);
+			photonView.RPC("di_quan_rpc", PhotonTargets.All, lam_tron(quan.transform.position.x), lam_tron(quan.transform.position.y),
+				lam_tron(g.transform.position.x), lam_tron(g.transform.position.y), up);
 		}
 		else if (g.tag == (co_do ? "Player" : "oject_den"))
 		{
@@ -216,13 +216,13 @@ public class mang_crip : Photon.MonoBehaviour
 		{
 			string[] a = s.Split(',');
 			Vector3 p = GameObject.Find(a[0]).transform.position;
-			if (thu(o(p.x), o(p.y), int.Parse(a[2]), int.Parse(a[1]), do_))
+			if (thu(lam_tron(p.x), lam_tron(p.y), int.Parse(a[2]), int.Parse(a[1]), do_))
 			{
 				het = false;
 			}
 		}
-		int x = o(vua.transform.position.x);
-		int y = o(vua.transform.position.y);
+		int x = lam_tron(vua.transform.position.x);
+		int y = lam_tron(vua.transform.position.y);
 		int[] buoc = { 1, 0, -1, 0, 0, 1, 0, -1 };
 		for (int i = 0; i < 8; i += 2)
 		{
@@ -455,7 +455,7 @@ public class mang_crip : Photon.MonoBehaviour
 	{
 		foreach (GameObject g in ds_quan())
 		{
-			if (o(g.transform.position.x) == x && o(g.transform.position.y) == y)
+			if (lam_tron(g.transform.position.x) == x && lam_tron(g.transform.position.y) == y)
 			{
 				return g;
 			}
@@ -469,7 +469,7 @@ public class mang_crip : Photon.MonoBehaviour
 		Destroy(g);
 	}
 
-	int o(float v)
+	int lam_tron(float v)
 	{
 		return Mathf.RoundToInt(v);
 	}
