@@ -315,7 +315,7 @@ public class tuong : MonoBehaviour {
     }
 
     /// <summary>
-    /// Moves toward higher rows. dodo is the highest row this side may reach: 4 keeps red in rows
+    /// Moves toward higher rows. cot_max is the highest row this side may reach: 4 keeps red in rows
     /// 0-4, and 9 lets the other side use rows 5-9. For example, red at row 2, column 4 may land on
     /// row 4, column 6 or row 4, column 2, but from row 4 it has no upward move.
     /// </summary>
@@ -323,25 +323,25 @@ public class tuong : MonoBehaviour {
     {
         int cot1 = cot;
         int dong1 = dong;
-        int dodo;
+        int cot_max;
         if (ben_do)
         {
-            dodo = 4;
+            cot_max = 4;
         }
         else
         {
-            dodo = 9;
+            cot_max = 9;
         }
         // The midpoint must be on the board and empty. A piece there blocks the move, so the far
         // point is never examined.
-        if(cot1+1<=dodo && dong1 + 1 <= 8)
+        if(cot1+1<=cot_max && dong1 + 1 <= 8)
         {
             int kt1 = mang_crip.bb[cot1 + 1, dong1 + 1];
             if (kt1 == 0)
             {
                 // The row limit is checked again for the landing point, since the midpoint can sit
                 // on the limit row itself.
-                if (cot1 + 2 <= dodo && dong1 + 2 <= 8)
+                if (cot1 + 2 <= cot_max && dong1 + 2 <= 8)
                 {
                     int kt = mang_crip.bb[cot1 + 2, dong1 + 2];
                     if (kt == 0)
@@ -397,12 +397,12 @@ public class tuong : MonoBehaviour {
 
         // This mirrors the block above, toward lower columns; dong1 - 2 >= 0 keeps the index inside
         // column 0.
-        if(cot1+1<=dodo && dong1 - 1 >= 0)
+        if(cot1+1<=cot_max && dong1 - 1 >= 0)
         {
             int kt1 = mang_crip.bb[cot1 + 1, dong1 - 1];
             if (kt1 == 0)
             {
-                if (cot1 + 2 <= dodo && dong1 - 2 >= 0)
+                if (cot1 + 2 <= cot_max && dong1 - 2 >= 0)
                 {
                     int kt = mang_crip.bb[cot1 + 2, dong1 - 2];
                     if (kt == 0)
@@ -450,7 +450,7 @@ public class tuong : MonoBehaviour {
     }
 
     /// <summary>
-    /// Moves toward lower rows. dodo is the lowest row allowed: 0 for red and 5 for the other side,
+    /// Moves toward lower rows. cot_min is the lowest row allowed: 0 for red and 5 for the other side,
     /// so the other side never crosses below row 5.
     /// </summary>
     void duoi_x (int cot, int dong , int v)
@@ -458,24 +458,24 @@ public class tuong : MonoBehaviour {
         int cot1 = cot;
         int dong1 = dong;
 
-        int dodo;
+        int cot_min;
         if(ben_do)
         {
-            dodo = 0;
+            cot_min = 0;
         }
         else
         {
-            dodo = 5;
+            cot_min = 5;
         }
 
         // As with the upward case, an occupied midpoint blocks the move and the landing point is
         // not read.
-        if(cot1-1>=dodo && dong1 + 1 <= 8)
+        if(cot1-1>=cot_min && dong1 + 1 <= 8)
         {
             int kt1 = mang_crip.bb[cot1 - 1, dong1 + 1];
             if(kt1 == 0)
             {
-                if(cot1-2 >= dodo && dong1+2 <= 8)
+                if(cot1-2 >= cot_min && dong1+2 <= 8)
                 {
                     int kt = mang_crip.bb[cot1 - 2, dong1 + 2];
                     if (kt == 0)
@@ -522,12 +522,12 @@ public class tuong : MonoBehaviour {
         }
 
         // This mirrors the block above, toward lower columns.
-        if(cot1-1>=dodo && dong1 - 1 >= 0)
+        if(cot1-1>=cot_min && dong1 - 1 >= 0)
         {
             int kt1 = mang_crip.bb[cot1 - 1, dong1 - 1];
             if(kt1 == 0)
             {
-                if (cot1 - 2 >= dodo && dong1 - 2 >= 0)
+                if (cot1 - 2 >= cot_min && dong1 - 2 >= 0)
                 {
                     int kt = mang_crip.bb[cot1 - 2, dong1 - 2];
                     if (kt == 0)
