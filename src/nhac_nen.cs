@@ -10,17 +10,17 @@ public class nhac_nen : MonoBehaviour
     public int nhac_z;
     public Text on_off;
     public string ten_loai;
-    string aa;
+    string luu;
     // Start is called before the first frame update
     void Start()
     {
-        aa = "0";
-        aa = PlayerPrefs.GetString(ten_loai);
-        if(aa == "0")
+        luu = "0";
+        luu = PlayerPrefs.GetString(ten_loai);
+        if(luu == "0")
         {
             nhac_z = 0;
         }
-        if(aa == "1")
+        if(luu == "1")
         {
             nhac_z = 1;
         }
