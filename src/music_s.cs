@@ -3,23 +3,23 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class music_s : MonoBehaviour {
-	public static int t = 0;
+	public static int tat_nhac = 0;
 
 	public AudioSource source;
-	bool m = false;
-	bool v = false;
+	bool dang_phat = false;
+	bool tai_lai = false;
 	// Use this for initialization
 	void Start () {
 		source = GetComponent<AudioSource> ();
 		StartCoroutine (nhac ());
 	}
 	public void tat_mo_nhac(){
-		switch (t) {
+		switch (tat_nhac) {
 		case 0:
-			t = 1;
+			tat_nhac = 1;
 			break;
 		case 1:
-			t = 0;
+			tat_nhac = 0;
 			break;
 		}
 	}
@@ -34,35 +34,35 @@ public class music_s : MonoBehaviour {
 		// Offline: Update starts it again a little later.
 		if (mSplit.Length < 2) {
 			yield return new WaitForSeconds (5f);
-			v = true;
+			tai_lai = true;
 			yield break;
 		}
 		int so_nhac = System.Int32.Parse (mSplit [1]);
 		int clip = Random.Range (0, so_nhac);
-		WWW www1 = new WWW ("http://gameserver.example/" + clip + ".ogg");
+		WWW www_nhac = new WWW ("http://gameserver.example/" + clip + ".ogg");
 
-		yield return www1;
+		yield return www_nhac;
 
-		source.clip = www1.GetAudioClip (true, true);
+		source.clip = www_nhac.GetAudioClip (true, true);
 		source.Play ();
-		m = true;
+		dang_phat = true;
 	}
 	// Update is called once per frame
 	void Update () {
 		
-		if (t == 0) {
-			if (m == true) {
+		if (tat_nhac == 0) {
+			if (dang_phat == true) {
 				if ((source.isPlaying == false)&&(source.clip.isReadyToPlay == true)) {
-					v = true;
-					m = false;
+					tai_lai = true;
+					dang_phat = false;
 				}
 			}
-			if (v == true) {
+			if (tai_lai == true) {
 				StartCoroutine (nhac ());
-				v = false;
+				tai_lai = false;
 			}
 		}
-		if (t == 1) {
+		if (tat_nhac == 1) {
 
 			source.Stop ();
 		}

@@ -44,7 +44,7 @@ public abstract class GameTest : IDisposable
 		thongbao_static.khongdu_coins = false;
 		thongbao_static.duoi = false;
 		bl_LoadingEffect.Loading = false;
-		music_s.t = 0;
+		music_s.tat_nhac = 0;
 	}
 
 	public virtual void Dispose()
