@@ -60,18 +60,18 @@ public class groupthumoi : MonoBehaviour
 
             if (listid != string.Empty)
             {
-                string[] lll = listid.Split(',');
+                string[] ds_id = listid.Split(',');
 
                 // Index 0 is skipped, so the entry before the first comma is never matched against
                 // the login id.
-                for (int k = 1; k < lll.Length; k++)
+                for (int k = 1; k < ds_id.Length; k++)
                 {
 
 
-                    if (lll[k] == fb_crip.id_namelogin)
+                    if (ds_id[k] == fb_crip.id_namelogin)
                     {
                         RoomReceived(room);
-                        test = lll[k];
+                        test = ds_id[k];
 
                     }
                 }
@@ -88,11 +88,11 @@ public class groupthumoi : MonoBehaviour
         
         // Entries are found by tag, so the prefab must be tagged "thumoi". Destroy takes effect at
         // the end of the frame.
-        GameObject[] lll=GameObject.FindGameObjectsWithTag("thumoi");
+        GameObject[] listthumoi=GameObject.FindGameObjectsWithTag("thumoi");
 
-        foreach(GameObject ppppp in lll)
+        foreach(GameObject thumoi in listthumoi)
         {
-            Destroy(ppppp);
+            Destroy(thumoi);
         }
         RoomListingButtons.Clear();
 
@@ -119,7 +119,7 @@ public class groupthumoi : MonoBehaviour
         string theloai = room.CustomProperties["theloai"].ToString();
         string muccuoc = room.CustomProperties["muccuoc"].ToString();
         string tgian = room.CustomProperties["thoigian"].ToString();
-        int MAxpla = room.MaxPlayers;
+        int max_play = room.MaxPlayers;
 
         string songuoimax = string.Empty;
 
@@ -127,13 +127,13 @@ public class groupthumoi : MonoBehaviour
         // shows "4". Other types show the time limit instead.
         if(theloai == "tienlen" || theloai == "cao")
         {
-            if (MAxpla == 2)
+            if (max_play == 2)
             {
                 songuoimax = "Solo";
             }
             else
             {
-                songuoimax = MAxpla.ToString();
+                songuoimax = max_play.ToString();
             }
             roomListing.Setsonguoi_max(songuoimax);
         }
@@ -146,7 +146,7 @@ public class groupthumoi : MonoBehaviour
         roomListing.Setromnameshow(romnameshow);
 
         roomListing.SetRoomNameText(room.Name);
-        roomListing.songuoi_toida(MAxpla);
+        roomListing.songuoi_toida(max_play);
         roomListing.songuoi_online(room.PlayerCount);
     }
 
