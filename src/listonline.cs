@@ -20,9 +20,9 @@ public class listonline : MonoBehaviour {
     public void conglistongid(string id)
     {
         listtongid = listtongid + ',' + id;
-        Hashtable FF = new Hashtable();
-        FF.Add("listid", listtongid);
-        PhotonNetwork.room.SetCustomProperties(FF, null, false);
+        Hashtable thuoctinh = new Hashtable();
+        thuoctinh.Add("listid", listtongid);
+        PhotonNetwork.room.SetCustomProperties(thuoctinh, null, false);
         StartCoroutine(clear_thumoi());
     }
     /// <summary>
@@ -33,11 +33,10 @@ public class listonline : MonoBehaviour {
     {
         yield return new WaitForSeconds(20);
         listtongid = string.Empty;
-        Hashtable FF = new Hashtable();
-        FF.Add("listid", listtongid);
-        Hashtable setPlayerDeaths = FF;
+        Hashtable thuoctinh = new Hashtable();
+        thuoctinh.Add("listid", listtongid);
 
-        PhotonNetwork.room.SetCustomProperties(setPlayerDeaths, null, false);
+        PhotonNetwork.room.SetCustomProperties(thuoctinh, null, false);
     }
     public void RefreshDisplay()
     {
@@ -64,8 +63,8 @@ public class listonline : MonoBehaviour {
 
     }
     /// <summary>
-    /// Rooms are separated by '|', and the last piece after the final separator is skipped. Inside
-    /// each room, field 1 is the name and field 2 is the id.
+    /// Players are separated by '|', and the last piece after the final separator is skipped. Inside
+    /// each player's piece, field 1 is the name and field 2 is the id.
     /// </summary>
     IEnumerator getifo()
     {
@@ -73,18 +72,18 @@ public class listonline : MonoBehaviour {
         WWW www = new WWW("http://game-server.example/listphongcho6.php");
         yield return www;
         string result = www.text;
-        string[] rooms = result.Split('|');
-        for(int i = 0; i < rooms.Length-1; i++) {
-            string ten_phong = rooms[i].Split(',')[1];
-            string id_phong = rooms[i].Split(',')[2];
+        string[] nguoichoi = result.Split('|');
+        for(int i = 0; i < nguoichoi.Length-1; i++) {
+            string ten_nguoi = nguoichoi[i].Split(',')[1];
+            string id_nguoi = nguoichoi[i].Split(',')[2];
        
                 GameObject newButton = buttonObjectPool.GetObject();
             // Passing false keeps the button's layout values instead of keeping its world position
             // under the new parent.
             newButton.transform.SetParent(contentPanel,false);
-            samplebuttonbai Button = newButton.GetComponent<samplebuttonbai>();
-            Button.ten_x(ten_phong);
-            Button.id_x(id_phong);
+            samplebuttonbai nut = newButton.GetComponent<samplebuttonbai>();
+            nut.ten_x(ten_nguoi);
+            nut.id_x(id_nguoi);
         }
   
 
