@@ -26,14 +26,14 @@ public class samplebuttonbai : MonoBehaviour
         transform.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
     }
 
-    public void ten_x(string a) 
+    public void ten_x(string text) 
     {
-        ten = a;
-        nameLabel.text = a;
+        ten = text;
+        nameLabel.text = text;
     }
-    public void id_x(string a) 
+    public void id_x(string id) 
     {
-        idc = a;
+        idc = id;
     }
     public void checkToggle(bool isOn)
     {
