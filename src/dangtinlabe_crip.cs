@@ -11,7 +11,7 @@ public class dangtinlabe_crip : MonoBehaviour
     public Button traloi;
 
 
-    private GameObject mg;
+    private GameObject oject_dangtin;
     public dangtin_cirp tong_dtin;
 
     public string id;
@@ -22,8 +22,8 @@ public class dangtinlabe_crip : MonoBehaviour
     void Start()
     {
         
-        mg = GameObject.Find("OjectDang_tin");
-        tong_dtin = mg.GetComponent<dangtin_cirp>();
+        oject_dangtin = GameObject.Find("OjectDang_tin");
+        tong_dtin = oject_dangtin.GetComponent<dangtin_cirp>();
 
         traloi.onClick.AddListener(() => HandleClick());
 
@@ -32,29 +32,29 @@ public class dangtinlabe_crip : MonoBehaviour
     }
 
 
-    public void setup_noidungtin(string a)
+    public void setup_noidungtin(string text)
     {
-        noidung.text = a;
+        noidung.text = text;
     }
 
-    public void setup_id(string a)
+    public void setup_id(string idname)
     {
-        id = a;
+        id = idname;
     }
 
 
 
-    public void setup_ten(string a)
+    public void setup_ten(string text)
     {
-        Ten.text = a;
+        Ten.text = text;
     }
-    public void sttx(string a)
+    public void sttx(string stt)
     {
     }
 
-    public void setup_fullname(string a)
+    public void setup_fullname(string full_name)
     {
-        fullname = a;
+        fullname = full_name;
     }
 
     public void HandleClick()
