@@ -9,7 +9,7 @@ public class dangtin_cirp : MonoBehaviour
     public Text chitietdang;
     public Transform contentPanel;
     public SimpleObjectPool buttonObjectPool;
-    private string result2 = string.Empty;
+    private string result = string.Empty;
     private string[] mSplit;
 
     public InputField noidung_dang;
@@ -120,7 +120,7 @@ public class dangtin_cirp : MonoBehaviour
 
     private void AddButtons()
     {
-        if (result2 != string.Empty)
+        if (result != string.Empty)
         {
            
                 for (int i = 0; i < mSplit.Length-1; i++)
@@ -129,28 +129,26 @@ public class dangtin_cirp : MonoBehaviour
                     GameObject newButton = buttonObjectPool.GetObject();
                     newButton.transform.SetParent(contentPanel, false);
 
-                    dangtinlabe_crip Button = newButton.GetComponent<dangtinlabe_crip>();
+                    dangtinlabe_crip label = newButton.GetComponent<dangtinlabe_crip>();
 
                     
 
-                    string h = mSplit[i];
+                    string tin = mSplit[i];
 
-                    string id = h.Split(","[0])[1];
+                    string id = tin.Split(","[0])[1];
 
-                string full_name_re = h.Split(","[0])[2];
+                string full_name_re = tin.Split(","[0])[2];
 
-                    string noidung = h.Split(","[0])[3];
-                    string idx = i.ToString();
+                    string noidung = tin.Split(","[0])[3];
 
 
-                    string thongtinx = noidung;
 
-                    Button.setup_noidungtin(thongtinx);
-                    Button.setup_ten(full_name_re);
-                    Button.sttx(idx);
-                    Button.setup_id(id);
+                    label.setup_noidungtin(noidung);
+                    label.setup_ten(full_name_re);
+                    label.sttx(i.ToString());
+                    label.setup_id(id);
 
-                Button.setup_fullname(full_name_re);
+                label.setup_fullname(full_name_re);
                 }
            
         }
@@ -175,8 +173,8 @@ public class dangtin_cirp : MonoBehaviour
         yield return www;
         bl_LoadingEffect.Loading = false;
 
-        result2 = www.text;
-        mSplit = result2.Split("|"[0]);
+        result = www.text;
+        mSplit = result.Split("|"[0]);
         RefreshDisplay();
         StartCoroutine(vedau());
     }
