@@ -14,7 +14,7 @@ public class doithuong_c : MonoBehaviour
 	public GameObject errott;
 	public Text thongbaott;
 	public Text coins_main;
-	bool ct;
+	bool cho_phep;
 
 
 	public Image viettel_cheat;
@@ -25,7 +25,7 @@ public class doithuong_c : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-		ct = true;
+		cho_phep = true;
 		thongbaorutsm.SetActive (false);
 		errott.SetActive (false);
 		if(GameObject.Find("PlayerInfo")!=null){
@@ -49,13 +49,13 @@ public class doithuong_c : MonoBehaviour
 	}
 
 	public void vinarut(){
-		if (ct == true) {
+		if (cho_phep == true) {
 			if (coin >= 20000) {
 				mang = "VinaPhone";
 				thongbaorutsm.SetActive (true);
 				coin = SaveInfo.Score;
-				int k_coins = coin - 20000;
-				rutcoins_text.text = mang+"\nBạn có: " + coin + " đổi 20000 coins\nCòn Lại: " + k_coins + " coins";
+				int con_lai = coin - 20000;
+				rutcoins_text.text = mang+"\nBạn có: " + coin + " đổi 20000 coins\nCòn Lại: " + con_lai + " coins";
 			} else {
 				errott.SetActive (true);
 				thongbaott.text = "Bạn không đủ coins để đổi";
@@ -73,13 +73,13 @@ public class doithuong_c : MonoBehaviour
 
 
 	public void viettelrut(){
-		if (ct == true) {
+		if (cho_phep == true) {
 			if (coin >= 20000) {
 				mang = "Viettel";
 				thongbaorutsm.SetActive (true);
 				coin = SaveInfo.Score;
-				int k_coins = coin - 20000;
-				rutcoins_text.text = mang+"\nBạn có: " + coin + " đổi 20000 coins\nCòn Lại: " + k_coins + " coins";
+				int con_lai = coin - 20000;
+				rutcoins_text.text = mang+"\nBạn có: " + coin + " đổi 20000 coins\nCòn Lại: " + con_lai + " coins";
 			} else {
 				errott.SetActive (true);
 				thongbaott.text = "Bạn không đủ coins để đổi";
@@ -90,13 +90,13 @@ public class doithuong_c : MonoBehaviour
 		vina_cheat.enabled = false;
 	}
 	public void mobirut(){
-		if (ct == true) {
+		if (cho_phep == true) {
 			if (coin >= 20000) {
 				mang = "Mobifone";
 				thongbaorutsm.SetActive (true);
 				coin = SaveInfo.Score;
-				int k_coins = coin - 20000;
-				rutcoins_text.text = mang+"\nBạn có: " + coin + " đổi 20000 coins\nCòn Lại: " + k_coins + " coins";
+				int con_lai = coin - 20000;
+				rutcoins_text.text = mang+"\nBạn có: " + coin + " đổi 20000 coins\nCòn Lại: " + con_lai + " coins";
 			} else {
 				errott.SetActive (true);
 				thongbaott.text = "Bạn không đủ coins để đổi";
@@ -110,7 +110,7 @@ public class doithuong_c : MonoBehaviour
 
 
 	public void rutcoins(){
-        if (ct == true)
+        if (cho_phep == true)
         {
             StartCoroutine(rutpoint(SaveInfo.m_UserName, 20000, mang));
         }
@@ -148,9 +148,9 @@ public class doithuong_c : MonoBehaviour
 		WWW www = new WWW("http://gameserver.example/rutpoint3.php", mForm);
 		Debug.Log ("Processing...");
 		bl_LoadingEffect.Loading = true;
-		ct = false;
+		cho_phep = false;
 		yield return www;
-		ct = true;
+		cho_phep = true;
 		bl_LoadingEffect.Loading = false;
 		StartCoroutine (rut());
 		errott.SetActive (true);

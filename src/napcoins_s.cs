@@ -11,7 +11,7 @@ public class napcoins_s : MonoBehaviour
 	public InputField seri;
 	public bl_SaveInfo SaveInfo;
 	public Text textthongbao;
-	bool ct;
+	bool cho_phep;
 
 
 	public Image viettel_cheat;
@@ -22,7 +22,7 @@ public class napcoins_s : MonoBehaviour
 	public Text coins_update;
 	// Use this for initialization
 	void Start(){
-	ct = true;
+	cho_phep = true;
 		if(GameObject.Find("PlayerInfo")!=null){
 			SaveInfo=GameObject.Find("PlayerInfo").GetComponent<bl_SaveInfo>();
 			string usename = SaveInfo.m_UserName;
@@ -108,10 +108,10 @@ public class napcoins_s : MonoBehaviour
 		WWW www = new WWW("http://gameserver.example/transaction3.php", mForm);
 		Debug.Log ("Processing...");
 		bl_LoadingEffect.Loading = true;
-		ct = false;
+		cho_phep = false;
 		yield return www;
 		bl_LoadingEffect.Loading = false;
-		ct = true;
+		cho_phep = true;
 		Debug.Log(www.text);
 
 		DoozyUI.UIManager.ShowUiElement ("thongbao", "Example 1 - SimpleScene");
