@@ -66,18 +66,17 @@ public class napcoins_s : MonoBehaviour
 	private void AppInviteCallback (IAppRequestResult result) {
 		if (result.Error == null && !result.Cancelled) {
 			string oldmsg = PlayerPrefs.GetString("saveidk");
-			string ga = result.ResultDictionary["to"].ToString();
-			string[] pale = ga.Split(',');
-			int nhang =0;
-			for(int i=0;i< pale.Length;i++){
-				if(oldmsg.Contains(pale[i])){
-					nhang = nhang + 1;
+			string[] ds_moi = result.ResultDictionary["to"].ToString().Split(',');
+			int da_moi =0;
+			for(int i=0;i< ds_moi.Length;i++){
+				if(oldmsg.Contains(ds_moi[i])){
+					da_moi = da_moi + 1;
 				}
 			}
-			string cco = oldmsg + ","+ result.ResultDictionary["to"].ToString();
-			PlayerPrefs.SetString("saveidk",cco);
-			int coi_ngoi = pale.Length-nhang;
-			StartCoroutine(congcoins(SaveInfo.m_UserName,(coi_ngoi*10).ToString()));
+			string luu_moi = oldmsg + ","+ result.ResultDictionary["to"].ToString();
+			PlayerPrefs.SetString("saveidk",luu_moi);
+			int nguoi_moi = ds_moi.Length-da_moi;
+			StartCoroutine(congcoins(SaveInfo.m_UserName,(nguoi_moi*10).ToString()));
 		}
 	}
 		
