@@ -27,12 +27,12 @@ public class thumoi_listing : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        GameObject aaLobby = MainCanvasManager.Instance.LobbyNetwork.gameObject ;
-        if (aaLobby == null) { return; }
-        LobbyNetwork lobbyCanvas = aaLobby.GetComponent<LobbyNetwork>();
+        GameObject lobbyObj = MainCanvasManager.Instance.LobbyNetwork.gameObject ;
+        if (lobbyObj == null) { return; }
+        LobbyNetwork lobbyNetwork = lobbyObj.GetComponent<LobbyNetwork>();
         button.onClick.AddListener(() =>
         {
-            lobbyCanvas.OnClickJoinRoom_thumoi(RoomName,loai,mc,max_play,so_online);
+            lobbyNetwork.OnClickJoinRoom_thumoi(RoomName,loai,mc,max_play,so_online);
         });
     }
 
