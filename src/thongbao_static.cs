@@ -23,8 +23,7 @@ public class thongbao_static : MonoBehaviour
     {
         yield return new WaitUntil(() =>
         {
-            bool xx = true;
-            return duoi == xx;
+            return duoi == true;
         });
         thong_bao_duoi();
         duoi = false;
@@ -33,8 +32,7 @@ public class thongbao_static : MonoBehaviour
     {
         yield return new WaitUntil(() =>
         {
-            bool xx = true;
-            return khongdu_coins == xx;
+            return khongdu_coins == true;
         });
         thong_bao();
         khongdu_coins = false;
