@@ -25,8 +25,6 @@ public class showcoinbai : MonoBehaviour
         if (GameObject.Find("PlayerInfo") != null)
         {
             SaveInfo = GameObject.Find("PlayerInfo").GetComponent<bl_SaveInfo>();
-            string namek;
-            namek = SaveInfo.m_UserName;
             use_name.text = fb_crip.fb_login;
             string usename = fb_crip.id_namelogin;
             StartCoroutine(getcoins(usename));
