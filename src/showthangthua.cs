@@ -15,22 +15,22 @@ public class showthangthua : MonoBehaviour
         StartCoroutine(FadeTextToFullAlpha(3f, thua));
         StartCoroutine(FadeTextToZeroAlpha(3f, thua));
     }
-    public IEnumerator FadeTextToFullAlpha(float t, Text i)
+    public IEnumerator FadeTextToFullAlpha(float thoigian, Text text)
     {
        
-        while (i.color.a < 1.0f)
+        while (text.color.a < 1.0f)
         {
-            i.color = new Color(i.color.r, i.color.g, i.color.b, i.color.a + (Time.deltaTime / t));
+            text.color = new Color(text.color.r, text.color.g, text.color.b, text.color.a + (Time.deltaTime / thoigian));
             yield return null;
         }
  
     }
-    public IEnumerator FadeTextToZeroAlpha(float t, Text i)
+    public IEnumerator FadeTextToZeroAlpha(float thoigian, Text text)
     {
         yield return new WaitForSeconds(4f);
-        while (i.color.a > 0.0f)
+        while (text.color.a > 0.0f)
         {
-            i.color = new Color(i.color.r, i.color.g, i.color.b, i.color.a - (Time.deltaTime / t));
+            text.color = new Color(text.color.r, text.color.g, text.color.b, text.color.a - (Time.deltaTime / thoigian));
             yield return null;
         }
         
