@@ -12,7 +12,7 @@ public class thumoi_listing : MonoBehaviour
     public GameObject anh;
     public GameObject gio;
     public Button button;
-    string mc;
+    string cuoc;
     public int max_play;
     public int so_online;
 
@@ -32,7 +32,7 @@ public class thumoi_listing : MonoBehaviour
         LobbyNetwork lobbyNetwork = lobbyObj.GetComponent<LobbyNetwork>();
         button.onClick.AddListener(() =>
         {
-            lobbyNetwork.OnClickJoinRoom_thumoi(RoomName,loai,mc,max_play,so_online);
+            lobbyNetwork.OnClickJoinRoom_thumoi(RoomName,loai,cuoc,max_play,so_online);
         });
     }
 
@@ -64,7 +64,7 @@ public class thumoi_listing : MonoBehaviour
     public void Setmuccuoc(string text)
     {
         muccuoc.text ="$:"+ text;
-        mc = text;
+        cuoc = text;
     }
     public void songuoi_toida(int sg)
     {
