@@ -14,30 +14,30 @@ public class kimetrabaitienlen : MonoBehaviour
 	/// </summary>
 	public bool kiemtradanhs (List<int> listxet,ref int giatri,ref string tenkt)
 	{
-		bool check1=false;
-		int kq=listxet.Count;
-		if (kq==1)
+		bool hople=false;
+		int sola=listxet.Count;
+		if (sola==1)
 		{
-			check1=true;
+			hople=true;
 			giatri=listxet[0];
 			tenkt="don";	
 
 		}
 		
 		
-		if (kq==2)
+		if (sola==2)
 		{
-			string gt="";
-			string g2="";
+			string kytu1="";
+			string kytu2="";
 			
-			new laykytudaulistlabai().laykytudau(listxet,0,ref gt);
-			new laykytudaulistlabai().laykytudau(listxet,1,ref g2);
+			new laykytudaulistlabai().laykytudau(listxet,0,ref kytu1);
+			new laykytudaulistlabai().laykytudau(listxet,1,ref kytu2);
 			// The same first character means the same rank. After sorting, index 1 is the higher
 			// card.
-			if (gt==g2)
+			if (kytu1==kytu2)
 			{
 				listxet.Sort();
-				check1=true;
+				hople=true;
 				tenkt="doi";
 				giatri=listxet[1];
 			}
@@ -45,34 +45,34 @@ public class kimetrabaitienlen : MonoBehaviour
 			
 		}
 		
-		if (kq==3)
+		if (sola==3)
 		{
-			string f1="";
-			new giatritoname().toname(listxet[0],ref f1);
-			if (f1!="")
+			string kytu_dau="";
+			new giatritoname().toname(listxet[0],ref kytu_dau);
+			if (kytu_dau!="")
 			{
-				f1=f1.Substring(0,1);
+				kytu_dau=kytu_dau.Substring(0,1);
 			}
-			int luu=0;
+			int dem_cungso=0;
 			for (int i=0;i<listxet.Count;i++)
 			{
-				string f2="";
-				new giatritoname().toname(listxet[i],ref f2);
-				if (f2!="")
+				string kytu="";
+				new giatritoname().toname(listxet[i],ref kytu);
+				if (kytu!="")
 				{
-					f2=f2.Substring(0,1);
+					kytu=kytu.Substring(0,1);
 				}
 				
-				if (f2==f1)
+				if (kytu==kytu_dau)
 				{
-					luu++;
+					dem_cungso++;
 				}
 			}
 			
-			if (luu==3)
+			if (dem_cungso==3)
 			{
 				listxet.Sort();
-				check1=true;
+				hople=true;
 				tenkt="xamco";
 				giatri=listxet[2];
 			}	
@@ -80,36 +80,36 @@ public class kimetrabaitienlen : MonoBehaviour
 		}
 		
 		
-		if (kq==4)
+		if (sola==4)
 		{
 			
-			string f1="";
-			new giatritoname().toname(listxet[0],ref f1);
-			if (f1!="")
+			string kytu_dau="";
+			new giatritoname().toname(listxet[0],ref kytu_dau);
+			if (kytu_dau!="")
 			{
-				f1=f1.Substring(0,1);
+				kytu_dau=kytu_dau.Substring(0,1);
 			}
-			int luu=0;
+			int dem_cungso=0;
 			
 			for (int i=0;i<listxet.Count;i++)
 			{
-				string f2="";
-				new giatritoname().toname(listxet[i],ref f2);
-				if (f2!="")
+				string kytu="";
+				new giatritoname().toname(listxet[i],ref kytu);
+				if (kytu!="")
 				{
-					f2=f2.Substring(0,1);
+					kytu=kytu.Substring(0,1);
 				}
 				
-				if (f2==f1)
+				if (kytu==kytu_dau)
 				{
-					luu++;
+					dem_cungso++;
 				}
 			}
 			
-			if (luu==4)
+			if (dem_cungso==4)
 			{
 				listxet.Sort();
-				check1=true;
+				hople=true;
 				tenkt="tuquy";
 				giatri=listxet[3];
 			}	
@@ -120,9 +120,9 @@ public class kimetrabaitienlen : MonoBehaviour
 		
 		// This runs for any count of three or more, even after a triple or four of a kind has
 		// matched. Those sets never pass it, because equal ranks give differences of 0.
-		if (kq>=3)
+		if (sola>=3)
 		{
-			List<int > nhuck =new List<int>();
+			List<int > list_so =new List<int>();
 			int dem=0;
 			bool block2=false;
 			block2=false;
@@ -130,159 +130,159 @@ public class kimetrabaitienlen : MonoBehaviour
 			
 			for (int j=0;j<listxet.Count;j++)
 			{
-				string r1="";
-				new giatritoname().toname(listxet[j],ref r1);
+				string kytu="";
+				new giatritoname().toname(listxet[j],ref kytu);
 				
-				if (r1!="")
+				if (kytu!="")
 				{
-					r1=r1.Substring(0,1);
+					kytu=kytu.Substring(0,1);
 				}
 				
-				// Cards of rank 2 are left out, so any 2 keeps dem below kq and the set is not a
+				// Cards of rank 2 are left out, so any 2 keeps dem below sola and the set is not a
 				// straight.
-				if (r1!="2")
+				if (kytu!="2")
 				{
-					if (r1=="1")
+					if (kytu=="1")
 					{							
-						r1="10";
+						kytu="10";
 						
 					}
-					if (r1=="j")
+					if (kytu=="j")
 					{
-						r1="11";
-						
-					}
-					
-					if (r1=="q")
-					{
-						r1="12";
+						kytu="11";
 						
 					}
 					
-					if (r1=="k")
+					if (kytu=="q")
 					{
-						r1="13";
+						kytu="12";
 						
 					}
 					
-					if (r1=="a")
+					if (kytu=="k")
 					{
-						r1="14";						
+						kytu="13";
+						
 					}
 					
-					nhuck.Add(int.Parse(r1));	
+					if (kytu=="a")
+					{
+						kytu="14";						
+					}
+					
+					list_so.Add(int.Parse(kytu));	
 					
 					block2=true;
 				}
 			}
 			
-			if (block2 && nhuck.Count>1)
+			if (block2 && list_so.Count>1)
 			{
-				nhuck.Sort();
-				for (int i=0;i<nhuck.Count-1;i++)
+				list_so.Sort();
+				for (int i=0;i<list_so.Count-1;i++)
 				{
-					if (nhuck[i]-nhuck[i+1]==-1)
+					if (list_so[i]-list_so[i+1]==-1)
 					{
 						dem++;
 					}
 				}
 				
 				// The loop counts n-1 steps for n consecutive ranks, and this adds one so a full
-				// run equals kq: ranks 5, 6, 7 give 2 + 1 = 3. When dem equals kq, nhuck holds
-				// every card, so nhuck.Count-1 is the last index.
-				if (nhuck[nhuck.Count-1]-nhuck[nhuck.Count-2]==1)
+				// run equals sola: ranks 5, 6, 7 give 2 + 1 = 3. When dem equals sola, list_so holds
+				// every card, so list_so.Count-1 is the last index.
+				if (list_so[list_so.Count-1]-list_so[list_so.Count-2]==1)
 				{
 					dem++;
 				}
 				
 			}
 			
-			if (kq==dem)
+			if (sola==dem)
 			{
 				listxet.Sort();
 				tenkt="sanh";
-				giatri=listxet[nhuck.Count-1];
-				check1=true;
+				giatri=listxet[list_so.Count-1];
+				hople=true;
 			}
 		}
 		
-		if (kq==6)
+		if (sola==6)
 		{
 			print ("xet3thong");
 			string s1="";
 			string s2="";
-			bool block1=false;
-			List<string> s3=new List<string>();
-			List<int> s4=new List<int>();
+			bool thong=false;
+			List<string> list_hang=new List<string>();
+			List<int> list_doi=new List<int>();
 			for (int i=0;i<listxet.Count;i++)
 			{	
-				string s7="";
-				new laykytudaulistlabai().laykytudau(listxet,i,ref s7);
-				if (s7=="1")
+				string hang="";
+				new laykytudaulistlabai().laykytudau(listxet,i,ref hang);
+				if (hang=="1")
 				{							
-					s7="10";					
+					hang="10";					
 				}
-				if (s7=="j")
+				if (hang=="j")
 				{
-					s7="11";					
+					hang="11";					
 				}
 				
-				if (s7=="q")
+				if (hang=="q")
 				{
-					s7="12";					
+					hang="12";					
 				}
 				
-				if (s7=="k")
+				if (hang=="k")
 				{
-					s7="13";					
+					hang="13";					
 				}
 				
-				if (s7=="a")
+				if (hang=="a")
 				{
-					s7="14";					
+					hang="14";					
 				}
-				s3.Add(s7);		
+				list_hang.Add(hang);		
 				
 			}
 			
 			
 			
-			int dem1=0;
-			for (int i=0;i<s3.Count;i++)
+			int sodoi=0;
+			for (int i=0;i<list_hang.Count;i++)
 			{
 				
-				for (int j=i+1;j<s3.Count;j++)
+				for (int j=i+1;j<list_hang.Count;j++)
 				{
-					if (s3[i]==s3[j])
+					if (list_hang[i]==list_hang[j])
 					{
 						
-						dem1++;
-						s4.Add(int.Parse(s3[i]));
+						sodoi++;
+						list_doi.Add(int.Parse(list_hang[i]));
 						// break counts each card once against a later card of equal rank: 5, 5, 6,
-						// 6, 7, 7 gives three matches and s4 = 5, 6, 7.
+						// 6, 7, 7 gives three matches and list_doi = 5, 6, 7.
 						break;
 					}
 				}
 			}
 			
 			
-			if (dem1==3)
+			if (sodoi==3)
 			{
-				s4.Sort();
-				int v1=s4[0];
-				int v2=s4[1];
-				int v3=s4[2];
+				list_doi.Sort();
+				int v1=list_doi[0];
+				int v2=list_doi[1];
+				int v3=list_doi[2];
 				
 				// Twos read as 2, below every other rank, and never stand in a run of pairs.
 				if (v1!=2 && v2-v1==1&& v3-v2==1)
 				{
-					block1=true;
+					thong=true;
 				}
 			}
 			
-			if (block1)
+			if (thong)
 			{
-				check1=true;
+				hople=true;
 				
 				
 				listxet.Sort();
@@ -292,71 +292,71 @@ public class kimetrabaitienlen : MonoBehaviour
 			}
 		}
 		
-		if (kq==8)
+		if (sola==8)
 		{
 			print ("xet4thong");
-			bool block1=false;
+			bool thong=false;
 		
-			List<string> s3=new List<string>();
-			List<int> s4=new List<int>();
+			List<string> list_hang=new List<string>();
+			List<int> list_doi=new List<int>();
 			for (int i=0;i<listxet.Count;i++)
 			{	
-				string s7="";
-				new laykytudaulistlabai().laykytudau(listxet,i,ref s7);
-				if (s7=="1")
+				string hang="";
+				new laykytudaulistlabai().laykytudau(listxet,i,ref hang);
+				if (hang=="1")
 				{							
-					s7="10";					
+					hang="10";					
 				}
-				if (s7=="j")
+				if (hang=="j")
 				{
-					s7="11";					
+					hang="11";					
 				}
 				
-				if (s7=="q")
+				if (hang=="q")
 				{
-					s7="12";					
+					hang="12";					
 				}
 				
-				if (s7=="k")
+				if (hang=="k")
 				{
-					s7="13";					
+					hang="13";					
 				}
 				
-				if (s7=="a")
+				if (hang=="a")
 				{
-					s7="14";					
+					hang="14";					
 				}
-				s3.Add(s7);		
+				list_hang.Add(hang);		
 				
 			}
 			
 			
 			
-			int dem1=0;
-			for (int i=0;i<s3.Count;i++)
+			int sodoi=0;
+			for (int i=0;i<list_hang.Count;i++)
 			{
 				
-				for (int j=i+1;j<s3.Count;j++)
+				for (int j=i+1;j<list_hang.Count;j++)
 				{
-					if (s3[i]==s3[j])
+					if (list_hang[i]==list_hang[j])
 					{
 						
-						dem1++;
-						print (s3[i]);
-						s4.Add(int.Parse(s3[i]));
+						sodoi++;
+						print (list_hang[i]);
+						list_doi.Add(int.Parse(list_hang[i]));
 						break;
 					}
 				}
 			}
 			
 			
-			if (dem1==4)
+			if (sodoi==4)
 			{
-				s4.Sort();
-				int v1=s4[0];
-				int v2=s4[1];
-				int v3=s4[2];
-				int v4=s4[3];
+				list_doi.Sort();
+				int v1=list_doi[0];
+				int v2=list_doi[1];
+				int v3=list_doi[2];
+				int v4=list_doi[3];
 
 
 
@@ -368,13 +368,13 @@ public class kimetrabaitienlen : MonoBehaviour
 				if (v1!=2 && v2-v1==1&& v3-v2==1 && v4-v3==1)
 				{
 					print ("dddddddd");
-					block1=true;
+					thong=true;
 				}
 			}
 			
-			if (block1)
+			if (thong)
 			{
-				check1=true;
+				hople=true;
 				
 				
 				
@@ -388,7 +388,7 @@ public class kimetrabaitienlen : MonoBehaviour
 		
 		
 		
-		return check1;
+		return hople;
 	}
 	
 	/// <summary>
@@ -399,15 +399,15 @@ public class kimetrabaitienlen : MonoBehaviour
 	{
 		xet=false;
 
-		int kq=listxet.Count;
-		int kq1=lisdanh.Count;
-		if (kq==1 && kq1==1 && lisdanh[0]>listxet[0])
+		int sola_xet=listxet.Count;
+		int sola_danh=lisdanh.Count;
+		if (sola_xet==1 && sola_danh==1 && lisdanh[0]>listxet[0])
 		{
 			
 			xet=true;
 		}
 		
-		if (kq==2 && kq1==2 && lisdanh[1]>listxet[1])
+		if (sola_xet==2 && sola_danh==2 && lisdanh[1]>listxet[1])
 		{
 			xet=true;
 		}
