@@ -7,9 +7,9 @@ using UnityEngine.SceneManagement;
 
 public class playergame : Photon.MonoBehaviour
 {
-    GameObject mg;
+    GameObject workingame;
     public ingame_tienlen ingames;
-    GameObject mf;
+    GameObject caidat;
     public caidatbai cai_dat;
     //=============
     public int who_danh;
@@ -18,10 +18,10 @@ public class playergame : Photon.MonoBehaviour
     public List<int> baitruoc = new List<int>();   // the play on the table, the one to beat
     void Start()
     {
-       mg = GameObject.Find("Workingame");
-       ingames = mg.GetComponent<ingame_tienlen>();
-       mf = GameObject.Find("Caidatbai");
-       cai_dat = mf.GetComponent<caidatbai>();
+       workingame = GameObject.Find("Workingame");
+       ingames = workingame.GetComponent<ingame_tienlen>();
+       caidat = GameObject.Find("Caidatbai");
+       cai_dat = caidat.GetComponent<caidatbai>();
     }
     // Update is called once per frame
     void Update()
@@ -41,11 +41,11 @@ public class playergame : Photon.MonoBehaviour
                 {
                    
 
-                    GameObject ii;
-                    ii = GameObject.Find(hit.collider.gameObject.transform.name + "(Clone)");
-                    if (ii)
+                    GameObject labai;
+                    labai = GameObject.Find(hit.collider.gameObject.transform.name + "(Clone)");
+                    if (labai)
                     {
-                        ii.SendMessageUpwards("playselect", SendMessageOptions.DontRequireReceiver);
+                        labai.SendMessageUpwards("playselect", SendMessageOptions.DontRequireReceiver);
                     }
                     
                         
@@ -56,14 +56,14 @@ public class playergame : Photon.MonoBehaviour
     }
     void tk_danh() 
     {
-        GameObject[] sp;
-        sp = GameObject.FindGameObjectsWithTag("Finish");
-        foreach (GameObject sp_single in sp)
+        GameObject[] list_la;
+        list_la = GameObject.FindGameObjectsWithTag("Finish");
+        foreach (GameObject la in list_la)
         {
-            animotorcrip b = sp_single.GetComponent("animotorcrip") as animotorcrip;
-            if (b != null)
+            animotorcrip labai = la.GetComponent("animotorcrip") as animotorcrip;
+            if (labai != null)
             {
-                b.finish_s();
+                labai.finish_s();
             }
         }
     }
@@ -75,20 +75,19 @@ public class playergame : Photon.MonoBehaviour
         if (ingames.g4) { who_danh = 4; };
         tk_danh();
         bool ok = false;
-        dinhgiatri_tienlen aa = new dinhgiatri_tienlen();
-        aa.giatri_tl();
+        new dinhgiatri_tienlen().giatri_tl();
         baihh.Clear();
         list_danh = string.Empty;
         
-        GameObject[] sp;
-        sp = GameObject.FindGameObjectsWithTag("Player");
-        foreach (GameObject sp_single in sp)
+        GameObject[] list_la;
+        list_la = GameObject.FindGameObjectsWithTag("Player");
+        foreach (GameObject la in list_la)
         {
-            animotorcrip b = sp_single.GetComponent("animotorcrip") as animotorcrip;
-            if (b != null&&b.sl == 1)
+            animotorcrip labai = la.GetComponent("animotorcrip") as animotorcrip;
+            if (labai != null&&labai.sl == 1)
             {
-                baihh.Add(b.giatri);
-                list_danh = list_danh + ',' + b.giatri.ToString();
+                baihh.Add(labai.giatri);
+                list_danh = list_danh + ',' + labai.giatri.ToString();
                 ok = true;
             }
         }
@@ -137,29 +136,28 @@ public class playergame : Photon.MonoBehaviour
     void sapbaitienlen() 
     {
         
-        int s = 0;
-        float xx = 0;
+        int nua = 0;
+        float vitri_bat_dau = 0;
         if (baihh.Count > 0)
         {
-            s = baihh.Count / 2;
-            xx = -s * 0.285f;
+            nua = baihh.Count / 2;
+            vitri_bat_dau = -nua * 0.285f;
         }
         if (baihh.Count == 0)
         {
-            xx = 0;
+            vitri_bat_dau = 0;
         }
-        Vector3 vt = new Vector3(xx, 1f, 0.28f);
+        Vector3 vt = new Vector3(vitri_bat_dau, 1f, 0.28f);
         for (int i = 0; i < baihh.Count; i++)
         {
             string tenp = string.Empty;
-            giatritoname aa = new giatritoname();
-            aa.toname(baihh[i],ref tenp);
-            GameObject obj = GameObject.Find(tenp);
-            if (obj)
+            new giatritoname().toname(baihh[i],ref tenp);
+            GameObject labai = GameObject.Find(tenp);
+            if (labai)
             {
-                obj.transform.DOLocalJump(vt, 0.7f, 1, 0.5f,false);
+                labai.transform.DOLocalJump(vt, 0.7f, 1, 0.5f,false);
                 vt = new Vector3(vt.x+0.3f, 1f, 0.28f);
-                obj.tag = "Finish";
+                labai.tag = "Finish";
             }
             
         }
