@@ -54,7 +54,7 @@ public class ingame_tienlen : Photon.MonoBehaviour
 
 
 	public int so_g; 
-	private int IDS; 
+	private int idlocal; 
 	public int vitri;
 	public int so_cuoc;
 	public Text cuoc_main;
@@ -96,16 +96,16 @@ public class ingame_tienlen : Photon.MonoBehaviour
 		vitriban2 = false;
 		vitriban3 = false;
 
-		foreach (PhotonPlayer item in PhotonNetwork.playerList) {
-			if (item.IsLocal) {
-				namelocal = item.NickName;
-				IDS = item.ID;
+		foreach (PhotonPlayer player in PhotonNetwork.playerList) {
+			if (player.IsLocal) {
+				namelocal = player.NickName;
+				idlocal = player.ID;
 				StartCoroutine (getcoins_ten_local (namelocal));
 				StartCoroutine (trangthai1 (namelocal));
 			}
 		}
 	
-		string cuoc=(string) PhotonNetwork.room.customProperties["muccuoc"].ToString();
+		string cuoc=PhotonNetwork.room.customProperties["muccuoc"].ToString();
 		cuoc_main.text = cuoc;
 		so_cuoc = int.Parse (cuoc);
 		sapxep ();
@@ -131,15 +131,15 @@ public class ingame_tienlen : Photon.MonoBehaviour
 	public void capnhapdiem()
 	{
 		foreach (PhotonPlayer player in PhotonNetwork.playerList) {
-			int ID;
-			item.TryGetValue (player.NickName, out ID);
-			if (ID == 1) {
+			int vitris;
+			item.TryGetValue (player.NickName, out vitris);
+			if (vitris == 1) {
 				StartCoroutine (getcoins_avata1(player.NickName));
 			}
-			if (ID == 2) {
+			if (vitris == 2) {
 				StartCoroutine (getcoins_avata2(player.NickName));
 			}
-			if (ID == 3) {
+			if (vitris == 3) {
 				StartCoroutine (getcoins_avata3(player.NickName));
 			}
 
@@ -149,8 +149,7 @@ public class ingame_tienlen : Photon.MonoBehaviour
 	//lay danh sach nguoi choi
 	public void up_list()
 	{
-		PhotonPlayer[] go = PhotonNetwork.playerList;
-		so_g = go.Length;
+		so_g = PhotonNetwork.playerList.Length;
 	}
 
 	//vao phong
@@ -297,25 +296,25 @@ public class ingame_tienlen : Photon.MonoBehaviour
 		item.TryGetValue (nameout, out vitris);
 		if (vitris == 1) {
 			vitriban1 = false;
-			GameObject id = GameObject.Find ("avata1");
-			if (id) {
-				id.SetActive (false);
+			GameObject avata = GameObject.Find ("avata1");
+			if (avata) {
+				avata.SetActive (false);
 			}
 			item.Remove (nameout);
 		}
 		if (vitris == 2) {
 			vitriban2 = false;
-			GameObject id = GameObject.Find ("avata2");
-			if (id) {
-				id.SetActive (false);
+			GameObject avata = GameObject.Find ("avata2");
+			if (avata) {
+				avata.SetActive (false);
 			}
 			item.Remove (nameout);
 		}
 		if (vitris == 3) {
 			vitriban3 = false;
-			GameObject id = GameObject.Find ("avata3");
-			if (id) {
-				id.SetActive (false);
+			GameObject avata = GameObject.Find ("avata3");
+			if (avata) {
+				avata.SetActive (false);
 			}
 			item.Remove (nameout);
 		}
@@ -338,19 +337,18 @@ public class ingame_tienlen : Photon.MonoBehaviour
 			g4s = false;
 		}
 
-		PhotonPlayer[] go = PhotonNetwork.playerList;
-		int so_gs = go.Length;
+		int so_gs = PhotonNetwork.playerList.Length;
 			
 		List<int> listid = new List<int>();
-		foreach (PhotonPlayer item in PhotonNetwork.playerList) {
-			listid.Add(item.ID);    
+		foreach (PhotonPlayer player in PhotonNetwork.playerList) {
+			listid.Add(player.ID);    
 		}
 		listid.Sort();
 
 		if (so_gs >= 2) {
 			int nextid = listid[1];
 
-			if (nextid == IDS) {
+			if (nextid == idlocal) {
 				g1s = false;
 				g2s = true;
 				g3s = false;
@@ -358,7 +356,7 @@ public class ingame_tienlen : Photon.MonoBehaviour
 			}
 			if (so_gs >= 3) {
 				int nextid2 = listid[2];
-				if (nextid2 == IDS) {
+				if (nextid2 == idlocal) {
 					g1s = false;
 					g2s = false;
 					g3s = true;
@@ -367,7 +365,7 @@ public class ingame_tienlen : Photon.MonoBehaviour
 			}
 			if (so_gs >= 4) {
 				int nextid3 = listid[3];
-				if (nextid3 == IDS) {
+				if (nextid3 == idlocal) {
 					g1s = false;
 					g2s = false;
 					g3s = false;
@@ -628,12 +626,11 @@ public class ingame_tienlen : Photon.MonoBehaviour
 			g4 = false;
 		}
 
-		PhotonPlayer[] go = PhotonNetwork.playerList;
-		so_g = go.Length;
+		so_g = PhotonNetwork.playerList.Length;
 
 		List<int> listid = new List<int>();
-		foreach (PhotonPlayer item in PhotonNetwork.playerList) {
-			listid.Add(item.ID);    
+		foreach (PhotonPlayer player in PhotonNetwork.playerList) {
+			listid.Add(player.ID);    
 		}
 		listid.Sort();
 
@@ -641,24 +638,24 @@ public class ingame_tienlen : Photon.MonoBehaviour
 		if (so_g >= 2 && so_g >= 2) {
 			int qu = listid [0];
 
-			foreach (PhotonPlayer item in PhotonNetwork.playerList) {
-				if (qu == item.ID) {
-                    name0 = item.NickName;
+			foreach (PhotonPlayer player in PhotonNetwork.playerList) {
+				if (qu == player.ID) {
+                    name0 = player.NickName;
 				}
 			}
 
 			int qu1 = listid [1];
 
-			if (qu1 == IDS) {
+			if (qu1 == idlocal) {
 				g1 = false;
 				g2 = true;
 				g3 = false;
 				g4 = false;
 			}
 
-			foreach (PhotonPlayer item in PhotonNetwork.playerList) {
-				if (qu1 == item.ID) {
-					name1 = item.NickName;
+			foreach (PhotonPlayer player in PhotonNetwork.playerList) {
+				if (qu1 == player.ID) {
+					name1 = player.NickName;
 				}
 			}
 
@@ -666,7 +663,7 @@ public class ingame_tienlen : Photon.MonoBehaviour
 				int qu2 = listid [2];
 
 
-				if (qu2 == IDS) {
+				if (qu2 == idlocal) {
 					g1 = false;
 					g2 = false;
 					g3 = true;
@@ -674,9 +671,9 @@ public class ingame_tienlen : Photon.MonoBehaviour
 				}
 
 
-				foreach (PhotonPlayer item in PhotonNetwork.playerList) {
-					if (qu2 == item.ID) {
-						name2 = item.NickName;
+				foreach (PhotonPlayer player in PhotonNetwork.playerList) {
+					if (qu2 == player.ID) {
+						name2 = player.NickName;
 					}
 				}
 			}
@@ -686,7 +683,7 @@ public class ingame_tienlen : Photon.MonoBehaviour
 				int qu3 = listid [3];
 
 
-				if (qu3 == IDS) {
+				if (qu3 == idlocal) {
 					g1 = false;
 					g2 = false;
 					g3 = false;
@@ -694,9 +691,9 @@ public class ingame_tienlen : Photon.MonoBehaviour
 				}
 
 
-				foreach (PhotonPlayer item in PhotonNetwork.playerList) {
-					if (qu3 == item.ID) {
-						name3 = item.NickName;
+				foreach (PhotonPlayer player in PhotonNetwork.playerList) {
+					if (qu3 == player.ID) {
+						name3 = player.NickName;
 					}
 				}
 			}
