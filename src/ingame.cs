@@ -51,7 +51,7 @@ public class ingame : Photon.MonoBehaviour {
 	public Text thua3;
 
 	public int so_g;
-	int IDS;
+	int idlocal;
 	public int vitri;
 	public int so_cuoc;
 	public Text cuoc_main;
@@ -89,7 +89,7 @@ public class ingame : Photon.MonoBehaviour {
 		foreach (PhotonPlayer players in PhotonNetwork.playerList) {
 			if (players.IsLocal) {
 				namelocal = players.NickName;
-				IDS = players.ID;
+				idlocal = players.ID;
 				StartCoroutine (getcoins_ten_local (namelocal));
 				StartCoroutine (trangthai1 (namelocal));
 			}
@@ -117,25 +117,24 @@ public class ingame : Photon.MonoBehaviour {
 	}
 	public void capnhapdiem(){
 		foreach (PhotonPlayer players in PhotonNetwork.playerList) {
-			int val=0;
-			item.TryGetValue (players.NickName, out val);
-			if (val==1) {
+			int vitris=0;
+			item.TryGetValue (players.NickName, out vitris);
+			if (vitris==1) {
 				StartCoroutine (getcoins_avata1 (players.NickName));
 
 			}
-			if (val==2) {
+			if (vitris==2) {
 				StartCoroutine (getcoins_avata2 (players.NickName));
 
 			}
-			if (val==3) {
+			if (vitris==3) {
 				StartCoroutine (getcoins_avata3 (players.NickName));
 
 			}
 		}
 	}
 	public void up_list(){
-		PhotonPlayer[] player = PhotonNetwork.playerList;
-		so_g=player.Length;
+		so_g=PhotonNetwork.playerList.Length;
 
 	}
 	public void vitriss (){
@@ -146,8 +145,7 @@ public class ingame : Photon.MonoBehaviour {
 			g3_ss = false; 
 			g4_ss = false;
 		}
-		PhotonPlayer[] player = PhotonNetwork.playerList;
-		int so_gg=player.Length;
+		int so_gg=PhotonNetwork.playerList.Length;
 		List<int> list = new List<int>();
 		foreach (PhotonPlayer players in PhotonNetwork.playerList){
 			list.Add(players.ID);
@@ -165,7 +163,7 @@ public class ingame : Photon.MonoBehaviour {
 
 
 				int p2 = list[1];
-				if (p2 == IDS){
+				if (p2 == idlocal){
 					g1_ss = false;
 					g2_ss = true; 
 					g3_ss = false; 
@@ -180,7 +178,7 @@ public class ingame : Photon.MonoBehaviour {
 
 				if (so_gg >= 3){
 					int p3 = list[2];
-					if (p3 == IDS){
+					if (p3 == idlocal){
 						g1_ss = false;
 						g2_ss = false; 
 						g3_ss = true; 
@@ -197,7 +195,7 @@ public class ingame : Photon.MonoBehaviour {
 
 				if (so_gg >= 4){
 					int p4 = list[3];
-					if (p4 == IDS){
+					if (p4 == idlocal){
 						g1_ss = false;
 						g2_ss = false; 
 						g3_ss = false; 
@@ -268,29 +266,29 @@ public class ingame : Photon.MonoBehaviour {
 		}
 	}
 	public void raphong(string nameout){
-		int val=0;
-		item.TryGetValue (nameout, out val);
-		if (val==1) {
+		int vitris=0;
+		item.TryGetValue (nameout, out vitris);
+		if (vitris==1) {
 			vitriban1 = false;
-			GameObject a1=GameObject.Find("avata1");
-			if (a1) {
-				a1.SetActive(false);
+			GameObject avata=GameObject.Find("avata1");
+			if (avata) {
+				avata.SetActive(false);
 }
 			item.Remove (nameout);
 		}
-		if (val==2) {
+		if (vitris==2) {
 			vitriban2 = false;
-			GameObject a2=GameObject.Find("avata2");
-			if (a2) {
-				a2.SetActive(false);
+			GameObject avata=GameObject.Find("avata2");
+			if (avata) {
+				avata.SetActive(false);
 			}
 			item.Remove (nameout);
 		}
-		if (val==3) {
+		if (vitris==3) {
 			vitriban3 = false;
-			GameObject a3=GameObject.Find("avata3");
-			if (a3) {
-				a3.SetActive(false);
+			GameObject avata=GameObject.Find("avata3");
+			if (avata) {
+				avata.SetActive(false);
 			}
 			item.Remove (nameout);
 		}
@@ -309,8 +307,7 @@ public class ingame : Photon.MonoBehaviour {
 			g1 = true;
 			g2 = false; g3 = false; g4 = false;
 		}
-		PhotonPlayer[] player = PhotonNetwork.playerList;
-		so_g=player.Length;
+		so_g=PhotonNetwork.playerList.Length;
 		List<int> list = new List<int>();
 		foreach (PhotonPlayer players in PhotonNetwork.playerList){
 			list.Add(players.ID);
@@ -328,7 +325,7 @@ public class ingame : Photon.MonoBehaviour {
 
 
 				int p2 = list[1];
-				if (p2 == IDS){
+				if (p2 == idlocal){
 					g1 = false;
 					g2 = true; g3 = false; g4 = false;
 				}
@@ -341,7 +338,7 @@ public class ingame : Photon.MonoBehaviour {
 
 				if (so_g >= 3){
 					int p3 = list[2];
-					if (p3 == IDS){
+					if (p3 == idlocal){
 						g1 = false;
 						g2 = false; g3 = true; g4 = false;
 					}
@@ -356,7 +353,7 @@ public class ingame : Photon.MonoBehaviour {
 
 				if (so_g >= 4){
 					int p4 = list[3];
-					if (p4 == IDS){
+					if (p4 == idlocal){
 						g1 = false;
 						g2 = false; g3 = false; g4 = true;
 					}
