@@ -162,30 +162,26 @@ public class caidatbai : Photon.MonoBehaviour
             for (int i = 0; i < so_bai; i++)
             {
                 int mangrandom = UnityEngine.Random.Range(0, list_labai.Count);
-                string tem = list_labai[mangrandom].ToString();
-                list_bai1 = list_bai1 + "," + tem;
+                list_bai1 = list_bai1 + "," + list_labai[mangrandom].ToString();
                 list_labai.RemoveAt(mangrandom);
             }
             for (int i = 0; i < so_bai; i++)
             {
                 int mangrandom = UnityEngine.Random.Range(0, list_labai.Count);
-                string tem = list_labai[mangrandom].ToString();
-                list_bai2 = list_bai2 + "," + tem;
+                list_bai2 = list_bai2 + "," + list_labai[mangrandom].ToString();
                 list_labai.RemoveAt(mangrandom);
             }
             for (int i = 0; i < so_bai; i++)
             {
                 int mangrandom = UnityEngine.Random.Range(0, list_labai.Count);
-                string tem = list_labai[mangrandom].ToString();
-                list_bai3 = list_bai3 + "," + tem;
+                list_bai3 = list_bai3 + "," + list_labai[mangrandom].ToString();
                 list_labai.RemoveAt(mangrandom);
             }
 
             for (int i = 0; i < so_bai; i++)
             {
                 int mangrandom = UnityEngine.Random.Range(0, list_labai.Count);
-                string tem = list_labai[mangrandom].ToString();
-                list_bai4 = list_bai4 + "," + tem;
+                list_bai4 = list_bai4 + "," + list_labai[mangrandom].ToString();
                 list_labai.RemoveAt(mangrandom);
             }
 
@@ -228,7 +224,7 @@ public class caidatbai : Photon.MonoBehaviour
         {
             if (so >= 0 && so <= 13)
             {
-                GameObject cube = (GameObject)Instantiate(bai_kack, new Vector3(0.356f, 0.996f, 0.23f), Quaternion.Euler(0, 0, 0));
+                GameObject cube = Instantiate(bai_kack, new Vector3(0.356f, 0.996f, 0.23f), Quaternion.Euler(0, 0, 0));
                 if (cube)
                 {
                     cube.transform.DOLocalJump(endMarker, 0.8f, 1, 0.3f, false).OnComplete(MyCallback);
@@ -253,7 +249,7 @@ public class caidatbai : Photon.MonoBehaviour
             if (so >= 0 && so <= 3)
             {
                 caocong++;
-                GameObject cube = (GameObject)Instantiate(bai_kack, new Vector3(0.356f, 0.996f, 0.23f), Quaternion.Euler(0, 0, 0));
+                GameObject cube = Instantiate(bai_kack, new Vector3(0.356f, 0.996f, 0.23f), Quaternion.Euler(0, 0, 0));
                 cube.tag = "select";
                 cube.name = ingames_cao.namelocal+caocong.ToString();
                 if (cube)
@@ -317,7 +313,7 @@ public class caidatbai : Photon.MonoBehaviour
         Vector3 endMarker = new Vector3(-1.4f, 0, 0);
         foreach (int i in list_sauchia)
         {
-            GameObject cube = (GameObject)Instantiate(la[i], endMarker, Quaternion.Euler(0, 90, 0));
+            Instantiate(la[i], endMarker, Quaternion.Euler(0, 90, 0));
             endMarker = new Vector3(endMarker.x + 0.25f, 0, endMarker.z - 0.01f);
         }
 
@@ -350,7 +346,7 @@ public class caidatbai : Photon.MonoBehaviour
                 string[] tachchuoi = su.Split(new char[] { ',' });
                 for (int i = 1; i < tachchuoi.Length; i++)
                 {
-                    int tem = int.Parse(tachchuoi[i] as string);
+                    int tem = int.Parse(tachchuoi[i]);
                     list_sauchia.Add(tem);
                 }
             }   
@@ -360,7 +356,7 @@ public class caidatbai : Photon.MonoBehaviour
                 string[] tachchuoi = su.Split(new char[] { ',' });
                 for (int i = 1; i < tachchuoi.Length; i++)
                 {
-                    int tem = int.Parse(tachchuoi[i] as string);
+                    int tem = int.Parse(tachchuoi[i]);
                     list_sauchia.Add(tem);
                 }
             }
@@ -370,7 +366,7 @@ public class caidatbai : Photon.MonoBehaviour
                 string[] tachchuoi = su.Split(new char[] { ',' });
                 for (int i = 1; i < tachchuoi.Length; i++)
                 {
-                    int tem = int.Parse(tachchuoi[i] as string);
+                    int tem = int.Parse(tachchuoi[i]);
                     list_sauchia.Add(tem);
                 }
             }
@@ -380,7 +376,7 @@ public class caidatbai : Photon.MonoBehaviour
                 string[] tachchuoi = su.Split(new char[] { ',' });
                 for (int i = 1; i < tachchuoi.Length; i++)
                 {
-                    int tem = int.Parse(tachchuoi[i] as string);
+                    int tem = int.Parse(tachchuoi[i]);
                     list_sauchia.Add(tem);
                 }
             }
@@ -393,7 +389,7 @@ public class caidatbai : Photon.MonoBehaviour
                 string[] tachchuoi = su.Split(new char[] { ',' });
                 for (int i = 1; i < tachchuoi.Length; i++)
                 {
-                    int tem = int.Parse(tachchuoi[i] as string);
+                    int tem = int.Parse(tachchuoi[i]);
                     list_sauchia.Add(tem);
                 }
             }
@@ -403,7 +399,7 @@ public class caidatbai : Photon.MonoBehaviour
                 string[] tachchuoi = su.Split(new char[] { ',' });
                 for (int i = 1; i < tachchuoi.Length; i++)
                 {
-                    int tem = int.Parse(tachchuoi[i] as string);
+                    int tem = int.Parse(tachchuoi[i]);
                     list_sauchia.Add(tem);
                 }
             }
@@ -413,7 +409,7 @@ public class caidatbai : Photon.MonoBehaviour
                 string[] tachchuoi = su.Split(new char[] { ',' });
                 for (int i = 1; i < tachchuoi.Length; i++)
                 {
-                    int tem = int.Parse(tachchuoi[i] as string);
+                    int tem = int.Parse(tachchuoi[i]);
                     list_sauchia.Add(tem);
                 }
             }
@@ -423,7 +419,7 @@ public class caidatbai : Photon.MonoBehaviour
                 string[] tachchuoi = su.Split(new char[] { ',' });
                 for (int i = 1; i < tachchuoi.Length; i++)
                 {
-                    int tem = int.Parse(tachchuoi[i] as string);
+                    int tem = int.Parse(tachchuoi[i]);
                     list_sauchia.Add(tem);
                 }
             }
@@ -442,7 +438,7 @@ public class caidatbai : Photon.MonoBehaviour
         if (loai == "cao")
         {
             maingamecaos.kiemdauban();
-            StartCoroutine(FuelNotification());
+            StartCoroutine(chia_cao());
 
             maingamecaos.batdau_sound();
         }
@@ -453,7 +449,7 @@ public class caidatbai : Photon.MonoBehaviour
         matbai_chia.SetActive(true);
     }
 
-    IEnumerator FuelNotification()
+    IEnumerator chia_cao()
     {     
         yield return new WaitForSeconds(1.4f);
         insankhachcaos.kiemtravitrichia();
