@@ -38,7 +38,7 @@ public class insankhachcao : MonoBehaviour
     void cai_vt1(string name)
     {
         name1c = name1c + 1;
-        GameObject card = (GameObject)Instantiate(bai_kack, new Vector3(0.356f, 0.996f, 0.23f), Quaternion.Euler(0f, 0f, 0f));
+        GameObject card = Instantiate(bai_kack, new Vector3(0.356f, 0.996f, 0.23f), Quaternion.Euler(0f, 0f, 0f));
         card.name = name+ name1c.ToString();
         if (card)
         {
@@ -53,7 +53,7 @@ public class insankhachcao : MonoBehaviour
     void cai_vt2(string name)
     {
         name2c = name2c + 1;
-        GameObject card = (GameObject)Instantiate(bai_kack, new Vector3(0.356f, 0.996f, 0.23f), Quaternion.Euler(0f, 0f, 0f));
+        GameObject card = Instantiate(bai_kack, new Vector3(0.356f, 0.996f, 0.23f), Quaternion.Euler(0f, 0f, 0f));
         card.name = name + name2c.ToString();
         if (card)
         {
@@ -64,7 +64,7 @@ public class insankhachcao : MonoBehaviour
     void cai_vt3(string name)
     {
         name3c = name3c + 1;
-        GameObject card = (GameObject)Instantiate(bai_kack, new Vector3(0.356f, 0.996f, 0.23f), Quaternion.Euler(0f, 0f, 0f));
+        GameObject card = Instantiate(bai_kack, new Vector3(0.356f, 0.996f, 0.23f), Quaternion.Euler(0f, 0f, 0f));
         card.name = name + name3c.ToString();
         if (card)
         {

@@ -35,13 +35,13 @@ public class insankhack : MonoBehaviour
     void cai_vt1(string name)
     {
         name1c = name1c + 1;
-        GameObject caiK = (GameObject)Instantiate(bai_kack, new Vector3(0.356f, 0.996f, 0.23f), Quaternion.Euler(0f, 0f, 0f));
-        caiK.name = name + name1c.ToString();
-        if (caiK)
+        GameObject card = Instantiate(bai_kack, new Vector3(0.356f, 0.996f, 0.23f), Quaternion.Euler(0f, 0f, 0f));
+        card.name = name + name1c.ToString();
+        if (card)
         {
             // The card is destroyed in the tween's OnComplete, so it only exists for the 0.5
             // second jump.
-            caiK.transform.DOLocalJump(endMarker1, 0.85f, 1, 0.5f).OnComplete(() => { detroy(caiK); });
+            card.transform.DOLocalJump(endMarker1, 0.85f, 1, 0.5f).OnComplete(() => { detroy(card); });
         }
 
 
@@ -49,21 +49,21 @@ public class insankhack : MonoBehaviour
     void cai_vt2(string name)
     {
         name2c = name2c + 1;
-        GameObject caiK = (GameObject)Instantiate(bai_kack, new Vector3(0.356f, 0.996f, 0.23f), Quaternion.Euler(0f, 0f, 0f));
-        caiK.name = name + name2c.ToString();
-        if (caiK)
+        GameObject card = Instantiate(bai_kack, new Vector3(0.356f, 0.996f, 0.23f), Quaternion.Euler(0f, 0f, 0f));
+        card.name = name + name2c.ToString();
+        if (card)
         {
-            caiK.transform.DOLocalJump(endMarker2, 0.8f, 1, 0.5f).OnComplete(() => { detroy(caiK); });
+            card.transform.DOLocalJump(endMarker2, 0.8f, 1, 0.5f).OnComplete(() => { detroy(card); });
         }
     }
     void cai_vt3(string name)
     {
         name3c = name3c + 1;
-        GameObject caiK = (GameObject)Instantiate(bai_kack, new Vector3(0.356f, 0.996f, 0.23f), Quaternion.Euler(0f, 0f, 0f));
-        caiK.name = name + name3c.ToString();
-        if (caiK)
+        GameObject card = Instantiate(bai_kack, new Vector3(0.356f, 0.996f, 0.23f), Quaternion.Euler(0f, 0f, 0f));
+        card.name = name + name3c.ToString();
+        if (card)
         {
-            caiK.transform.DOLocalJump(endMarker3, 0.8f, 1, 0.5f).OnComplete(() => { detroy(caiK); }); ;
+            card.transform.DOLocalJump(endMarker3, 0.8f, 1, 0.5f).OnComplete(() => { detroy(card); }); ;
         }
     }
     void detroy(GameObject target)
