@@ -66,8 +66,7 @@ public class maingame : Photon.MonoBehaviour
 
     void matersansang()
     {
-        PhotonPlayer[] PL = PhotonNetwork.playerList;
-        if (PhotonNetwork.isMasterClient && PL.Length >= 2 && sangsang == false && clockbatdauvan)
+        if (PhotonNetwork.isMasterClient && PhotonNetwork.playerList.Length >= 2 && sangsang == false && clockbatdauvan)
         {
             cai_dat.tg_true();
             photonView.RPC("batdau_tatca", PhotonTargets.All);
@@ -101,10 +100,10 @@ public class maingame : Photon.MonoBehaviour
         while (cai_dat.thoigianbatdau > 0)
         {
             cai_dat.thoigianbatdau -= Time.deltaTime;
-            int vf = Mathf.RoundToInt(cai_dat.thoigianbatdau);
-            if (vf >= 0)
+            int giay = Mathf.RoundToInt(cai_dat.thoigianbatdau);
+            if (giay >= 0)
             {
-                m_batdau.GetComponent<TextMeshPro>().text = "Sãn Sàng:" + vf;
+                m_batdau.GetComponent<TextMeshPro>().text = "Sãn Sàng:" + giay;
             }
             yield return null;
         }

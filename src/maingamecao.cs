@@ -181,8 +181,8 @@ public class maingamecao : Photon.MonoBehaviour
     {
         if (moall_f)
         {
-            GameObject[] Chuong = GameObject.FindGameObjectsWithTag("select");
-            foreach (GameObject go in Chuong)
+            GameObject[] list_la = GameObject.FindGameObjectsWithTag("select");
+            foreach (GameObject go in list_la)
             {
                 if (go)
                 {
@@ -216,11 +216,11 @@ public class maingamecao : Photon.MonoBehaviour
         }
     }
 
-    void insancao(GameObject ad, int vt)
+    void insancao(GameObject labai, int vt)
     {
-        Vector3 vtn = ad.transform.position;
+        Vector3 vtn = labai.transform.position;
         int la = cai_dat.list_sauchia[vt];
-        GameObject go = Instantiate(cai_dat.la[la], vtn, Quaternion.Euler(0, 0, 0)) as GameObject;
+        Instantiate(cai_dat.la[la], vtn, Quaternion.Euler(0, 0, 0));
     }
 
 	[PunRPC]
@@ -232,11 +232,11 @@ public class maingamecao : Photon.MonoBehaviour
 	IEnumerator Ex_mobai(string tentim,int la)
 	{
 		yield return new WaitUntil (() => mobaiwait > 0);
-		GameObject pp = GameObject.Find (tentim);
-		if (pp) 
+		GameObject labai_up = GameObject.Find (tentim);
+		if (labai_up) 
 		{			
-			GameObject go = Instantiate(cai_dat.la[la], pp.transform.position, Quaternion.Euler(0, 0, 0)) as GameObject;
-			Destroy (pp);
+			Instantiate(cai_dat.la[la], labai_up.transform.position, Quaternion.Euler(0, 0, 0));
+			Destroy (labai_up);
 		}
 		mobaiwait--;
 	}
@@ -293,8 +293,7 @@ public class maingamecao : Photon.MonoBehaviour
         {
             ta += "," + cai_dat.list_sauchia[i].ToString();
         }
-        string t1 = ingames.namelocal;
-        photonView.RPC("kiemtrabai", PhotonTargets.All,ingames.vitri, t1, ta);
+        photonView.RPC("kiemtrabai", PhotonTargets.All,ingames.vitri, ingames.namelocal, ta);
         StartCoroutine(show_nam_sobai());
 	}
 
@@ -374,17 +373,16 @@ public class maingamecao : Photon.MonoBehaviour
         }
         print(mater);
         tenmaster = mater;
-        GameObject pp = GameObject.Find(namemater);
-        if (pp)
+        GameObject nhacai = GameObject.Find(namemater);
+        if (nhacai)
         {
-            pp.GetComponent<Image>().enabled = true;
+            nhacai.GetComponent<Image>().enabled = true;
         }
     }
 
     void con1nguoi()
     {
-        PhotonPlayer[] PL = PhotonNetwork.playerList;
-        int soluong = PL.Length;
+        int soluong = PhotonNetwork.playerList.Length;
         if (soluong < 2)
         {
             m_batdau.SetActive(false);
@@ -405,8 +403,7 @@ public class maingamecao : Photon.MonoBehaviour
 
     void matersansang()
     {
-        PhotonPlayer[] PL = PhotonNetwork.playerList;
-        int soluong = PL.Length;
+        int soluong = PhotonNetwork.playerList.Length;
 
         if (PhotonNetwork.isMasterClient && soluong >= 2 && sangsang == false && clockbatdauvan)
         {
@@ -448,11 +445,11 @@ public class maingamecao : Photon.MonoBehaviour
                 m_batdau.SetActive(true);
                 lightt = false;
             }
-            cai_dat.thoigianbatdau -= Time.deltaTime / 1f;
-            int vf = Mathf.RoundToInt(cai_dat.thoigianbatdau);
-            if (vf >= 0)
+            cai_dat.thoigianbatdau -= Time.deltaTime;
+            int giay = Mathf.RoundToInt(cai_dat.thoigianbatdau);
+            if (giay >= 0)
             {
-                m_batdau.GetComponent<TextMeshPro>().text = "Sãn Sàng:" + vf;
+                m_batdau.GetComponent<TextMeshPro>().text = "Sãn Sàng:" + giay;
             }
             if (nguoi_con_1)
             {
@@ -637,7 +634,7 @@ public class maingamecao : Photon.MonoBehaviour
         {
             texmeslocal.GetComponent<TextMeshPro>().text = "3cào";
         }
-        int dk = 0;
+        int tongcuoc = 0;
         for (int i = 0; i < name_sangsang.Count; i++)
         {
             if (name_sangsang[i] == ingames.namelocal)
@@ -676,12 +673,12 @@ public class maingamecao : Photon.MonoBehaviour
                     }
                     if (diemss > diemsov)
                     {
-                        dk += ingames.so_cuoc;
+                        tongcuoc += ingames.so_cuoc;
                         StartCoroutine(postthangthua(ten, ingames.so_cuoc.ToString(), "thua"));
                     }
                     if (diemss < diemsov)
                     {
-                        dk -= ingames.so_cuoc;
+                        tongcuoc -= ingames.so_cuoc;
                         StartCoroutine(postthangthua(ten, ingames.so_cuoc.ToString(), "thang"));
                     }
 
@@ -739,12 +736,12 @@ public class maingamecao : Photon.MonoBehaviour
                     }
                     if (diemss > diemsov)
                     {
-                        dk += ingames.so_cuoc;
+                        tongcuoc += ingames.so_cuoc;
                         StartCoroutine(postthangthua(ten, ingames.so_cuoc.ToString(), "thua"));
                     }
                     if (diemss < diemsov)
                     {
-                        dk -= ingames.so_cuoc;
+                        tongcuoc -= ingames.so_cuoc;
                         StartCoroutine(postthangthua(ten, ingames.so_cuoc.ToString(), "thang"));
                     }
                     string tcc = string.Empty;
@@ -801,12 +798,12 @@ public class maingamecao : Photon.MonoBehaviour
                     }
                     if (diemss > diemsov)
                     {
-                        dk += ingames.so_cuoc;
+                        tongcuoc += ingames.so_cuoc;
                         StartCoroutine(postthangthua(ten, ingames.so_cuoc.ToString(), "thua"));
                     }
                     if (diemss < diemsov)
                     {
-                        dk -= ingames.so_cuoc;
+                        tongcuoc -= ingames.so_cuoc;
                         StartCoroutine(postthangthua(ten, ingames.so_cuoc.ToString(), "thang"));
                     }
                     string tcc = string.Empty;
@@ -838,28 +835,28 @@ public class maingamecao : Photon.MonoBehaviour
             }
         }
         text_local.SetActive(true);
-        text_local.GetComponent<Text>().text = dk.ToString();
-        if (dk > 0)
+        text_local.GetComponent<Text>().text = tongcuoc.ToString();
+        if (tongcuoc > 0)
         {
-            StartCoroutine(postthangthua(ingames.namelocal, dk.ToString(), "thang"));
-            text_local.GetComponent<Text>().text = "+" + dk.ToString();
+            StartCoroutine(postthangthua(ingames.namelocal, tongcuoc.ToString(), "thang"));
+            text_local.GetComponent<Text>().text = "+" + tongcuoc.ToString();
             eff_an.SetActive(true);
             eff_an.GetComponent<ParticleSystem>().Emit(3);
             source.clip = anbai;
             source.PlayOneShot(anbai);
         }
-        if (dk.ToString().Contains("-"))
+        if (tongcuoc.ToString().Contains("-"))
         {
-            StartCoroutine(postthangthua(ingames.namelocal, dk.ToString().Replace("-", string.Empty), "thua"));
-            text_local.GetComponent<Text>().text = dk.ToString();
+            StartCoroutine(postthangthua(ingames.namelocal, tongcuoc.ToString().Replace("-", string.Empty), "thua"));
+            text_local.GetComponent<Text>().text = tongcuoc.ToString();
             source.clip = thuabai;
             source.PlayOneShot(thuabai);
         }
-        if (dk == 0)
+        if (tongcuoc == 0)
         {
             text_local.GetComponent<Text>().text = "0";
         }
-        photonView.RPC("venhatcaoshowother", PhotonTargets.Others, dk, diemss, ingames.namelocal);
+        photonView.RPC("venhatcaoshowother", PhotonTargets.Others, tongcuoc, diemss, ingames.namelocal);
         name_sangsang.Clear();
         StartCoroutine(delaycapnhat());
     }
