@@ -524,7 +524,7 @@ public class maingamecao : Photon.MonoBehaviour
         bool bacao = false;
         namec = result.Split(';')[0];
         string t = result.Split(';')[1];
-        string[] parts = t.Split("," [0]);
+        string[] parts = t.Split(',');
         for (int i = 1; i < parts.Length; i++)
         {
             string ten = cai_dat.la[int.Parse(parts[i])].name;
@@ -580,7 +580,7 @@ public class maingamecao : Photon.MonoBehaviour
         int sohinh = 0;
         bool bacao = false;
         string t = result.Split(';')[1];
-        string[] parts = t.Split("," [0]);
+        string[] parts = t.Split(',');
         for (int i = 1; i < parts.Length; i++)
         {
             string ten = cai_dat.la[int.Parse(parts[i])].name;
@@ -943,12 +943,12 @@ public class maingamecao : Photon.MonoBehaviour
         ingames.raphong(otherPlayer.NickName);
         int diemthoat = 0;
         string nameTho = string.Empty;
-        bool bik = false;
+        bool dang_choi = false;
         for (int i = 0; i < name_sangsang.Count; i++)
         {
             if (otherPlayer.NickName == name_sangsang[i])
             {
-                bik = true;
+                dang_choi = true;
                 nameTho = otherPlayer.NickName;
                 diemthoat = Mathf.RoundToInt(4 * ingames.so_cuoc);
                 songuoiss -= 1;
@@ -961,7 +961,7 @@ public class maingamecao : Photon.MonoBehaviour
         source.clip = rap;
         source.PlayOneShot(rap);
         con1nguoi(); // kiem tra con 1 phong
-        if (nameTho != string.Empty && bik && PhotonNetwork.isMasterClient)
+        if (nameTho != string.Empty && dang_choi && PhotonNetwork.isMasterClient)
         {
             StartCoroutine(postthangthua(nameTho, diemthoat.ToString(), "thua"));
             int diemdu = Mathf.RoundToInt(diemthoat / songuoiss);
