@@ -15,11 +15,11 @@ public class dinhgiatri_tienlen : MonoBehaviour
 	/// </summary>
 	public void giatri_tl( )
 	{
-		GameObject[] GameObjects;
+		GameObject[] list_la;
 		// FindGameObjectsWithTag returns only active objects, so inactive cards get no value.
-		GameObjects = GameObject.FindGameObjectsWithTag("Player");
+		list_la = GameObject.FindGameObjectsWithTag("Player");
 		
-		foreach(GameObject go in GameObjects)
+		foreach(GameObject go in list_la)
 		{
 			// The names carry the "(Clone)" suffix that Unity adds on Instantiate. A card that is
 			// renamed or placed directly in the scene matches no branch and gets no value.
