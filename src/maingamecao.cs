@@ -524,7 +524,7 @@ public class maingamecao : Photon.MonoBehaviour
         bool bacao = false;
         namec = result.Split(';')[0];
         string t = result.Split(';')[1];
-        string[] parts = t.Split(',');
+        string[] parts = t.Split("," [0]);
         for (int i = 1; i < parts.Length; i++)
         {
             string ten = cai_dat.la[int.Parse(parts[i])].name;
@@ -580,7 +580,7 @@ public class maingamecao : Photon.MonoBehaviour
         int sohinh = 0;
         bool bacao = false;
         string t = result.Split(';')[1];
-        string[] parts = t.Split(',');
+        string[] parts = t.Split("," [0]);
         for (int i = 1; i < parts.Length; i++)
         {
             string ten = cai_dat.la[int.Parse(parts[i])].name;
